@@ -1,0 +1,18 @@
+using NL;
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour: attaching it does nothing.
+/// </summary>
+public class ATUISize : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+
+public class BGorgeCombat_TR : BASub<BGorge> {
+	public List<Transform> subs = new List<Transform>();
+
+	/// <summary>
+	/// Creates anchors only as the point list grows; extra anchors from a longer earlier path are
+	/// kept at their old positions.
+	/// </summary>
+	public void Refresh(List<Vector3> _vectors) {
+		for (int i = 0; i < _vectors.Count; i++) {
+			if (subs.Count <= i) {
+				var one = new GameObject("TR" + i);
+				var tr = one.transform;
+				tr.parent = transform;
+				tr.localPosition = _vectors[i];
+				subs.Add(tr);
+			} else {
+				subs[i].localPosition = _vectors[i];
+			}
+		}
+	}
+}

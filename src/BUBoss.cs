@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Adds no behaviour beyond BUEnemy.
+/// </summary>
+public class BUBoss : BUEnemy
+{
+
+}

@@ -1,0 +1,21 @@
+using BTaskData;
+using NL.U3D.UI.WindowFram;
+using P3D;
+using P3D.PVP;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Panel shown only while the achievement tab is active; it has no behavior of its own.
+/// </summary>
+public class BUIAWImageModule : BUIBaseModule {
+
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

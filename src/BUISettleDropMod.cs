@@ -1,0 +1,51 @@
+using UnityEngine;
+using NL.U3D.UI.WindowFram;
+
+/// <summary>
+/// 战斗结算掉落物品
+/// </summary>
+public class BUISettleDropMod : BUIBaseModule {
+
+    #region Unity的生命周期
+	// Use this for initialization
+	void Start () {
+	
+	}
+    #endregion
+
+    #region 组件的生命周期方法
+    /// <summary>
+    /// Kept as an override that calls base so the base setup still runs.
+    /// </summary>
+    protected override void Awake()
+    {
+        base.Awake();
+    }
+    #endregion
+
+    #region UI控件接口
+    /// <summary>
+    /// 初始化Base Module
+    /// </summary>
+    /// <param name="_ParentWindow"></param>
+    /// <param name="_Data"></param>
+    public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data)
+    {
+        base.InitBaseMoudle(_ParentWindow, _Data);
+    }
+
+    /// <summary>
+    /// Forwards module messages unchanged to the base handler.
+    /// </summary>
+    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    {
+        base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
+    }
+
+    //当组件被按下
+    public override void OnComponentCall(BUIBaseComponent _Who, string _Msg, int _HParam, int _LParam, object[] _Data)
+    {
+        base.OnComponentCall(_Who, _Msg, _HParam, _LParam, _Data);
+    }
+    #endregion
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty component with no behaviour.
+/// </summary>
+public class BUIWin_PlaneList : MonoBehaviour {
+
+
+}

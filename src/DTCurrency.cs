@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening ;
+using NL.U3D.UI.WindowFram;
+using NL;
+using NLWeb;
+
+/// <summary>
+/// A desktop window type that adds no members of its own.
+/// </summary>
+public class DTCurrency : DeskTop {
+}

@@ -1,0 +1,72 @@
+using NL;
+using NL.Message;
+using NL.Web;
+using JsonFx.Json;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ICMessageInfo : ICWebFormatInfo
+{
+    public string Num;
+    public string Time;
+    public string Sender;
+    public string Reciver;
+    public string Title;
+    public string Content;
+}
+
+public class ICEMM : ICWebFormater<ICMessageInfo>
+{
+    public BUIBoardCast UI;
+    public float Duration = 5;
+    private string _lastNum = "0";
+    public string LastResult;
+
+    void Start()
+    {
+        // Requests now and again after 2 s. Each Request schedules another one, so after this two
+        // polling chains run, each repeating every Duration.
+        Request();
+        Invoke("Request", 2);
+    }
+
+    void Request()
+    {
+        // Sends the highest message number seen so far, so the server can skip messages already
+        // shown.
+        ICWebRequester req = new ICWebRequester("BoardRequest", new ICWebCallBack(OnReponse), new string[] { "_num", _lastNum });
+        ICWebCenter.Request(req);
+        Invoke("Request", Duration);
+    }
+
+    void OnReponse(string url, NWResult result)
+    {
+        if (result.Error != 0) return;
+        LastResult = result.ResultText;
+        // Parsing is deferred to a later Invoke rather than done inside the callback.
+        Invoke("MessageFormat", 0);
+    }
+
+    void MessageFormat()
+    {
+        if (string.IsNullOrEmpty(LastResult)) return;
+        Init(LastResult);
+    }
+
+    protected override void OnReadRow(string _key, ICMessageInfo _info)
+    {
+        if (_info == null || string.IsNullOrEmpty(_info.Content))
+            return;
+
+        if (UI != null)
+            UI.ShowBorad(_info);
+
+        // This is an ordinal string comparison, not a numeric one, so "9" counts as greater than
+        // "10".
+        if (string.Compare(_info.Num, _lastNum) > 0)
+        {
+            _lastNum = _info.Num;
+        }
+    }
+}

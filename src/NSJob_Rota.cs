@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Turns OwnerTrans by about Rota over Duration seconds.
+/// </summary>
+[AddComponentMenu("NFrame/Flow/Job_Rota")]
+public class NSJob_Rota : NSJob
+{
+    public Vector3 Rota = Vector3.zero;
+
+    public override void Begin()
+    {
+        if (OwnerTrans != null)
+        {
+            base.Begin();
+        }
+        else
+        {
+            End();
+        }
+    }
+
+    public override IEnumerator JobRuner()
+    {
+        // Stops a zero or negative Duration from dividing by zero; it also changes the stored
+        // Duration.
+        if (Duration <= 0)
+        {
+            Duration = 0.1f;
+        }
+
+        float _initTime = Time.time;
+
+        float _pass = Time.time - _initTime;
+        Vector3 _d = Rota / Duration;
+
+        while (Time.time - _initTime < Duration)
+        {
+            _pass = Time.time - _initTime;
+
+            // Each step turns by the total time passed so far times the rate, so the turns add up
+            // to more than Rota.
+            OwnerTrans.Rotate( _pass * _d);
+
+            yield return new WaitForSeconds(0.03f);
+        }
+
+        yield return 1;
+    }
+}
