@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public enum BAITurnDirection{tdLeft,tdRight,tdCenter,tdWorldUp,tdWorldDown}
-
 [AddComponentMenu("SOLDANEX/AI/StepDriverTurn")]
 public class BAIDriver_TurnAround : BAIDriver {
 

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using BlueAlli;
 using UnityEngine.Events;
-using BlueAlli.Local;
 
 [System.Serializable]
 public class BBPlane

@@ -1,5 +1,3 @@
-using BlueAlli;
-using BlueAlli.Local;
 using NL;
 using System;
 using System.Globalization;

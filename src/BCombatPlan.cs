@@ -12,14 +12,3 @@ public enum BCAvailableModel
 	amLarger,		// 大于型号
 	amSmaller		// 小于型号
 }
-
-// 计算基础
-public enum BCombatMathOption
-{
-	cdFixed = 0,			// 基值
-	cdByOwner,				// 拥有者的属性值 
-	/// <summary>
-	/// Value source for a calculation: fixed, from the owner, or split by count.
-	/// </summary>
-	cdDiviedByCount			// 除此值均分( ValueDevied )
-}

@@ -26,6 +26,7 @@ public enum BGGameResult
 public enum BGItemReceiveState
 {
 	rsSleep = 0,
+	rsLock = rsSleep,
 	rsActive = 1,
 	rsFinish = 2
 }
@@ -43,6 +44,7 @@ public enum BGItemStarState
 public enum BGLevelNodeState
 {
 	lnsNone = 0,
+	lnsInit = lnsNone,
 	lnsActive = 1,
 	/// <summary>
 	/// Gaps in numbering leave room for extra states inside each group; persisted or compared

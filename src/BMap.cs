@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using NL;
-using NLWeb;
-using JsonFx.Json;
-using ICLib.Messenger;
 
 public class BMap : MonoBehaviour {
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using System.Collections.Generic;
 using System.Linq;
+using SDKConection;
 /// <summary>
 /// 我的信息
 /// </summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using NL;
 using System.Collections.Generic;
 using System;
-using JsonFx.Json;
 
 /// <summary>
 /// Wraps the outline fight table and indexes it by "MapID=MapLevel" keys once the base has started.

@@ -11,6 +11,7 @@ public enum BPFaceType
     ftFixed,
     ftTarget,
     ftTargetVertical,
+    FT_TowardsBack,
     
 }
 

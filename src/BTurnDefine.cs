@@ -1,15 +1,5 @@
 using UnityEngine;
 
-/*
- * AI飞行状态
- */ 
-public enum BAIDriveState
-{
-	dsNone = 0,		// 未激活
-	dsRuning = 1,		// 执行中
-	dsPaused = 2,		// 挂起
-	dsEnd = 3,			// 完成
-}
 public enum BALoaderState		// 加载器飞行状态
 {
 	lsNone = 0,		// 未激活

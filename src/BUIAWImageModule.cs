@@ -1,7 +1,5 @@
 using BTaskData;
 using NL.U3D.UI.WindowFram;
-using P3D;
-using P3D.PVP;
 using UnityEngine;
 using UnityEngine.UI;
 

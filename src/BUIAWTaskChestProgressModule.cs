@@ -1,7 +1,5 @@
 using UnityEngine;
 using NL.U3D.UI.WindowFram;
-using P3D;
-using P3D.PVP;
 using BTaskData;
 using System.Collections.Generic;
 using UnityEngine.UI;
@@ -62,7 +60,7 @@ public class BUIAWTaskChestProgressModule : BUIBaseModule
 
     }
 
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
 

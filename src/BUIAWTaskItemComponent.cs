@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using NL.U3D.UI.WindowFram;
-using P3D;
-using P3D.PVP;
 using BTaskData;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LoginProtocol;
 using NL.U3D.UI.WindowFram;
 using UIHangarData;
 using UnityEngine;
@@ -105,7 +104,7 @@ public class BUIAchievementModule : BUIBaseModule
     /// <summary>
     /// The refresh runs before the base handler sees the message.
     /// </summary>
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         switch ((BUITaskData.BUITaskMsg)_HParam)
         {

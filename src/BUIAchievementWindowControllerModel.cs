@@ -1,7 +1,5 @@
 using UnityEngine;
 using NL.U3D.UI.WindowFram;
-using P3D;
-using P3D.PVP;
 using UnityEngine.UI;
 
 using DG.Tweening;
@@ -95,7 +93,7 @@ public class BUIAchievementWindowControllerModel : BUIBaseModule
         base.OnComponentCall(_Who, _Msg, _HParam, _LParam, _Data);
     }
 
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         // Code 2 is the achievement red dot and code 1 is the daily red dot; _Msg carries "true"
         // or "false" and goes on to the matching button.

@@ -80,7 +80,7 @@ public class BUIBaseModule : MonoBehaviour
     /// </summary>
     /// <param name="_ParentWindow"> 父类窗口。</param>
     /// <param name="_Data">初始化数据。</param>
-    public virtual void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data)
+    public virtual void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data = null)
     {
         // Rebuilds the list only when it is empty. Components added after Awake are picked up only
         // if the list was empty.
@@ -126,7 +126,7 @@ public class BUIBaseModule : MonoBehaviour
     /// <param name="_HParam">调用的消息的参数， 一般为预设的枚举索引， 高四位。</param>
     /// <param name="_LParam">调用的消息的参数， 一般为预设的枚举索引， 低四位。</param>
     /// <param name="_Data">调用的消息的参数， 一般为数据或数据对象。</param>
-    public virtual void OnComponentCall(BUIBaseComponent _Who, string _Msg, int _HParam, int _LParam, object[] _Data)
+    public virtual void OnComponentCall(BUIBaseComponent _Who, string _Msg, int _HParam, int _LParam = 0, object[] _Data = null)
     {
 
     }
@@ -151,7 +151,7 @@ public class BUIBaseModule : MonoBehaviour
     /// <param name="_HParam">调用的消息的参数， 一般为预设的枚举索引， 高四位。</param>
     /// <param name="_LParam">调用的消息的参数， 一般为预设的枚举索引， 低四位。</param>
     /// <param name="_Data">调用的消息的参数， 一般为数据或数据对象。</param>
-    public virtual void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    public virtual void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
 
     }
@@ -163,7 +163,7 @@ public class BUIBaseModule : MonoBehaviour
     /// <param name="_HParam">调用的消息的参数， 一般为预设的枚举索引， 高四位。</param>
     /// <param name="_LParam">调用的消息的参数， 一般为预设的枚举索引， 低四位。</param>
     /// <param name="_Data">调用的消息的参数， 一般为数据或数据对象。</param>
-    public virtual void CallModuleDo(string _Msg, int _HParam, int _LParam, object _Data)
+    public virtual void CallModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object _Data = null)
     {
 
     }

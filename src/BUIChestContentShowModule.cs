@@ -191,7 +191,7 @@ public class BUIChestContentShowModule : BUIBaseModule
     /// <summary>
     /// High parameter 3 opens the popup for chest index _LParam; high parameter 4 closes it.
     /// </summary>
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         base.CallModuleDo(_Msg, _HParam, _LParam, _Data);
         switch (_HParam)

@@ -25,14 +25,14 @@ public class BUIDiamPopupTipModule : BUIBaseModule
     {
     }
 
-    public override void InitBaseMoudle(WindowBehaviour _ParentWindow, params object[] _Data)
+    public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data = null)
     {
         base.InitBaseMoudle(_ParentWindow, _Data);
 
         // The popup starts closed right after it is initialised and waits for an open message.
         CloseUIModule();
     }
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, params object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
 

@@ -54,7 +54,7 @@ public class BUIDiamWebPopupTipModule : BUIBaseModule
         mDefaultCountDownNum = (int)ICWebCenter.CENTER.MaxWait;
     }
 
-    public override void InitBaseMoudle(WindowBehaviour _ParentWindow, params object[] _Data)
+    public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data = null)
     {
         base.InitBaseMoudle(_ParentWindow, _Data);
 
@@ -62,7 +62,7 @@ public class BUIDiamWebPopupTipModule : BUIBaseModule
         CloseUIModule();
     }
 
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, params object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
 

@@ -2,7 +2,6 @@ using UIHangarData;
 using UnityEngine;
 using UnityEngine.UI;
 using NL.U3D.UI.WindowFram;
-using LoginProtocol;
 using NL;
 
 /// <summary>
@@ -40,7 +39,7 @@ public class BUIFailPopupTipMod : BUIBaseModule
         CloseUIModule();
     }
 
-	public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data)
+	public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data = null)
 	{
 		base.InitBaseMoudle (_ParentWindow, _Data);
 	}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using NBaseExtesion;
 
 /// <summary>
 /// Breakthrough panel. It shows the current and next level cap, the three gem counts against their

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using UnityEngine.UI;
-using NBaseExtesion;
 
 /// <summary>
 /// Holds the current and next cap texts. This class fills neither of them.

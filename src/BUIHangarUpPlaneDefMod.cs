@@ -1,5 +1,4 @@
 using UnityEngine;
-using NBaseExtesion;
 using UnityEngine.UI;
 
 /// <summary>

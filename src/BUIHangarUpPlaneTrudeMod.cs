@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using NL.U3D.UI;
-using NLboomTool;
 using UnityEngine.Events;
 
 /// <summary>

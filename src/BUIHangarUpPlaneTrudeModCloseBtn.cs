@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using NL.U3D.UI;
-using NLboomTool;
 
 /// <summary>
 /// Close button that plays its click sound after the base click handling.

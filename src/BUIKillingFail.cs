@@ -3,9 +3,6 @@ using NL.U3D.UI;
 using NL.U3D.UI.WindowFram;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using NLboomTool;
-using NLWeb;
-using JsonFx.Json;
 
 /// <summary>
 /// Loss screen: lists the level's drops, highlights one chosen drop and offers a paid ultra enhance

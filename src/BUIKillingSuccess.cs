@@ -3,7 +3,6 @@ using NL.U3D.UI;
 using NL.U3D.UI.WindowFram;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using NLboomTool;
 
 /// <summary>
 /// Win screen: lists the current map level's drop table as reward items.

@@ -23,13 +23,13 @@ public class BUILackDiamModule : BUIBaseModule
 	/// Always ends up closed after init, whatever the data, so the notice shows only on an explicit
 	/// open message.
 	/// </summary>
-	public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data)
+	public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data = null)
 	{
 		base.InitBaseMoudle(_ParentWindow, _Data);
 		CloseUIModule();
 	}
 
-	public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+	public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
 	{
 		base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
 		// The high parameter is read as a VIP message type. Values other than the two handled here

@@ -12,6 +12,14 @@ using NL.U3D.UI.WindowFram;
 /// </summary>
 public class BUILigeanceZoneContentMod : BUIBaseModule
 {
+    public enum EZONEMODULETYPE
+    {
+        ezmtNone = (int)UILigeanceData.LigeanceMsgType.lmtRefreshZoneContent,
+        ezmtShowComfirm = (int)UILigeanceData.LigeanceMsgType.lmtPopupConfirmChanllenge,
+        ezmtShowOnhookComfirm = (int)UILigeanceData.LigeanceMsgType.lmtPopupConfirmOnhook,
+        ezmtShowSpeedUpComfirm = (int)UILigeanceData.LigeanceMsgType.lmtPopupConfirmSpeedup,
+    }
+
     #region 内部数据
     /// <summary>
     /// 领地界面指针

@@ -6,7 +6,6 @@ using NL;
 using NL.U3D.UI;
 using NL.U3D.UI.WindowFram;
 using NL.Debugger;
-using JsonFx.Json;
 
 /// <summary>
 /// Module for the level-select map: groups level buttons into chapter pages, tracks the selected

@@ -27,7 +27,7 @@ public class BUIMapSelectChapterMod : BUIBaseModule
         // visible.
         ShowChapterBtn();
     }
-    public override void InitBaseMoudle(WindowFram.WindowBehaviour _ParentWindow,object[] _Data)
+    public override void InitBaseMoudle(NL.U3D.UI.WindowFram.WindowBehaviour _ParentWindow,object[] _Data)
     {
         base.InitBaseMoudle(_ParentWindow, _Data);
         InitChapterBtnList();

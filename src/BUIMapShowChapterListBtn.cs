@@ -1,4 +1,3 @@
-using NL.Res;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -178,7 +178,7 @@ public class BUIModCurrency : BUIBaseModule {
     /// <summary>
     /// Module messages are deliberately ignored; the bar refreshes itself by polling.
     /// </summary>
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
        
     }

@@ -1,11 +1,7 @@
-using JsonFx;
 using NL;
 using NL.Message;
 using NL.U3D.UI.WindowFram;
-using NL.U3D.UI.ItemFram;
 using NL.Web;
-using NLC;
-using NLW;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using NL.U3D.UI.WindowFram;
-using NL.U3D.UI.ItemFram;
 using UnityEngine;
 using UnityEngine.UI;
 using NL.Web;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using NL.U3D.UI.WindowFram;
-using NL.U3D.UI.ItemFram;
 using NL.Web;
 using NL;
 using UnityEngine;
@@ -127,10 +126,10 @@ public class BUIModeWindow : DeskTop
     // 连接网络
     private void TryConnectWeb()
     {
-        NL.Web.ICWebRequester oRuest = new NL.Web.ICWebRequester(
+        ICWebRequester oRuest = new ICWebRequester(
             "Actives",
             new ICWebCallBack(OnResponse), "progress", BBase.MY.MyMap.HighestLevel.ToString());
-        NL.Web.ICWebCenter.Request(oRuest);
+        ICWebCenter.Request(oRuest);
 
         Invoke("ShowWebLinkTip", 3);
     }

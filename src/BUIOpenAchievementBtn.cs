@@ -1,5 +1,3 @@
-using P3D;
-using P3D.PVP;
 using UnityEngine;
 
 /// <summary>

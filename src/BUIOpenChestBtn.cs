@@ -1,5 +1,4 @@
-using P3D;
-using P3D.PVP;
+using UnityEngine;
 using UnityEngine.UI;
 using BTaskData;
 

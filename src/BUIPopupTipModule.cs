@@ -25,13 +25,13 @@ public class BUIPopupTipModule : BUIBaseModule
 	/// <summary>
 	/// Closes right after init so the popup never appears until an open message arrives.
 	/// </summary>
-	public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data)
+	public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data = null)
 	{
 		base.InitBaseMoudle(_ParentWindow, _Data);
 		CloseUIModule();
 	}
 
-	public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+	public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
 	{
 		base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
 		switch ((UIVIPData.VIPMsgType)_HParam)

@@ -1,9 +1,7 @@
 using NL.U3D.UI.WindowFram;
-using NL.U3D.UI.ItemFram;
 using UnityEngine;
 using UnityEngine.UI;
 using NL;
-using NLC;
 
 public class BUIRankingRewardScrollItemCom : BUIBaseComponent
 {

@@ -132,7 +132,7 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 			mScrollItemList.Add(tmpRewardItem);
 			if (null != tmpRewardItem.ItemIconImg)
 			{
-				BIBaseItemInfo itemInfoById = BBase.DEPOT.GetItemInfoById(item.ID);
+				BDItemInfo itemInfoById = BBase.DEPOT.GetItemInfoById(item.ID);
 				// The icon loads through a callback, so the sprite may be assigned after this loop
 				// has finished.
 				BResourcesManager.GetCloneRes("Icon", itemInfoById.res, (OnGetData)delegate(BResourcesData _ResData)
@@ -169,7 +169,7 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 		// collect happens before any refresh.
 		if (mScrollItemList != null)
 		{
-			((Component)this).StartCoroutine(CollectAnim());
+			StartCoroutine(CollectAnim());
 			return;
 		}
 		if (null != m_ParentWindow)

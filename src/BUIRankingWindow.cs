@@ -1,12 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using NL.U3D.UI.WindowFram;
-using NL.U3D.UI.ItemFram;
 using UnityEngine;
 using UnityEngine.UI;
 using NL.Web;
 using NL;
-using NLC;
 
 public class BUIRankingWindow : DeskTop
 {

@@ -63,7 +63,7 @@ public class BUIRockText : MonoBehaviour
     /// 带回调运行
     /// </summary>
     /// <param name="_v"></param>
-    public void SetTextWithCallCallBack(string _v, UnityAction OnDescShowFinished)
+    public void SetTextWithCallCallBack(string _v, UnityAction OnDescShowFinished = null)
     {
         if (Control == null)
             return;

@@ -24,11 +24,11 @@ public class BUIShowVIPLevelModule : BUIBaseModule
     {
         base.Awake();
     }
-    public override void InitBaseMoudle(WindowBehaviour _ParentWindow, params object[] _Data)
+    public override void InitBaseMoudle(WindowBehaviour _ParentWindow, object[] _Data = null)
     {
         base.InitBaseMoudle(_ParentWindow, _Data);
     }
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, params object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
         // Both the plain refresh code 1 and code 301 redraw the same data; any other code only

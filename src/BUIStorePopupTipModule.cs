@@ -28,7 +28,7 @@ public class BUIStorePopupTipModule : BUIBaseModule
         base.InitBaseMoudle(_ParentWindow, _Data);
         CloseUIModule();
     }
-    public override void CallUIModuleDo(string _Msg, int _HParam, int _LParam, object[] _Data)
+    public override void CallUIModuleDo(string _Msg, int _HParam = 0, int _LParam = 0, object[] _Data = null)
     {
         base.CallUIModuleDo(_Msg, _HParam, _LParam, _Data);
         switch ((EStoreModuleCallBackType)_HParam)

@@ -71,7 +71,7 @@ public class BUI_PlaneShower : MonoBehaviour
         mOnChanged = _on;
     }
 
-    public void GetNowHero(NL.U3D.UI.CreatHeroCallFunc _CallFunc)
+    public void GetNowHero(CreatHeroCallFunc _CallFunc)
     {
         // With mIndex at -1 before any selection, the list indexer is reached with -1, so it must
         // tolerate that.
@@ -83,7 +83,7 @@ public class BUI_PlaneShower : MonoBehaviour
         PlaneList[mIndex].GetNowHero(_CallFunc);
     }
 
-    public void GetHeroByPlaneID(NL.U3D.UI.CreatHeroCallFunc _CallFunc)
+    public void GetHeroByPlaneID(CreatHeroCallFunc _CallFunc)
     {
         if (PlaneList == null)
         {
@@ -402,7 +402,7 @@ public class BUI_PlaneShower : MonoBehaviour
         }
     }
 		
-	public static void GetNow(NL.U3D.UI.CreatHeroCallFunc _CallFunc)
+	public static void GetNow(CreatHeroCallFunc _CallFunc)
 	{
         if (Instance != null)
         {

@@ -1,4 +1,3 @@
-using BlueAlli;
 using NL;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using BlueAlli;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using DG.Tweening ;
 using NL.U3D.UI.WindowFram;
 using NL;
-using NLWeb;
 
 /// <summary>
 /// A desktop window type that adds no members of its own.

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UIHangarData;
 using System.Collections;
-using LoginProtocol;
 
 public class DTFail : DeskTop {
 

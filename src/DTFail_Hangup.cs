@@ -1,5 +1,4 @@
 using NL.U3D.UI.WindowFram;
-using NL.U3D.UI.Module;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

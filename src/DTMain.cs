@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using NL.U3D.UI.WindowFram;
-using NL.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

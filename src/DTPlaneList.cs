@@ -5,7 +5,6 @@ using NL.U3D.UI.WindowFram;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using NL.NET;
 using NL;
 using NL.Message;
 using UnityEngine.UI;

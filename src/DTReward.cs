@@ -3,7 +3,6 @@ using System.Collections;
 using NL.U3D.UI.WindowFram;
 using DG.Tweening;
 using UnityEngine.UI;
-using NL.U3D.UI.Module;
 
 /// <summary>
 /// Reward panel that slides from From to To, and on return slides to End and goes back to the main

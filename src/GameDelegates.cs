@@ -12,4 +12,3 @@ public delegate void EventFlowNode(NSFlowNode _Sender);
 public delegate void EventForJob(NSJob _Sender);
 public delegate void EventForNI(NIWindow _Sender);
 public delegate void ICWebCallBack(string url, NL.Web.NWResult result);
-public delegate void OnGetData(BResourcesData _Data);

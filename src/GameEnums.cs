@@ -1,42 +1,4 @@
 /// <summary>
-/// Members shared with BUFaceType keep the same values (ftNone 0 through ftTargetVertical 11), so
-/// an int cast between the two preserves them. 3, 4, 21 and 101 have no BUFaceType match.
-/// </summary>
-public enum BPFaceType : int
-{
-    ftNone = 0,
-    ftFixed = 1,
-    ftMoveDir = 2,
-    ftX0 = 3,
-    ftX0_Oppose = 4,
-    ftTarget = 6,
-    ftTargetVertical = 11,
-    ftPoint = 21,
-    ftCurrentHero = 101,
-}
-
-public enum BPSpaceType : int
-{
-    stWordPoint = 0,
-    stLocalPoint = 1,
-    stWorldDirection = 11,
-    stLocalDirection = 12,
-    stSpaceOn = 51,
-    stSpaceByMirror = 52,
-    atAllMyMirror = 55,
-    stByTargetPoint = 61,
-}
-
-public enum BPTrackeState : int
-{
-    tsNone = 0,
-    tsLoad = 1,
-    tsFire = 3,
-    tsMoter = 5,
-    tsFinnal = 21,
-}
-
-/// <summary>
 /// Not marked [Flags]: 1, 2, 4 and 8 are separate members, and an OR such as 1|2 = 3 names no
 /// member.
 /// </summary>
@@ -152,6 +114,7 @@ public enum BuyResultType : int
     brtHadStageLevelMax = 13,
     brtHadLevelMax = 14,
     brtHadNotBroken = 15,
+    brtOK = brtSuccess,
 }
 
 public enum ChapterTgeState : int
@@ -159,11 +122,6 @@ public enum ChapterTgeState : int
     clsNone = 0,
     clsLockedChapter = 1,
     clsUnlockedChapter = 2,
-}
-
-public enum EAnimMountType : int
-{
-    amtLocalOnly = 0,
 }
 
 /// <summary>
@@ -204,6 +162,9 @@ public enum EDTWindowType : int
     EDT_HS_Fail_Hangup = 501,
     EDT_KS_KillingSuccess = 601,
     EDT_KS_KillingFail = 602,
+    dwtNone = EDT_None,
+    EDU_Hangar = EDT_MS_Hangar,
+    EDU_Story_Down = EDT_MS_Map,
 }
 
 public enum EFightAttribureComType : int
@@ -285,13 +246,6 @@ public enum GuideNodeDirType : int
     Center = 5,
 }
 
-public enum ICNetState : int
-{
-    wsNone = 0,
-    wsWIFI = 1,
-    wsMobile = 2,
-}
-
 /// <summary>
 /// Failures are all negative, so a &lt; 0 test covers them. 0 is unset, and 1 and 2 are loading and
 /// success.
@@ -349,12 +303,6 @@ public enum MoverState : int
     MS_Moving = 2,
 }
 
-public enum NICloseModel : int
-{
-    cmNone = 0,
-    cmDestroy = 1,
-}
-
 /// <summary>
 /// Signed values: olLow sits below olNormal's 0, with four free values on each side before the next
 /// level.
@@ -366,13 +314,6 @@ public enum NIOrderLayer : int
     olHigh = 5,
 }
 
-public enum NIShowModel : int
-{
-    smNone = 0,
-    smOCC = 1,
-    smOnlyOne = 2,
-}
-
 public enum NSActionType : int
 {
     atNone = 0,
@@ -382,14 +323,6 @@ public enum NSActionType : int
     atDisactiveTarget = 4,
     atObjectCreate = 11,
     atMessageSend = 111,
-}
-
-public enum NSPriteMountType : int
-{
-    smLocalOnly = 0,
-    smByParentSpace = 1,
-    smRefenceByParent = 2,
-    smInWorld = 3,
 }
 
 public enum NSTranserLook : int

@@ -1,7 +1,6 @@
 using NL;
 using NL.Message;
 using NL.Web;
-using JsonFx.Json;
 using System;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using NL.U3D.Frame;
-using NL.U3D.Resources;
 
 public class IntroCtrl : MonoBehaviour
 {

@@ -127,6 +127,88 @@ namespace UIHangarData
         hmtConfirmPayModOpen = 157,
         hmtFighterSelectStart = 166,
         hmtPlaneUltraEnhance = 169,
+        hmtFightedState = 2,
+        hmtPlaneItemChanged = 6,
+        hmtPlaneItemDrag = hmtUpPlaneMoveStart,
+        hmtHeroState = hmtUpHeroLockState,
+        hmtRoleUnlock = hmtUpHeroLockState,
+        hmtFighterRageEffect = hmtUpPlaneShow,
+        hmtPlaneAttribute = hmtUpPlaneShow,
+        hmtFightAttribute = hmtUpPlaneShow,
+        hmtMyPlaneAfterUpgrade = hmtPlaneBreakSuccess,
+        hmtEnhanceAttribute = hmtPlaneUltraEnhanceSuccess,
+        hmtRoleBtn = hmtSelectRolePanel,
+        hmtChangeRoloe = hmtSelectRolePanel,
+        hmtPlaneBtn = hmtSelectPlanePanel,
+        hmtRoleEnhance = hmtUpHeroEnhance,
+        hmtReqEnhanceRole = hmtUpHeroEnhance,
+        hmtUpHeroEnhanceClick = hmtUpHeroEnhance,
+        hmtPlaneAttEnhance = hmtPlaneAttackEnhance,
+        hmtUpPlaneAttEnhanceClick = hmtPlaneAttackEnhance,
+        hmtAttributeChangeAtt = hmtPlaneAttackEnhance,
+        hmtPlaneAttEnhanceMost = hmtPlaneAttackEnhanceMost,
+        hmtPlaneHpEnhance = hmtPlaneDefenseEnhance,
+        hmtHpEnhance = hmtPlaneDefenseEnhance,
+        hmtAttributeChangeHP = hmtPlaneDefenseEnhance,
+        hmtPlaneHpEnhanceMost = hmtPlaneDefenseEnhanceMost,
+        hmtPlaneCrtEnhance = hmtPlaneTrudgeEnhance,
+        hmtDctEnhance = hmtPlaneTrudgeEnhance,
+        hmtEnhanceTrude = hmtPlaneTrudgeEnhance,
+        hmtAttributeChangeCrt = hmtPlaneTrudgeEnhance,
+        hmtPlaneCrtEnhanceMost = hmtPlaneTrudgeEnhanceMost,
+        hmtRoleBuy = hmtHeroSetUnlock,
+        hmtUpRoleUnLockReq = hmtHeroSetUnlock,
+        hmtUpHeroUnlockClick = hmtHeroSetUnlock,
+        hmtPlaneBuy = hmtPlaneSetUnlock,
+        hmtUpPlaneEquipReq = hmtPlaneSetUnlock,
+        hmtPlaneBreakThrought = hmtPlaneBreak,
+        hmtUpPlaneBreakReq = hmtPlaneBreak,
+        hmtBreakThrough = hmtPlaneBreak,
+        hmtPlaneGoFight = hmtGoFighte,
+        hmtReqPurchaseForEnhanceFighter = hmtPlaneUltraEnhance,
+    }
+
+    public enum ConfirmPayModuleHMsg : int
+    {
+        hmtConfirmPayModStand = (int)HangarMsgType.hmtConfirmPayModOpen,
+    }
+
+    public enum CurrencyModType : int
+    {
+        hmtCurrencyUpdate = 1,
+    }
+
+    public enum ShowPlaneModType : int
+    {
+        hmtShowPlaneInit = (int)HangarMsgType.hmtUpPlaneShow,
+        hmtShowPlaneUnlock = (int)HangarMsgType.hmtPlaneUnlockSuccess,
+        hmtShowBreakthrothPanelInit = (int)HangarMsgType.hmtPlaneBreakSuccess,
+        hmtPlaneUltraUp = (int)HangarMsgType.hmtPlaneUltraEnhanceSuccess,
+        hmtShowAttPanelInit = (int)HangarMsgType.hmtPlaneAttackEnhance,
+        hmtShowHpPanelInit = (int)HangarMsgType.hmtPlaneDefenseEnhance,
+        hmtShowCrtPanelInit = (int)HangarMsgType.hmtPlaneTrudgeEnhance,
+        hmtRMHooker = (int)HangarMsgType.hmtFighterSelectStart,
+    }
+
+    public enum ShowRoleModType : int
+    {
+        hmtShowRoleInit = (int)HangarMsgType.hmtUpPlaneShow,
+        hmtShowRoleUnlock = (int)HangarMsgType.hmtRoleUnlockSuccess,
+        hmtShowRoleEnhanceEffect = (int)HangarMsgType.hmtRoleEnhanceSuccess,
+    }
+
+    public enum HangarComponentType : int
+    {
+        hctFightAticleAttEnh = (int)HangarMsgType.hmtPlaneAttEnhance,
+        hctFightAticleHpEnh = (int)HangarMsgType.hmtPlaneHpEnhance,
+        hctFightAticleCrtEnh = (int)HangarMsgType.hmtPlaneCrtEnhance,
+        hctGohtFight = (int)HangarMsgType.hmtPlaneGoFight,
+    }
+
+    public enum PayState : int
+    {
+        PIECES2 = 4,
+        DIAMOND2 = 6,
     }
 }
 
@@ -154,6 +236,14 @@ namespace UILigeanceData
         lmtPopupConfirmOnhook = 303,
         lmtPopupConfirmSpeedup = 304,
         lmtPopupCompleteChallenge = 305,
+        lmtRefreshMap = lmtRefreshZoneContent,
+    }
+
+    public enum ModalBoxType : int
+    {
+        UnLock = (int)LigeanceMsgType.lmtPopupConfirmChanllenge,
+        Onhook = (int)LigeanceMsgType.lmtPopupConfirmOnhook,
+        FullCount = (int)LigeanceMsgType.lmtPopupConfirmSpeedup,
     }
 }
 
@@ -187,6 +277,13 @@ namespace UIMapData
         mmtConfirmBonusLevelModOpen = 501,
         mmtConfirmBonusLevelModClose = 502,
         mmtConfirmBonusLevelModYesBtn = 503,
+        mmtClickBonusLevelBtn = mmtConfirmBonusLevelModOpen,
+        mmtPopTipModMopupCountMaxOpen = mmtPopTipModFightNoConditionOpen,
+    }
+
+    public enum MapComponentMsgType : int
+    {
+        cmtClickChapterTge = (int)MapMsgType.mmtClickChapterBtn,
     }
 }
 
@@ -206,6 +303,7 @@ namespace UIRankingData
     {
         rmtRefreshRankInfo = 101,
         rmtPoptip = 102,
+        rmtRefreshType = rmtRefreshRankInfo,
     }
 }
 

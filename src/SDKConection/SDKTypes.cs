@@ -7,6 +7,8 @@ namespace SDKConection
     {
         gtDiamond = 1,
         gtGiftBag = 2,
+        gtExchange = gtDiamond,
+        gtGift = gtGiftBag,
     }
 
     public interface IMarketSDKHandle

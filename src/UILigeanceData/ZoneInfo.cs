@@ -1,8 +1,5 @@
 using UnityEngine;
 using NL.U3D.UI;
-using NLboomTool;
-using NLWeb;
-using JsonFx.Json;
 using UnityEngine.UI;
 
 namespace UILigeanceData

@@ -59,6 +59,7 @@ namespace NL.U3D
         isNone = 0,
         isSuccess = 1,
         isFailed = 2,
+        isInit = isNone,
     }
 
     /// <summary>
@@ -72,6 +73,7 @@ namespace NL.U3D
         jsNone = 0,
         jsDoing = 1,
         jsDone = 2,
+        jsInit = jsNone,
     }
 }
 
@@ -103,6 +105,10 @@ namespace NL.U3D.UI.WindowFram
         GO_TO_LAST = 150994946,
         GO_TO_DEFAULT = 150994947,
         SWITCH_EQUIP = 150994948,
+        goto_window = OPEN_WINDOW,
+        goto_last_window = GO_TO_LAST,
+        goto_default_window = GO_TO_DEFAULT,
+        close_single_window = 150994949,
     }
 
     public enum WindowState : int

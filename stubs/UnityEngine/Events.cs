@@ -1,0 +1,89 @@
+// Stand-in for UnityEngine.Events: UnityAction delegates and UnityEvent (listeners called in the order added).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    // The listener list is a plain serialized field, so Instantiate's field copy gives a copied component its own
+    // event carrying the same listeners (those aimed at objects of the copied hierarchy point at the copies).
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        List<Delegate> m_Calls = new List<Delegate>();
+
+        protected void AddCall(Delegate call)
+        {
+            if (call == null) throw new ArgumentNullException("call");
+            m_Calls.Add(call);
+        }
+        protected void RemoveCall(Delegate call)
+        {
+            if (call != null) m_Calls.RemoveAll(c => c.Equals(call));
+        }
+        public void RemoveAllListeners() { m_Calls.Clear(); }
+        // A copy taken before calling, so a listener added or removed during Invoke changes only later calls.
+        protected Delegate[] PrepareInvoke() { return m_Calls.ToArray(); }
+        public override string ToString() { return base.ToString() + " " + GetType().FullName; }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { AddCall(call); }
+        public void RemoveListener(UnityAction call) { RemoveCall(call); }
+        public void Invoke()
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction)d)();
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0>)d)(arg0);
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0, T1>)d)(arg0, arg1);
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0, T1, T2, T3> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
+        }
+    }
+}
