@@ -24,8 +24,9 @@ namespace DemoProject.CameraCtrl.CamShake
         }
 
         readonly List<Shake> shakes = new List<Shake>();
-        Vector3 appliedOffset;
-        Vector3 appliedRotation;
+        Vector3 appliedOffset, appliedRotation;
+        Vector3 restPosition, restRotation, setPosition, setRotation;
+        bool applied;
 
         public bool isShaking { get { return shakes.Count > 0; } }
 
@@ -37,10 +38,7 @@ namespace DemoProject.CameraCtrl.CamShake
         void OnDisable()
         {
             shakes.Clear();
-            transform.localPosition -= appliedOffset;
-            transform.localEulerAngles -= appliedRotation;
-            appliedOffset = Vector3.zero;
-            appliedRotation = Vector3.zero;
+            Update();
         }
 
         void OnDestroy()
@@ -83,10 +81,22 @@ namespace DemoProject.CameraCtrl.CamShake
                 offset += new Vector3(s.amount.x * s.direction.x, s.amount.y * s.direction.y, s.amount.z * s.direction.z) * weight;
                 rotation += new Vector3(s.rotationAmount.x * s.direction.x, s.rotationAmount.y * s.direction.y, s.rotationAmount.z * s.direction.z) * weight;
             }
-            if (offset != appliedOffset) transform.localPosition += offset - appliedOffset;
-            if (rotation != appliedRotation) transform.localEulerAngles += rotation - appliedRotation;
+            if (!applied && shakes.Count == 0) return;
+            // Rest where the shake left it, unless something else moved the transform since.
+            Vector3 current = transform.localPosition;
+            if (!applied || current != setPosition) restPosition = current - appliedOffset;
+            transform.localPosition = restPosition + offset;
+            setPosition = transform.localPosition;
+            if (rotation != Vector3.zero || appliedRotation != Vector3.zero)
+            {
+                current = transform.localEulerAngles;
+                if (!applied || current != setRotation) restRotation = current - appliedRotation;
+                transform.localEulerAngles = restRotation + rotation;
+                setRotation = transform.localEulerAngles;
+            }
             appliedOffset = offset;
             appliedRotation = rotation;
+            applied = shakes.Count > 0;
         }
     }
 }

@@ -82,6 +82,7 @@ namespace UnityEngine
             Application.targetFrameRate = -1;
             SceneManager.ResetAll();
             Input.ResetAll();
+            Physics2D.ResetState();
             PlayerPrefs.Reload();
         }
 
