@@ -31,6 +31,7 @@ namespace Player
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
             EngineLoop.Reset();
+            Statics.Reset();
             Physics2D.gravity = Vector2.zero;
             Scenes.Register();
             EngineLoop.LoadSceneNow("sc_intro");

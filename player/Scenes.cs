@@ -115,7 +115,7 @@ namespace Player
                     f.SetValue(music, src);
                 }
             GameObject listener = Build.Go("CSdkDataListener", services, typeof(CSdkDataListener));
-            Build.Go("TalkingDataStatistics", listener.transform, typeof(TalkingDataStatistics));
+            Build.Go("TalkingDataStatistics", listener.transform, typeof(TalkingDataStatistics)).GetComponent<TalkingDataStatistics>().CurSdkListenerType = SdkDataListener.EnDataType.TalkingData;
             Build.Go("CNotificationBehaviour", services, typeof(CNotificationBehaviour));
             Build.Go("BResourcesManager", services, typeof(BResourcesManager));
             GameObject dict = Build.Go("BCUnitDict", services, typeof(BCUnitDict));

@@ -292,7 +292,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>The environment variable that points at the Resources folder (default: src/Resources found upward from the program).</summary>
+        /// <summary>The environment variable that points at the Resources folder (default: Resources beside the program, else
+        /// src/Resources found upward from it).</summary>
         public const string RootVariable = "GAME_RESOURCES";
         static readonly string[] s_TextExtensions = { ".txt", ".csv", ".json", ".bytes", ".xml", ".tsv" };
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
@@ -305,6 +306,8 @@ namespace UnityEngine
                 if (s_Root != null) return s_Root;
                 string env = Environment.GetEnvironmentVariable(RootVariable);
                 if (!string.IsNullOrEmpty(env)) return s_Root = env;
+                string beside = Path.Combine(AppContext.BaseDirectory, "Resources");
+                if (Directory.Exists(beside)) return s_Root = beside;
                 for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
                 {
                     string p = Path.Combine(d.FullName, "src", "Resources");

@@ -1,0 +1,31 @@
+using Player;
+using Xunit;
+
+// Base of the job tests: boots the game the way player/ does, in its own data folder, and drives it with the
+// player's typed commands.
+public abstract class GameTest : WorldTest
+{
+    /// <summary>Starts (or restarts, keeping the data folder) the game at the title screen.</summary>
+    protected void Boot() { GamePlayer.Boot(); }
+
+    /// <summary>Runs the commands in order; a tap that finds nothing on screen fails the test.</summary>
+    protected string Run(params string[] commands)
+    {
+        string last = "";
+        foreach (string c in commands)
+        {
+            last = GamePlayer.Execute(c);
+            Assert.False(last != null && last.StartsWith("nothing named"), c + ": " + last);
+        }
+        return last;
+    }
+
+    /// <summary>Boots, lets the save load (BBase loads it 1 s after start), taps Start: the main menu is on screen.</summary>
+    protected void ToMainMenu()
+    {
+        Boot();
+        Run("wait 2", "tap StartButton", "wait 3");
+    }
+
+    protected string Screen() { return Run("screen"); }
+}
