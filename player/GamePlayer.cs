@@ -16,12 +16,15 @@ namespace Player
         public const string ServerVariable = "GAME_SERVER";
         public const string DefaultServer = "http://127.0.0.1:8642";
 
+        static GameServer.Server s_Server;
+
+        /// <summary>GAME_SERVER when set, else the stand-in server this process started (stubs/GameServer).</summary>
         public static string ServerBase
         {
             get
             {
                 string s = Environment.GetEnvironmentVariable(ServerVariable);
-                return (string.IsNullOrEmpty(s) ? DefaultServer : s).TrimEnd('/');
+                return (string.IsNullOrEmpty(s) ? (s_Server != null ? s_Server.Base : DefaultServer) : s).TrimEnd('/');
             }
         }
 
@@ -32,6 +35,11 @@ namespace Player
             CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
             EngineLoop.Reset();
             Statics.Reset();
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(ServerVariable)))
+            {
+                if (s_Server == null) s_Server = GameServer.Server.Start(GameServer.Server.DefaultPort);
+                s_Server.Open(System.IO.Path.Combine(Application.persistentDataPath, "GameServer"), Resources.RootPath);
+            }
             Physics2D.gravity = Vector2.zero;
             Scenes.Register();
             EngineLoop.LoadSceneNow("sc_intro");
@@ -47,7 +55,13 @@ namespace Player
             {
                 case "quit":
                 case "exit":
+                    EngineLoop.Quit();
                     return null;
+                case "pause":
+                case "resume":
+                    EngineLoop.ApplicationPause(w[0].ToLowerInvariant() == "pause");
+                    EngineLoop.RunFrame();
+                    return "";
                 case "screen":
                     EngineLoop.RunFrame();
                     return Screen();
@@ -59,6 +73,8 @@ namespace Player
                 case "drag":
                     if (w.Length < 4) return "usage: drag NAME DX DY";
                     return Drag(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture));
+                case "type":
+                    return w.Length > 2 ? Type(w[1], string.Join(" ", w, 2, w.Length - 2)) : "usage: type NAME TEXT";
                 case "key":
                     if (w.Length < 2 || !Enum.TryParse(w[1], true, out KeyCode key)) return "unknown key";
                     Input.PressKey(key);
@@ -89,6 +105,8 @@ namespace Player
         /// <summary>The active object named name (or whose path ends with name); a clickable one wins, the last drawn first.</summary>
         public static GameObject Find(string name)
         {
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int nth)) return FindNth(name.Substring(0, hash), nth);
             GameObject best = null;
             foreach (GameObject go in ActiveObjects())
             {
@@ -97,6 +115,34 @@ namespace Player
                 if (best == null || Clickable(go) || !Clickable(best)) best = go;
             }
             return best;
+        }
+
+        /// <summary>NAME#N: the N-th (from 1) active object of that name or path, in screen order.</summary>
+        static GameObject FindNth(string name, int nth)
+        {
+            List<GameObject> found = new List<GameObject>();
+            foreach (GameObject go in ActiveObjects())
+                if (go.transform.parent == null) Collect(go.transform, name, found);
+            return nth >= 1 && nth <= found.Count ? found[nth - 1] : null;
+        }
+        static void Collect(Transform t, string name, List<GameObject> found)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            if (t.name == name || PathOf(t).EndsWith("/" + name)) found.Add(t.gameObject);
+            foreach (Transform child in t) Collect(child, name, found);
+        }
+
+        /// <summary>Typing into an input field: it gets the focus, the text, and the end of editing.</summary>
+        public static string Type(string name, string text)
+        {
+            GameObject go = Find(name);
+            InputField input = go != null ? go.GetComponentInParent<InputField>() : null;
+            if (input == null) { EngineLoop.RunFrame(); return "nothing named " + name + " on screen"; }
+            input.ActivateInputField();
+            input.text = text;
+            input.DeactivateInputField();
+            EngineLoop.RunFrame();
+            return "";
         }
 
         static T Handler<T>(GameObject go) where T : class
@@ -113,6 +159,7 @@ namespace Player
         public static string Tap(string name)
         {
             GameObject go = Find(name);
+            if (go == null && EngineLoop.PressGuiButton(name)) { EngineLoop.RunFrame(); return ""; } // an OnGUI button
             if (go == null) { EngineLoop.RunFrame(); return "nothing named " + name + " on screen"; }
             PointerEventData e = new PointerEventData(EventSystem.current) { position = ScreenPoint(go) };
             e.pointerPress = go;
@@ -135,6 +182,7 @@ namespace Player
             Handler<IBeginDragHandler>(go)?.OnBeginDrag(e);
             Input.mousePosition = start;
             Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame(); // the finger rests on the start point for a frame before it moves
             const int steps = 10;
             for (int i = 1; i <= steps; i++)
             {
@@ -165,6 +213,8 @@ namespace Player
             StringBuilder b = new StringBuilder();
             foreach (GameObject go in ActiveObjects())
                 if (go.transform.parent == null && go.GetComponent<Canvas>() != null) Dump(go.transform, 0, b);
+            if (EngineLoop.GuiShown.Count > 0) b.Append("GUI\n");                       // what OnGUI drew
+            foreach (string control in EngineLoop.GuiShown) b.Append("  ").Append(control.Replace("\n", "\\n")).Append('\n');
             return b.ToString().TrimEnd('\n');
         }
         static void Dump(Transform t, int depth, StringBuilder b)
@@ -172,9 +222,10 @@ namespace Player
             if (!t.gameObject.activeInHierarchy) return;
             StringBuilder line = new StringBuilder();
             Text text = t.GetComponent<Text>();
-            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) line.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+            string shown = text is LinkImageText link ? link.OutputText : text?.text; // a link shows its text, not its markup
+            if (text != null && text.enabled && !string.IsNullOrEmpty(shown)) line.Append(" \"").Append(shown.Replace("\n", "\\n")).Append('"');
             Button button = t.GetComponent<Button>();
-            if (button != null) line.Append(button.interactable ? " [button]" : " [button: not interactable]");
+            if (button != null) line.Append(!button.enabled ? " [button: disabled]" : button.interactable ? " [button]" : " [button: not interactable]");
             Toggle toggle = t.GetComponent<Toggle>();
             if (toggle != null) line.Append(toggle.isOn ? " [toggle: on]" : " [toggle: off]");
             InputField input = t.GetComponent<InputField>();

@@ -11,7 +11,6 @@ namespace Player
         public static void Register()
         {
             foreach (string res in new[] { "Plane01", "Plane02", "Plane03" }) Resource("Hero", res, Hero);
-            foreach (string res in new[] { "HeroGun01", "HeroGun02", "HeroGun03", "HeroGunCrt01" }) Resource("Barrage", res, go => go.AddComponent<BCombater>());
         }
 
         static readonly FieldInfo s_Res = typeof(BResourcesData).GetField("m_Res", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -38,6 +37,7 @@ namespace Player
             Build.Add<BUAttackPoint>("GunCrt", hero.Attacker.transform);
             GameObject body = Build.Go("Body", go.transform, typeof(Rigidbody2D), typeof(CircleCollider2D));
             hero.Body = body.AddComponent<BUBody>();
+            CombatPrefabs.ArmHero(go); // combat parts: guns placed, bomb/laser/shield skills
         }
     }
 }

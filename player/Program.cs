@@ -8,14 +8,15 @@ namespace Player
         public static int Main(string[] args)
         {
             GamePlayer.Boot();
-            Console.WriteLine("Game started. Commands: tap NAME | drag NAME DX DY | key KEY | wait SECONDS | screen | quit");
+            Console.WriteLine("Game started. Commands: tap NAME[#N] | type NAME TEXT | drag NAME DX DY | key KEY | wait SECONDS | pause | resume | screen | quit");
             string line;
             while ((line = Console.ReadLine()) != null)
             {
                 string output = GamePlayer.Execute(line);
-                if (output == null) break;
+                if (output == null) return 0;
                 if (output.Length > 0) Console.WriteLine(output);
             }
+            GamePlayer.Execute("quit");
             return 0;
         }
     }

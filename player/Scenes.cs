@@ -13,6 +13,8 @@ namespace Player
         {
             EngineLoop.RegisterScene("sc_intro", Intro);
             EngineLoop.RegisterScene("sc_main", MainScene.Build);
+            Prefabs.Register();
+            CombatScene.Register();
         }
 
         static void EventSystemObject()
@@ -35,13 +37,15 @@ namespace Player
             BALoaderToCombat toCombat = Build.Ui<BALoaderToCombat>("ToCombat", scense.transform);
             toCombat.IsAutoJump = true;
             Build.Blanks(toCombat);
+            toCombat.BGComics = Build.Ui<BALoader_Comics>("BGComics", toCombat.transform);
+            toCombat.BGComics.ComiceArray = new[] { Resources.Load<Sprite>("Comics/Comic01") };
             sc.ToCombat = toCombat;
             toCombat.gameObject.SetActive(false);
 
             EventSystemObject();
             Canvas canvas = Build.Canvas("Canvas");
             DTStart start = Build.Ui<DTStart>("DTStart", canvas.transform);
-            start.Mod_NormalBt = Build.Add<ICSoundEFF>("SE_NormalBt", start.transform);
+            start.Mod_NormalBt = Sounds.Effect("SE_NormalBt");
             Build.Text("Title", start.transform, "Sky Shooter");
             Build.Button("StartButton", start.transform, "Start", start.OnClickStartBtn);
         }
@@ -71,7 +75,13 @@ namespace Player
             Build.Go("BMarket", root, typeof(BMarket), typeof(BCMarketGoodsInfo));
             Build.Go("BShopManager", root, typeof(BShopManager), typeof(BShopInfo));
             Build.Go("BGiftCenter", root, typeof(BGiftCenter), typeof(BCGiftInfo));
-            Build.Go("BTaskCenter", root, typeof(BTaskCenter), typeof(BCAchievementConfig), typeof(BCDailyConfig));
+            Build.Go("BTaskCenter", root, typeof(BTaskCenter), typeof(BCAchievementConfig), typeof(BCDailyConfig)).GetComponent<BTaskCenter>().ChestGifts =
+                new System.Collections.Generic.List<BTaskData.ChestGift>
+                {
+                    new BTaskData.ChestGift { ActiveChestGiftCount = 20, GiftID = 11 },
+                    new BTaskData.ChestGift { ActiveChestGiftCount = 60, GiftID = 12 },
+                    new BTaskData.ChestGift { ActiveChestGiftCount = 100, GiftID = 13 },
+                };
             Build.Go("BOutlineFightManager", root, typeof(BOutlineFightManager), typeof(BOutlineDataInfo));
             Build.Go("BEventCenter", root, typeof(BEventCenter), typeof(BEventInfo));
             Build.Go("BEventBehaviorManager", root, typeof(BEventBehaviorManager), typeof(BEventStepInfo));
@@ -88,6 +98,7 @@ namespace Player
                 BKALeaderBoardScoreMsgData board = Build.Add<BKALeaderBoardScoreMsgData>("Board" + id, boards.transform);
                 board.LeaderBoardId = id;
                 board.GameName = "DMX";
+                board.ScoreTypeName = Array.Find(WebWindows.Boards, b => b.Id == id).Name;
                 board.WebScoreMsgListPage = "BoardList";
                 board.WebUserScoreMsgPage = "BoardUser";
                 board.WebUserCommitMsgPage = "Commit";
@@ -112,6 +123,8 @@ namespace Player
                 {
                     AudioSource src = Build.Add<AudioSource>(f.Name, music.transform);
                     src.clip = Resources.Load<AudioClip>("Music/" + f.Name);
+                    src.loop = true;
+                    src.playOnAwake = false;
                     f.SetValue(music, src);
                 }
             GameObject listener = Build.Go("CSdkDataListener", services, typeof(CSdkDataListener));
@@ -126,6 +139,7 @@ namespace Player
 
             Build.Tables(bbase);
             Build.Link(bbase);
+            WebWindows.LevelUrls(bbase);
             return bbase;
         }
     }

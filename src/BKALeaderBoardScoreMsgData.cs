@@ -85,7 +85,7 @@ public class BKALeaderBoardScoreMsgData : MonoBehaviour
 						string _account = _table.Rows[i]["account"].AsString;
 						if(string.IsNullOrEmpty(_account))
 						{
-							_account = "ACC" + string.Format ("{0:5D}", UnityEngine.Random.Range (10000, 99999));
+							_account = "ACC" + string.Format ("{0:D5}", UnityEngine.Random.Range (10000, 99999));
 						}
 						if (_account.Length > 6) 
 						{
@@ -123,7 +123,7 @@ public class BKALeaderBoardScoreMsgData : MonoBehaviour
 				string _account = _ini["account"].AsString;
 				if(string.IsNullOrEmpty(_account))
 				{
-					_account = "ACC" + string.Format ("{0:5D}", UnityEngine.Random.Range (10000, 99999));
+					_account = "ACC" + string.Format ("{0:D5}", UnityEngine.Random.Range (10000, 99999));
 				}
 				if (_account.Length > 6) 
 				{

@@ -583,7 +583,6 @@ public class BMy : MonoBehaviour {
 				TaskEvent(BTaskData.TaskType.tpBuyCoin , 1);
 				// Task events are queued and processed one per FixedUpdate, so task progress lags
 				// a few physics steps behind the purchase.
-				TaskEvent(BTaskData.TaskType.tpConsumeDiamond , MyCoinExchange.NeedDiamond);
 				Save();
 				_Result = 0;
 			}else{
@@ -600,7 +599,6 @@ public class BMy : MonoBehaviour {
 				MyCurrentBuyFuelCount ++;
 				MyFuelExchange.CurTime ++;
 				TaskEvent(BTaskData.TaskType.tpBuyFule , 1);
-				TaskEvent(BTaskData.TaskType.tpConsumeDiamond , MyFuelExchange.NeedDiamond);
 				Save();
 				_Result = 0;
 			}else{

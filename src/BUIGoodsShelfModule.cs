@@ -32,7 +32,7 @@ public class BUIGoodsShelfModule : BUIBaseModule
                     tmpGoodsCom.transform.localScale = Vector3.one;
                     tmpGoodsCom.transform.localRotation = Quaternion.identity;
 
-                    tmpGoodsCom.OnInit(this, tmp as IFMarkGoods);
+                    tmpGoodsCom.OnInit(this, new object[] { tmp as IFMarkGoods });
                 }
             }
         }

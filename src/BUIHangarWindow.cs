@@ -294,7 +294,7 @@ public class BUIHangarWindow : DeskTop {
             #endregion
 
             #region 补充金币面板消息打开
-            if (_HParam == (int)UIHangarData.HangarMsgType.hmtConfirmPayModOpen)
+            if (_HParam == (int)UIHangarData.HangarMsgType.hmtPlaneBreak)
             {
                 if (ConfirmPayModule != null)
                     ConfirmPayModule.CallUIModuleDo(_Msg, (int)UIHangarData.ConfirmPayModuleHMsg.hmtConfirmPayModStand, _LParam, _Data);

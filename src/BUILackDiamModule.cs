@@ -62,7 +62,6 @@ public class BUILackDiamModule : BUIBaseModule
 
 	protected void	Start()
 	{
-		CloseUIModule();
 	}
 
 	/// <summary>

@@ -121,7 +121,7 @@ public class BUILigeanceWindow : DeskTop
             // through the complete-challenge popup.
             if (BBase.MY.MyOutLineCtrl.ChallengeUnlockState == OutlineFightMapUnlockState.omsFail)
             {
-                mConfirmTipMod.CallUIModuleDo("挑战失败，去强化一下吧", (int)UILigeanceData.LigeanceMsgType.lmtPopupCompleteChallenge, 0, null);
+                mConfirmTipMod.CallUIModuleDo("挑战失败，去强化一下吧", (int)UILigeanceData.LigeanceMsgType.lmtPopupTip, 0, null);
             }
         }
         if (!object.ReferenceEquals(mCompleteChallengeMod, null))

@@ -67,7 +67,7 @@ public class BUIMap : DeskTop
         var LastLevel = BBase.MY.MyMap.LastLevel;
 
         if (ChapterPageMod != null)
-            ChapterPageMod.CallUIModuleDo(String.Empty, (int) UIMapData.MapMsgType.mmtClickChapterBtn, LastLevel, null);
+            ChapterPageMod.CallUIModuleDo(String.Empty, (int) UIMapData.MapMsgType.mmtClickLevelBtn, LastLevel, null);
         if (BonusLevelMod != null)
             BonusLevelMod.CallUIModuleDo(String.Empty, (int) UIMapData.MapMsgType.mmtRefreshBonusLevelMod, 0, null);
     }
@@ -105,14 +105,14 @@ public class BUIMap : DeskTop
             ChapterPageMod.InitBaseMoudle(this, null);
         
         // Modules are initialised one at a time with 0.1 second gaps between them. The chapter
-        // page is initialised before the chapter-click message is sent to it.
+        // page is initialised before the level-click message is sent to it.
         yield return new WaitForSeconds(0.1f);
         if (LevelInfoMod != null)
             LevelInfoMod.InitBaseMoudle(this, null);
         yield return new WaitForSeconds(0.1f);
 
         if (ChapterPageMod != null)
-            ChapterPageMod.CallUIModuleDo(String.Empty, (int) UIMapData.MapMsgType.mmtClickChapterBtn, tempLastLevel, null);
+            ChapterPageMod.CallUIModuleDo(String.Empty, (int) UIMapData.MapMsgType.mmtClickLevelBtn, tempLastLevel, null);
         yield return new WaitForSeconds(0.1f);
 
         if (BonusLevelMod != null)

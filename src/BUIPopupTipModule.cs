@@ -68,7 +68,6 @@ public class BUIPopupTipModule : BUIBaseModule
 
 	protected void	Start()
 	{
-		CloseUIModule();
 	}
 
 	public override void	CloseUIModule()

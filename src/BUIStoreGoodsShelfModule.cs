@@ -35,13 +35,16 @@ public class BUIStoreGoodsShelfModule : BUIBaseModule
         {
             case 100:
                 {
-                    // Clearing the list drops references only; goods already instantiated under
-                    // the shelf are not destroyed here, so calling this again adds a second set of
-                    // objects.
+                    // The goods of the previous fill are destroyed with the list, so a refill
+                    // replaces them.
                     if(m_UIComponentList == null)
                        m_UIComponentList = new List<BUIBaseComponent>();
                     else if (m_UIComponentList.Count > 0)
+                    {
+                        foreach (BUIBaseComponent OldGood in m_UIComponentList)
+                            Destroy(OldGood.gameObject);
                         m_UIComponentList.Clear();
+                    }
 
                     if (_Data is Dictionary<int, IShopItemData>)
                     {

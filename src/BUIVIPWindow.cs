@@ -91,7 +91,7 @@ public class BUIVIPWindow : NL.U3D.UI.WindowFram.DeskTop
                 if (mPopupTipMod != null)
                 {
                     // HParam 201 asks the popup tip module to open.
-                    mPopupTipMod.CallUIModuleDo(string.Empty, 201);
+                    mPopupTipMod.CallUIModuleDo(_Msg, 201);
                 }
                 break;
             case UIVIPData.VIPMsgType.vmtUpShowMsg:

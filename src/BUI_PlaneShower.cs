@@ -90,10 +90,9 @@ public class BUI_PlaneShower : MonoBehaviour
             _CallFunc(null);
             return;
         }
-        // Here mIndex is used as a plane ID rather than a list position.
-        if (PlaneList.GetPlaneByPlaneID(mIndex) != null)
+        if (PlaneList[mIndex] != null)
         {
-            PlaneList.GetPlaneByPlaneID(mIndex).GetNowHero(_CallFunc);
+            PlaneList[mIndex].GetNowHero(_CallFunc);
             return;
         }
         _CallFunc(null);
@@ -205,12 +204,12 @@ public class BUI_PlaneShower : MonoBehaviour
             return;
         }
 
-        if (mIndex == _PlaneID)
+        if (PlaneList[mIndex] == PlaneList.GetPlaneByPlaneID(_PlaneID))
         {
             return;
         }
-        // Stored before the lookup because GetHeroByPlaneID reads mIndex as the plane ID.
-        mIndex = _PlaneID;
+        // Stored before the lookup as the plane's list position, which GetHeroByPlaneID reads.
+        mIndex = PlaneList.mPlanes.IndexOf(PlaneList.GetPlaneByPlaneID(_PlaneID));
         //获取飞机对象
         //创建飞机将飞机进行添加！
         GetHeroByPlaneID((_Hero) =>
@@ -221,7 +220,7 @@ public class BUI_PlaneShower : MonoBehaviour
                 // mOnChanged is called without a null check, so SetCallBack must have run before a
                 // plane is shown.
                 mOnChanged(_PlaneID, _Hero);
-                PlaneList.GetPlaneByPlaneID(mIndex).SetNowHero(_Hero);
+                PlaneList[mIndex].SetNowHero(_Hero);
             }
         });
     }

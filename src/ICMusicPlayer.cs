@@ -337,6 +337,7 @@ public class ICMusicPlayer : MonoBehaviour {
                 BackMusicPlayer.volume = MAXVOLUMN;
             }
             PlayerPrefs.SetFloat("Music",MAXVOLUMN);
+            if (Instance != null) Instance.MaxVolumn = MAXVOLUMN;
         }
         get
         {

@@ -28,7 +28,7 @@ namespace UnityEngine
         sealed class DestroyEntry { public Object Obj; public float Due; }
         sealed class Lifecycle
         {
-            public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy;
+            public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnGUI, OnDisable, OnDestroy;
         }
 
         static readonly List<GameObject> s_Objects = new List<GameObject>();
@@ -38,11 +38,13 @@ namespace UnityEngine
         static readonly List<DestroyEntry> s_Destroys = new List<DestroyEntry>();
         static readonly Dictionary<Type, Lifecycle> s_Lifecycles = new Dictionary<Type, Lifecycle>();
         static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
+        static readonly List<string> s_SceneOrder = new List<string>();
         internal static readonly Dictionary<string, Object> s_Resources = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
         static int s_Suspend;
         static float s_FixedAccumulator;
         internal static float s_LevelLoadTime;
         static string s_PendingScene;
+        static bool s_PendingAdditive;
         static AsyncOperation s_PendingOp;
 
         /// <summary>While true, new GameObjects are prefab assets: they belong to no scene and run no lifecycle.</summary>
@@ -52,7 +54,13 @@ namespace UnityEngine
         public static event Action<string> SceneBuilt;
 
         // ---- set-up by the player ----
-        public static void RegisterScene(string name, Action build) { s_Scenes[name] = build; }
+        public static void RegisterScene(string name, Action build)
+        {
+            if (!s_Scenes.ContainsKey(name)) s_SceneOrder.Add(name);
+            s_Scenes[name] = build;
+        }
+        /// <summary>A registered scene's place in the build list (registration order), or -1.</summary>
+        internal static int BuildIndexOf(string name) { return name == null ? -1 : s_SceneOrder.FindIndex(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase)); }
         public static bool HasScene(string name) { return s_Scenes.ContainsKey(name); }
         public static void RegisterResource(string path, Object asset) { s_Resources[NormalizePath(path)] = asset; }
         internal static string NormalizePath(string path) { return path.Replace('\\', '/').Trim('/'); }
@@ -75,8 +83,8 @@ namespace UnityEngine
         public static void Reset()
         {
             s_Objects.Clear(); s_Pending.Clear(); s_Routines.Clear(); s_Invokes.Clear(); s_Destroys.Clear();
-            s_Scenes.Clear(); s_Resources.Clear(); s_Suspend = 0; s_FixedAccumulator = 0; s_PendingScene = null; s_PendingOp = null;
-            BuildingAsset = false; SceneBuilt = null;
+            s_Scenes.Clear(); s_SceneOrder.Clear(); s_Resources.Clear(); s_Suspend = 0; s_FixedAccumulator = 0; s_PendingScene = null; s_PendingOp = null;
+            BuildingAsset = false; SceneBuilt = null; s_Gui.Clear(); s_GuiPress = null;
             Time.s_Time = Time.s_DeltaTime = Time.s_UnscaledDeltaTime = Time.s_UnscaledTime = Time.s_FixedTime = Time.s_Realtime = 0f;
             Time.s_FrameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f; s_LevelLoadTime = 0;
             Application.targetFrameRate = -1;
@@ -90,7 +98,7 @@ namespace UnityEngine
         internal static void Register(GameObject go)
         {
             s_Objects.Add(go);
-            if (!go.m_IsAsset) SceneManager.AddRoot(go, SceneManager.GetActiveScene());
+            if (!go.m_IsAsset) SceneManager.AddRoot(go, SceneManager.NewObjectScene);
             if (s_Suspend > 0) s_Pending.Add(go);
         }
         internal static IEnumerable<GameObject> LiveObjects()
@@ -120,7 +128,7 @@ namespace UnityEngine
             l = new Lifecycle
             {
                 Awake = Find(t, "Awake"), OnEnable = Find(t, "OnEnable"), Start = Find(t, "Start"), Update = Find(t, "Update"),
-                FixedUpdate = Find(t, "FixedUpdate"), LateUpdate = Find(t, "LateUpdate"), OnDisable = Find(t, "OnDisable"), OnDestroy = Find(t, "OnDestroy")
+                FixedUpdate = Find(t, "FixedUpdate"), LateUpdate = Find(t, "LateUpdate"), OnGUI = Find(t, "OnGUI"), OnDisable = Find(t, "OnDisable"), OnDestroy = Find(t, "OnDestroy")
             };
             s_Lifecycles[t] = l;
             return l;
@@ -405,6 +413,8 @@ namespace UnityEngine
             RunInvokes();
             RunRoutines(0);
             RunPhase(l => l.LateUpdate);
+            s_Gui.Clear();
+            RunPhase(l => l.OnGUI);
             RunRoutines(2);
             foreach (DestroyEntry d in s_Destroys.ToArray())
                 if (Time.time >= d.Due) { s_Destroys.Remove(d); DestroyNow(d.Obj); }
@@ -419,8 +429,46 @@ namespace UnityEngine
             do { RunFrame(); } while ((Time.s_Time < end - 1e-5f || Time.timeScale == 0f && guard == 0) && ++guard < 1000000 && Time.timeScale > 0f);
         }
 
+        // ---- immediate-mode GUI ----
+        static readonly List<string> s_Gui = new List<string>();
+        static string s_GuiPress;
+        /// <summary>What the last OnGUI pass drew, a line a control ("button: V", "label: text").</summary>
+        public static IList<string> GuiShown { get { return s_Gui.AsReadOnly(); } }
+        /// <summary>Presses the immediate-mode button showing text: it answers true in the next OnGUI pass. False when the
+        /// last pass drew no such button.</summary>
+        public static bool PressGuiButton(string text)
+        {
+            if (!s_Gui.Contains("button: " + text)) return false;
+            s_GuiPress = text;
+            return true;
+        }
+        internal static void GuiDraw(string kind, string text) { s_Gui.Add(kind + ": " + text); }
+        internal static bool GuiButton(string text)
+        {
+            GuiDraw("button", text);
+            if (s_GuiPress != text) return false;
+            s_GuiPress = null;
+            return true;
+        }
+
+        // ---- the application ----
+        /// <summary>The application goes to the background (true) or comes back (false): OnApplicationPause(pause) to every active behaviour.</summary>
+        public static void ApplicationPause(bool pause)
+        {
+            foreach (MonoBehaviour mb in ActiveBehaviours()) Messages.Invoke(mb, "OnApplicationPause", pause, true);
+        }
+        /// <summary>The application quits: OnApplicationQuit to every active behaviour, then every object is destroyed (OnDisable,
+        /// OnDestroy) and PlayerPrefs are saved.</summary>
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in ActiveBehaviours()) Messages.Invoke(mb, "OnApplicationQuit", null, false);
+            foreach (GameObject go in LiveObjects())
+                if (go.transform.parent == null) DestroyNow(go);
+            PlayerPrefs.Save();
+        }
+
         // ---- scenes ----
-        internal static AsyncOperation RequestScene(string name)
+        internal static AsyncOperation RequestScene(string name, LoadSceneMode mode = LoadSceneMode.Single)
         {
             if (!s_Scenes.ContainsKey(name))
             {
@@ -428,6 +476,7 @@ namespace UnityEngine
                 return null;
             }
             s_PendingScene = name;
+            s_PendingAdditive = mode == LoadSceneMode.Additive;
             s_PendingOp = new AsyncOperation();
             s_PendingOp.m_Progress = 0.9f;
             return s_PendingOp;
@@ -443,16 +492,21 @@ namespace UnityEngine
             if (s_PendingScene == null || (s_PendingOp != null && !s_PendingOp.allowSceneActivation)) return;
             string name = s_PendingScene;
             AsyncOperation op = s_PendingOp;
-            s_PendingScene = null; s_PendingOp = null;
-            foreach (GameObject root in SceneManager.RootsToUnload())
-                DestroyNow(root);
-            SceneManager.BeginScene(name);
-            s_LevelLoadTime = Time.s_Time;
+            bool additive = s_PendingAdditive;
+            s_PendingScene = null; s_PendingOp = null; s_PendingAdditive = false;
+            if (additive) SceneManager.BeginAdditiveScene(name); // the loaded scenes stay; the new one is filled beside them
+            else
+            {
+                foreach (GameObject root in SceneManager.RootsToUnload())
+                    DestroyNow(root);
+                SceneManager.BeginScene(name);
+                s_LevelLoadTime = Time.s_Time;
+            }
             Suspend();
             try { s_Scenes[name](); }
-            finally { Resume(); }
+            finally { SceneManager.EndAdditiveScene(); Resume(); }
             op?.Complete();
-            SceneManager.RaiseLoaded(name);
+            SceneManager.RaiseLoaded(name, additive);
             SceneBuilt?.Invoke(name);
         }
     }

@@ -44,6 +44,14 @@ namespace UnityEngine
         {
             get
             {
+                return ActiveChain && !transform.root.gameObject.m_IsAsset; // a prefab asset is in no scene hierarchy
+            }
+        }
+        // Active itself and under active parents (the component searches below also look inside prefab assets this way).
+        internal bool ActiveChain
+        {
+            get
+            {
                 if (m_Destroyed) return false;
                 for (Transform t = m_Transform; t != null; t = t.m_Parent)
                     if (!t.m_GameObject.m_ActiveSelf) return false;
@@ -128,7 +136,7 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) { List<Component> r = new List<Component>(); CollectChildren(type, includeInactive, r, false); return r.ToArray(); }
         bool CollectChildren<T>(Type type, bool includeInactive, List<T> r, bool first)
         {
-            if (!includeInactive && !activeInHierarchy) return false;
+            if (!includeInactive && !ActiveChain) return false;
             foreach (Component c in m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c)) { r.Add((T)(object)c); if (first) return true; }
             foreach (Transform child in m_Transform.m_Children.ToArray())
@@ -143,7 +151,7 @@ namespace UnityEngine
         {
             for (Transform t = m_Transform; t != null; t = t.m_Parent)
             {
-                if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
+                if (!includeInactive && !t.m_GameObject.ActiveChain) continue;
                 Component c = t.m_GameObject.GetComponent(type);
                 if (c != null) return c;
             }
@@ -154,7 +162,7 @@ namespace UnityEngine
         {
             List<T> r = new List<T>();
             for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                if (includeInactive || t.m_GameObject.activeInHierarchy) t.m_GameObject.CollectOwn(typeof(T), r);
+                if (includeInactive || t.m_GameObject.ActiveChain) t.m_GameObject.CollectOwn(typeof(T), r);
             return r.ToArray();
         }
 

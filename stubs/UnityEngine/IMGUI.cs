@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: immediate-mode GUI (GUI, GUILayout) and RectTransformUtility. The player draws no
-// immediate-mode GUI (OnGUI is not called), so GUI calls keep their values and no button is ever pressed.
+// Stand-in for the Unity engine: immediate-mode GUI (GUI, GUILayout) and RectTransformUtility. The engine calls OnGUI
+// once a frame (after LateUpdate); the controls a pass draws are kept as text for the player (EngineLoop.GuiShown), and
+// a button the player presses (EngineLoop.PressGuiButton) answers true in the next pass.
 using System;
 
 namespace UnityEngine
@@ -9,8 +10,8 @@ namespace UnityEngine
     public static class GUI
     {
         public static Color color { get; set; } = Color.white;
-        public static bool Button(Rect position, string text) { return false; }
-        public static void Label(Rect position, string text) { }
+        public static bool Button(Rect position, string text) { return EngineLoop.GuiButton(text); }
+        public static void Label(Rect position, string text) { EngineLoop.GuiDraw("label", text); }
     }
 
     public static class GUILayout
@@ -19,9 +20,9 @@ namespace UnityEngine
         public static void EndArea() { }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
-        public static bool Button(string text, params GUILayoutOption[] options) { return false; }
-        public static void Label(string text, params GUILayoutOption[] options) { }
-        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
+        public static bool Button(string text, params GUILayoutOption[] options) { return EngineLoop.GuiButton(text); }
+        public static void Label(string text, params GUILayoutOption[] options) { EngineLoop.GuiDraw("label", text); }
+        public static string TextField(string text, params GUILayoutOption[] options) { EngineLoop.GuiDraw("field", text); return text; }
         public static void Space(float pixels) { }
         public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption(); }
     }

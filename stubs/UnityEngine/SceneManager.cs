@@ -14,7 +14,7 @@ namespace UnityEngine.SceneManagement
         public string path { get { return name; } }
         public bool IsValid() { return m_Handle != 0; }
         public bool isLoaded { get { return m_Handle != 0 && SceneManager.IsLoaded(m_Handle); } }
-        public int buildIndex { get { return -1; } }
+        public int buildIndex { get { return EngineLoop.BuildIndexOf(SceneManager.NameOf(m_Handle)); } }
         public int rootCount { get { return GetRootGameObjects().Length; } }
         public GameObject[] GetRootGameObjects() { return SceneManager.Roots(m_Handle); }
         public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
@@ -30,6 +30,7 @@ namespace UnityEngine.SceneManagement
         static readonly Dictionary<int, List<GameObject>> s_Roots = new Dictionary<int, List<GameObject>>();
         static int s_Next = 1;
         static Scene s_Active;
+        static int s_Additive; // the scene an additive load is filling
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
@@ -38,7 +39,7 @@ namespace UnityEngine.SceneManagement
         static SceneManager() { ResetAll(); }
         internal static void ResetAll()
         {
-            s_Names.Clear(); s_Roots.Clear(); s_Next = 1;
+            s_Names.Clear(); s_Roots.Clear(); s_Next = 1; s_Additive = 0;
             s_Names[DontDestroyHandle] = "DontDestroyOnLoad";
             s_Roots[DontDestroyHandle] = new List<GameObject>();
             BeginScene("Untitled");
@@ -92,7 +93,20 @@ namespace UnityEngine.SceneManagement
             s_Active = new Scene { m_Handle = nh };
             activeSceneChanged?.Invoke(old, s_Active);
         }
-        internal static void RaiseLoaded(string name) { sceneLoaded?.Invoke(s_Active, LoadSceneMode.Single); }
+        internal static void BeginAdditiveScene(string name)
+        {
+            s_Additive = s_Next++;
+            s_Names[s_Additive] = name;
+            s_Roots[s_Additive] = new List<GameObject>();
+        }
+        internal static void EndAdditiveScene() { s_Additive = 0; }
+        /// <summary>Where a new object goes: the scene an additive load is filling, else the active scene.</summary>
+        internal static Scene NewObjectScene { get { return s_Additive != 0 ? new Scene { m_Handle = s_Additive } : s_Active; } }
+        internal static void RaiseLoaded(string name, bool additive)
+        {
+            if (additive) sceneLoaded?.Invoke(GetSceneByName(name), LoadSceneMode.Additive);
+            else sceneLoaded?.Invoke(s_Active, LoadSceneMode.Single);
+        }
 
         public static int sceneCount { get { int n = 0; foreach (int h in s_Roots.Keys) if (h != DontDestroyHandle) n++; return n; } }
         public static int sceneCountInBuildSettings { get { return 8; } }
@@ -133,17 +147,27 @@ namespace UnityEngine.SceneManagement
         }
 
         public static void LoadScene(string sceneName) { EngineLoop.RequestScene(sceneName); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { EngineLoop.RequestScene(sceneName); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { EngineLoop.RequestScene(sceneName, mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return EngineLoop.RequestScene(sceneName); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return EngineLoop.RequestScene(sceneName); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return EngineLoop.RequestScene(sceneName, mode); }
         public static bool UnloadScene(string sceneName)
         {
             Scene s = GetSceneByName(sceneName);
             if (!s.IsValid()) return false;
             foreach (GameObject go in Roots(s.m_Handle)) Object.DestroyImmediate(go);
+            s_Roots.Remove(s.m_Handle);
+            sceneUnloaded?.Invoke(s);
+            if (s == s_Active)
+                foreach (int h in s_Roots.Keys)
+                    if (h != DontDestroyHandle) { SetActiveScene(new Scene { m_Handle = h }); break; }
             return true;
         }
         public static bool UnloadScene(Scene scene) { return UnloadScene(scene.name); }
-        public static bool UnloadScene(int sceneBuildIndex) { return false; }
+        public static bool UnloadScene(int sceneBuildIndex)
+        {
+            foreach (int h in new List<int>(s_Roots.Keys))
+                if (h != DontDestroyHandle && new Scene { m_Handle = h }.buildIndex == sceneBuildIndex) return UnloadScene(new Scene { m_Handle = h });
+            return false;
+        }
     }
 }

@@ -14,11 +14,11 @@ public class TableRulesTests : WorldTest
         + "101\tStarAgain\t1\t9\t9\tdup\r\n"
         + "103\tShort\r\n";
 
-    static T Reader<T>(string table, BCCharSplite split = BCCharSplite.csTab) where T : BCInfoReader
+    static T Reader<T>(string table) where T : BCInfoReader
     {
         T reader = new GameObject(typeof(T).Name).AddComponent<T>();
         reader.Info = new TextAsset(table);
-        reader.CharSplite = split;
+        reader.CharSplite = BCCharSplite.csTab;
         return reader;
     }
 

@@ -1,0 +1,87 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// Combat (sc_combat): a normal level entered from the map and played to its result, won and lost.
+public class CombatTests : GameTest
+{
+    static BSaving.PlayerInfo Saved()
+    {
+        return BSaving.PlayerInfo.FromStr(PlayerPrefs.GetString(BBase.SAVING.Key));
+    }
+
+    /// <summary>Main menu, map, level 1, Fight, then GO on the ready screen: the plane flies in and the rounds begin.</summary>
+    void ToTheFightOfLevelOne()
+    {
+        ToMainMenu();
+        Run("tap MapButton", "wait 2", "tap Level1", "tap FightButton", "wait 4");
+        Assert.Contains("GOButton [button]", Screen());
+        Run("tap GOButton", "wait 4");
+    }
+
+    /// <summary>Lets the game run until the screen shows the text (at most a couple of minutes of game time).</summary>
+    string WaitFor(string text)
+    {
+        string screen = Screen();
+        for (int i = 0; i < 120 && !screen.Contains(text); i++)
+        {
+            Run("wait 1");
+            screen = Screen();
+        }
+        Assert.Contains(text, screen);
+        return screen;
+    }
+
+    [Fact]
+    public void WinningLevelOneShowsTheSettlementAndSavesTheClear()
+    {
+        ToTheFightOfLevelOne();
+        Transform plane = BGCenter.CurrentHero.transform;
+        float x = plane.position.x;
+        Run("drag Plane01(Clone) 100 0");
+        Assert.Equal(x + 1f, plane.position.x, 2);
+        Run("drag Plane01(Clone) -100 0");
+
+        WaitFor("ContinueButton [button]");
+        string screen = Run("wait 2", "screen"); // the last numbers finish rolling
+        Assert.Contains("Mod_Settle(Clone)", screen);
+        Assert.Contains("LevelName \"第 1 关\"", screen);
+        Assert.Contains("Count \"250\"", screen); // the first clear's coins
+        int score = int.Parse(Regex.Match(screen, "FinalScore\\s+Label \"Final score\"\\s+Value \"(\\d+)\"").Groups[1].Value);
+        Assert.True(score > 200);
+
+        BSaving.SFLevelInfo level1 = Saved().Map.Levels.Single(l => l.ID == 1);
+        Assert.Equal((int)EMyLevelState.lsFinish, level1.LevelState);
+        Assert.Equal(score, level1.HiScore);
+        Assert.True(level1.Star >= 1);
+        Assert.Contains(Saved().Map.Levels, l => l.ID == 2);
+        Assert.True(Saved().Bag.Where(b => b.ID == 100).Sum(b => b.Count) >= 5250);
+
+        Run("tap ContinueButton", "wait 3");
+        Assert.Contains("Level2 [button]", Screen());
+    }
+
+    [Fact]
+    public void LosingOffersAnUnpaidRevivalThenTheFailWindowRetriesTheLevel()
+    {
+        ToTheFightOfLevelOne();
+        Run("drag Plane01(Clone) 320 0"); // off the enemies' lane: they live and shoot
+
+        WaitFor("ReviveButton [button]");
+        Assert.True(BGCenter.CENTER.PlayerDead);
+        Run("tap ReviveButton", "wait 1"); // real money, never paid here
+        Assert.True(BGCenter.CENTER.PlayerDead);
+        Run("tap CancelButton");
+
+        string screen = WaitFor("Mod_Fail(Clone)");
+        Assert.Contains("RestartButton [button]", screen);
+        Assert.Equal((int)EMyLevelState.lsNone, Saved().Map.Levels.Single(l => l.ID == 1).LevelState);
+        Assert.DoesNotContain(Saved().Map.Levels, l => l.ID == 2);
+
+        Run("tap RestartButton", "wait 3");
+        Assert.Contains("Mod_Battle(Clone)", Screen());
+        Assert.False(BGCenter.CENTER.PlayerDead);
+        Assert.Equal(BGCenter.CurrentHero.MaxHP, BGCenter.CurrentHero.NowHP);
+    }
+}
