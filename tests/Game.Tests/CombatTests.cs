@@ -6,11 +6,6 @@ using Xunit;
 // Combat (sc_combat): a normal level entered from the map and played to its result, won and lost.
 public class CombatTests : GameTest
 {
-    static BSaving.PlayerInfo Saved()
-    {
-        return BSaving.PlayerInfo.FromStr(PlayerPrefs.GetString(BBase.SAVING.Key));
-    }
-
     /// <summary>Main menu, map, level 1, Fight, then GO on the ready screen: the plane flies in and the rounds begin.</summary>
     void ToTheFightOfLevelOne()
     {

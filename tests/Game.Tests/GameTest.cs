@@ -1,4 +1,6 @@
+using System;
 using Player;
+using UnityEngine;
 using Xunit;
 
 // Base of the job tests: boots the game the way player/ does, in its own data folder, and drives it with the
@@ -28,4 +30,20 @@ public abstract class GameTest : WorldTest
     }
 
     protected string Screen() { return Run("screen"); }
+
+    /// <summary>Writes the first-run save as edited before the game starts, then goes to the main menu.</summary>
+    protected void ToMainMenuWith(Action<BSaving.PlayerInfo> edit)
+    {
+        BSaving.PlayerInfo save = BSaving.PlayerInfo.FromStr(Resources.Load<TextAsset>("_save/DefaultSaving").text);
+        edit(save);
+        PlayerPrefs.SetString("BSaving", save.ToString());
+        PlayerPrefs.Save();
+        ToMainMenu();
+    }
+
+    /// <summary>The save as the game last wrote it.</summary>
+    protected static BSaving.PlayerInfo Saved()
+    {
+        return BSaving.PlayerInfo.FromStr(PlayerPrefs.GetString(BBase.SAVING.Key));
+    }
 }

@@ -9,20 +9,18 @@ public class HangarTests : GameTest
     /// <summary>Adds items to the first-run save before the game starts, then opens the hangar from the main menu.</summary>
     void ToHangarWith(params (int id, int count)[] items)
     {
-        BSaving.PlayerInfo save = BSaving.PlayerInfo.FromStr(Resources.Load<TextAsset>("_save/DefaultSaving").text);
-        foreach (var i in items)
+        ToMainMenuWith(save =>
         {
-            BItemSavingData had = save.Bag.FirstOrDefault(b => b.ID == i.id);
-            if (had != null) had.Count += i.count;
-            else save.Bag.Add(new BItemSavingData { ID = i.id, Count = i.count });
-        }
-        PlayerPrefs.SetString("BSaving", save.ToString());
-        PlayerPrefs.Save();
-        ToMainMenu();
+            foreach (var i in items)
+            {
+                BItemSavingData had = save.Bag.FirstOrDefault(b => b.ID == i.id);
+                if (had != null) had.Count += i.count;
+                else save.Bag.Add(new BItemSavingData { ID = i.id, Count = i.count });
+            }
+        });
         Run("tap HangarButton", "wait 2");
     }
 
-    static BSaving.PlayerInfo Saved() { return BSaving.PlayerInfo.FromStr(PlayerPrefs.GetString(BBase.SAVING.Key)); }
     static BSaving.SFPlaneInfo SavedPlane(int id) { return Saved().Family.SelectMany(r => r.Planes ?? new BSaving.SFPlaneInfo[0]).FirstOrDefault(p => p.ID == id); }
     static int SavedCount(int item) { return Saved().Bag.Where(b => b.ID == item).Sum(b => b.Count); }
 

@@ -11,21 +11,6 @@ public class MapTests : GameTest
         return new BSaving.SFLevelInfo { ID = id, Star = 3, AllKillEnemy = true, TreasureEnemy = true, Perfect = true, LevelState = (int)EMyLevelState.lsFinish };
     }
 
-    /// <summary>Writes the first-run save as edited before the game starts, then goes to the main menu.</summary>
-    void ToMainMenuWith(Action<BSaving.PlayerInfo> edit)
-    {
-        BSaving.PlayerInfo save = BSaving.PlayerInfo.FromStr(Resources.Load<TextAsset>("_save/DefaultSaving").text);
-        edit(save);
-        PlayerPrefs.SetString("BSaving", save.ToString());
-        PlayerPrefs.Save();
-        ToMainMenu();
-    }
-
-    static BSaving.PlayerInfo Saved()
-    {
-        return BSaving.PlayerInfo.FromStr(PlayerPrefs.GetString(BBase.SAVING.Key));
-    }
-
     [Fact]
     public void ChoosingALevelShowsItsInfoWhileLockedChaptersAndLevelsStayLocked()
     {

@@ -8,21 +8,6 @@ using Xunit;
 // the VIP screen (BUIVIPWindow).
 public class StoreTests : GameTest
 {
-    /// <summary>Writes the first-run save as edited before the game starts, then goes to the main menu.</summary>
-    void ToMainMenuWith(Action<BSaving.PlayerInfo> edit)
-    {
-        BSaving.PlayerInfo save = BSaving.PlayerInfo.FromStr(Resources.Load<TextAsset>("_save/DefaultSaving").text);
-        edit(save);
-        PlayerPrefs.SetString("BSaving", save.ToString());
-        PlayerPrefs.Save();
-        ToMainMenu();
-    }
-
-    static BSaving.PlayerInfo Saved()
-    {
-        return BSaving.PlayerInfo.FromStr(PlayerPrefs.GetString(BBase.SAVING.Key));
-    }
-
     static int Saved(int item)
     {
         return Saved().Bag.Where(b => b.ID == item).Select(b => b.Count).FirstOrDefault();

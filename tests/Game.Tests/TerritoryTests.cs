@@ -21,16 +21,11 @@ public class TerritoryTests : GameTest
     /// <summary>Starts with the first-run save as edited, goes to the main menu and taps the territory button.</summary>
     string OpenTerritories(Action<BSaving.PlayerInfo> edit)
     {
-        BSaving.PlayerInfo save = BSaving.PlayerInfo.FromStr(Resources.Load<TextAsset>("_save/DefaultSaving").text);
-        edit?.Invoke(save);
-        PlayerPrefs.SetString("BSaving", save.ToString());
-        PlayerPrefs.Save();
-        ToMainMenu();
+        ToMainMenuWith(save => edit?.Invoke(save));
         Run("tap TerritoryButton", "wait 1");
         return Screen();
     }
 
-    static BSaving.PlayerInfo Saved() { return BSaving.PlayerInfo.FromStr(PlayerPrefs.GetString(BBase.SAVING.Key)); }
     static int Count(BSaving.PlayerInfo save, int item) { return save.Bag.Where(i => i.ID == item).Sum(i => i.Count); }
 
     /// <summary>The lines of one zone element on the screen.</summary>
