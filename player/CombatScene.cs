@@ -1,5 +1,6 @@
 // sc_combat: the battle scene as the Unity scene would hold it (center, spawn points, bounds, pools, camera, the
 // world-space UI with DTRoot_CombatScene and its window prefabs, the resurgence dialog).
+using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -17,8 +18,13 @@ namespace Player
             Physics2D.IgnoreLayerCollision(CombatPrefabs.EnemyLayer, CombatPrefabs.EnemyLayer);
         }
 
-        // The world: the camera shows 7.2 x 12.8 units around the origin; the UI lives at x = 900 (the code's offset).
-        public static void Build()
+        public static void Build() { Build<BGCenter_Normal>(null); }
+
+        /// <summary>
+        /// The parts every combat scene holds, around the given center; battle adds to the battle window. The world: the
+        /// camera shows 7.2 x 12.8 units around the origin; the UI lives at x = 900 (the code's offset).
+        /// </summary>
+        public static DTRoot_CombatScene Build<TCenter>(Action<DTBattle> battle) where TCenter : BGCenter
         {
             Camera cam = Player.Build.Add<Camera>("Main Camera", null);
             cam.tag = "MainCamera";
@@ -26,7 +32,7 @@ namespace Player
             cam.orthographicSize = 6.4f;
             cam.transform.position = new Vector3(0f, 0f, -10f);
 
-            GameObject center = Player.Build.Go("BGCenter", null, typeof(BGCenter_Normal));
+            GameObject center = Player.Build.Go("BGCenter", null, typeof(TCenter));
             BGPlayer player = Player.Build.Add<BGPlayer>("PLAYER", center.transform);
             player.FightAt = Player.Build.Go("FightAt", player.transform).transform;
             player.FightAt.position = new Vector3(0f, -5f, 0f);
@@ -54,7 +60,7 @@ namespace Player
             DTRoot_CombatScene root = Player.Build.Ui<DTRoot_CombatScene>("DTRoot_CombatScene", canvas.transform);
             root.UseV2 = true;
             root.Mod_Ready = CombatWindows.Ready();
-            root.Mod_Battle = CombatWindows.Battle();
+            root.Mod_Battle = CombatWindows.Battle(battle);
             root.Mod_Settle = CombatWindows.Settle();
             root.Mod_Reward = MainScene.Window<DTReward>("Mod_Reward", w => Player.Build.Text("Title", w.transform, "Rewards"));
             root.Mod_GameFailed = MainScene.Window<DTGameFailed>("Mod_GameFailed", w => Player.Build.Text("Title", w.transform, "Defeated"));
@@ -67,6 +73,7 @@ namespace Player
             shieldTime.image = Player.Build.Ui<Image>("Fill", shieldTime.transform);
             shieldTime.image.type = Image.Type.Filled;
             Warning(canvas.transform);
+            return root;
         }
 
         static void Bound<T>(string name, Transform parent, Rect rect) where T : BPBound
@@ -170,7 +177,7 @@ namespace Player
         }
 
         // Mod_Battle: HP and energy bars, score, kills, stars, treasure; skill buttons; the pause menu.
-        public static DTBattle Battle()
+        public static DTBattle Battle(Action<DTBattle> extra = null)
         {
             return MainScene.Window<DTBattle>("Mod_Battle", w =>
             {
@@ -201,6 +208,7 @@ namespace Player
                 pause.ReturnGameBtn = Player.Build.Button("ResumeButton", pause.PauseIM, "Resume", null);
                 pause.ExitGameBtn = Player.Build.Button("QuitButton", pause.PauseIM, "Quit", null);
                 pause.PausaeBackOCC.gameObject.SetActive(false);
+                extra?.Invoke(w);
             });
         }
 
@@ -253,7 +261,7 @@ namespace Player
             return row;
         }
 
-        static BUISettleDropCom DropList(Transform parent, BUISettleItem item)
+        public static BUISettleDropCom DropList(Transform parent, BUISettleItem item)
         {
             BUISettleDropCom list = Player.Build.Ui<BUISettleDropCom>("Items", parent);
             list.ContentRt = (RectTransform)list.transform;
@@ -262,7 +270,7 @@ namespace Player
         }
 
         // One reward entry: the item's icon and count.
-        static BUISettleItem SettleItem()
+        public static BUISettleItem SettleItem()
         {
             return EngineLoop.MakePrefab("Item", go =>
             {

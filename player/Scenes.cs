@@ -15,6 +15,7 @@ namespace Player
             EngineLoop.RegisterScene("sc_main", MainScene.Build);
             Prefabs.Register();
             CombatScene.Register();
+            ModeScenes.Register();
         }
 
         static void EventSystemObject()

@@ -79,4 +79,42 @@ public class CombatTests : GameTest
         Assert.False(BGCenter.CENTER.PlayerDead);
         Assert.Equal(BGCenter.CurrentHero.MaxHP, BGCenter.CurrentHero.NowHP);
     }
+
+    [Fact]
+    public void TheFightControlsMoveThePlaneFireSkillsPowerUpAndPause()
+    {
+        ToMainMenu();
+        Run("tap MapButton", "wait 2", "tap Level1", "tap FightButton", "wait 2", "tap BuyBombButton");
+        Assert.Contains("BombCount \"X 2\"", Screen());
+        Run("tap GOButton", "wait 2");
+        Assert.Equal(4500, Saved().Bag.Where(b => b.ID == 100).Sum(b => b.Count)); // the charge cost 500 coins
+
+        BUHero hero = BGCenter.CurrentHero;
+        float x = hero.transform.position.x;
+        Run("drag Plane01(Clone) -100 0");
+        Assert.Equal(x - 1f, hero.transform.position.x, 2);
+
+        BCombater powerGun = hero.Attacker.transform.Find("GunCrt").GetComponentInChildren<BCombater>();
+        Assert.False(powerGun.Runing);
+        Run("key C"); // full energy at once
+        Assert.True(hero.IsPowerMax && BGCenter.CENTER.GameCRT && powerGun.Runing);
+
+        string screen = Run("tap BombButton", "tap LaserButton", "tap ShieldButton", "screen");
+        Assert.Matches("BombButton \\[button\\]\\s+Count \"X 1\"", screen);
+        Assert.Matches("LaserButton \\[button\\]\\s+Count \"X 0\"", screen);
+        Assert.Matches("ShieldButton \\[button\\]\\s+Count \"X 0\"", screen);
+        Assert.NotNull(Object.FindObjectOfType<BombCtrl>());
+        Assert.NotNull(hero.skillLaser.GetComponentInChildren<BGorge>());
+        Assert.True(hero.skillShield.circle.enabled && !hero.Body.GetComponent<CircleCollider2D>().enabled);
+
+        Run("tap PauseButton");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Contains("ResumeButton [button]", Screen());
+        Run("tap ResumeButton");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.DoesNotContain("PauseMenu", Screen());
+        Run("tap PauseButton", "tap QuitButton", "wait 2");
+        Assert.Contains("MapButton [button]", Screen());
+    }
+
 }

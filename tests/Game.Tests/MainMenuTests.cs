@@ -1,8 +1,33 @@
 using Xunit;
 
-// The main menu's plane showcase and DTRoot's message box (issue 6).
+// The main menu's screens, its plane showcase and DTRoot's message box (issue 6).
 public class MainMenuTests : GameTest
 {
+    [Theory]
+    [InlineData("MapButton", "Mod_Map", "MapReturnButton", "Mod_Main")]
+    [InlineData("StoreButton", "Mod_Store", "ReturnButton", "Mod_Main")]
+    [InlineData("HangarButton", "Mod_Hangar", "ReturnBtn", "Mod_Main")]
+    [InlineData("AchievementButton", "Mod_Achievement", "ReturnButton", "Mod_Main")]
+    [InlineData("RankingButton", "Mod_Ranking", "ReturnButton", "Mod_Main")]
+    [InlineData("ModeButton", "Mod_Mode", "ReturnButton", "Mod_Main")]
+    [InlineData("VIPButton", "Mod_VIP", "ReturnButton", "Mod_Main")]
+    [InlineData("ManualButton", "Mod_Manual", "ReturnBtn", "Mod_Main")]
+    [InlineData("TowerButton", "Mod_Unlimited", "ReturnButton", "Mod_Mode")]   // the tower's return opens the modes
+    public void EachScreenOpensWithItsTextsAndItsReturnButtonLeavesIt(string open, string window, string back, string then)
+    {
+        ToMainMenu();
+        Run("tap " + open, "wait 2");
+        string screen = Screen();
+        Assert.Contains(window + "(Clone)", screen);
+        Assert.DoesNotContain("Mod_Main(Clone)", screen);
+        Assert.Matches("\\n\\s+\\S+ \"[^\"]+\"", screen.Substring(screen.IndexOf(window + "(Clone)")));
+
+        Run("tap " + window + "(Clone)/" + back, "wait 2");
+        screen = Screen();
+        Assert.Contains(then + "(Clone)", screen);
+        Assert.DoesNotContain(window + "(Clone)", screen);
+    }
+
     [Fact]
     public void ShowcaseShowsTheOwnedPlaneAndNextPrevCycleThePlanes()
     {

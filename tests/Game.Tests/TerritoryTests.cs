@@ -131,7 +131,9 @@ public class TerritoryTests : GameTest
         Assert.Matches("CountDownTx \"0:(10:0|9:5\\d)\"", Zone(screen, 1));
         BSaving.PlayerInfo saved = Saved();
         Assert.Equal(40, Count(saved, 102));
-        Assert.Equal(new[] { (1, 600), (2, 900) }, saved.OutLineFigitMsg.Select(m => (m.MapID, m.LeftTime)).ToArray());
+        Assert.Equal(new[] { 1, 2 }, saved.OutLineFigitMsg.Select(m => m.MapID).ToArray());
+        Assert.InRange(saved.OutLineFigitMsg[0].LeftTime, 590, 600);   // the timers run on the real clock
+        Assert.InRange(saved.OutLineFigitMsg[1].LeftTime, 890, 900);
         Assert.Equal(600, LocalNotification.Notifications[1001].Delay);
         Assert.Equal(900, LocalNotification.Notifications[1002].Delay);
     }
