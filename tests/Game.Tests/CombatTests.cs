@@ -116,5 +116,4 @@ public class CombatTests : GameTest
         Run("tap PauseButton", "tap QuitButton", "wait 2");
         Assert.Contains("MapButton [button]", Screen());
     }
-
 }

@@ -66,12 +66,18 @@ public class TerritoryTests : GameTest
         Assert.Contains("CompleteGo \"完成\"", Zone(screen, 1));
     }
 
-    /// <summary>What the hang-up combat scene does at its end (it is not built yet): BGLevel records a win, BGCenter
-    /// (a loss) records the failure, and either goes back to the main scene with the territories open.</summary>
+    /// <summary>Ends the challenge in the hang-up scene: a loss by quitting from the pause menu; a win as the scene
+    /// ends one (BGLevel records it, then back to the main scene with the territories open), played in full in
+    /// ModeTests.</summary>
     void EndChallenge(bool won)
     {
-        Run("wait 1");
-        BBase.MY.MyOutLineCtrl.ChallengeUnlockState = won ? OutlineFightMapUnlockState.omsSuccess : OutlineFightMapUnlockState.omsFail;
+        Run("wait 4", "tap GOButton", "wait 3");
+        if (!won)
+        {
+            Run("tap PauseButton", "tap QuitButton", "wait 3");
+            return;
+        }
+        BBase.MY.MyOutLineCtrl.ChallengeUnlockState = OutlineFightMapUnlockState.omsSuccess;
         BBase.MY.DefaultWindow = EDTWindowType.EDT_MS_Ligeance;
         BAScense.Load(BAScense.ScenseType.stMain);
         Run("wait 2");
