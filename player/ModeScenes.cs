@@ -82,8 +82,8 @@ namespace Player
             return i;
         }
 
-        // The tower result: this run's floor and the best, the drops of the run, retry from the restart floor, restart
-        // from floor 1, return, the hangar and the paid full enhance, with their fuel costs and today's tries.
+        // The tower result: this run's floor and the best, the drops of the run, retry and restart (both from the
+        // restart floor), return, the hangar and the paid full enhance, with their fuel costs and today's tries.
         static BUISettleUnlimitedWindow TowerSettle()
         {
             BUISettleItem item = CombatWindows.SettleItem();

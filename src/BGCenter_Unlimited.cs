@@ -185,6 +185,8 @@ public class BGCenter_Unlimited : BGCenter
         }
 
         DTRoot.CLEAR();
+        PlayerDead = false;
+        UnlimitGameOver = false;
         LevelDrops.Clear();
         InitUnlimitLevel();
 

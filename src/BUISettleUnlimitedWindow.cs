@@ -267,6 +267,7 @@ public class BUISettleUnlimitedWindow : NL.U3D.UI.WindowFram.DeskTop
                 BBase.MY.AddTowerFightCount();
                 BBase.MY.MyBag.UseItem(102, Cost);
                 BGCenter.GameReset();
+                BGLevel.NOWLEVEL = BUnlimitMap.Instance.CurrentLeve;
             }
             else
             {

@@ -62,6 +62,21 @@ public class ModeTests : GameTest
         foreach (string b in new[] { "ChallengeButton", "RestartButton", "ReturnButton" }) Assert.Contains(b + " [button]", screen);
         Assert.Equal(floor, Saved().Map.HighestUnlimitFloor);
 
+        // Retry: the same floors again in the same scene, whose enemies fight again.
+        Assert.Contains("From \"从5层挑战\"", screen);
+        Run("tap ChallengeButton", "wait 2");
+        Assert.Same(center, BGCenter.CENTER);
+        Assert.Matches("FloorText \"无尽挑战：第[5-9]层\"", Screen());
+        Lose();
+        int restart = int.Parse(System.Text.RegularExpressions.Regex.Match(WaitFor("Mod_SettleUnlimited(Clone)"), "从(\\d+)层挑战").Groups[1].Value);
+        // Restart: from that restart floor on the tower's own first level, whatever map level was picked last.
+        BMap.Instance.CurrentLeve = 12;
+        Run("tap RestartButton", "wait 2");
+        Assert.Equal((BGState.gsLeveling, 15, 3), (center.State, BBase.MY.GetItemCount(102), BBase.MY.CurTowerFightUsedCount));
+        Assert.InRange(int.Parse(System.Text.RegularExpressions.Regex.Match(Screen(), "FloorText \"无尽挑战：第(\\d+)层").Groups[1].Value), restart, restart + 4);
+        Lose();
+        WaitFor("Mod_SettleUnlimited(Clone)");
+
         Run("tap ReturnButton", "wait 3", "tap TowerButton", "wait 1", "tap ReceivingBtn#1", "wait 1");
         screen = Screen();
         Assert.Equal(5500, BBase.MY.GetItemCount(100));
