@@ -63,6 +63,7 @@ public class BUIKillingFail : DeskTop {
     public void OnRestartBt(){
        
         BGCenter.GameReset();
+        BGLevel.NOWLEVEL = BMapKilling.Instance.CurrentLeve;
 		if(Mod_SE_Click != null){
 			ICSoundPlayer.Instance.PlaySound(Mod_SE_Click);
 		}

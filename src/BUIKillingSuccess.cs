@@ -30,6 +30,7 @@ public class BUIKillingSuccess : DeskTop {
     public void OnRestartBt(){
        
         BGCenter.GameReset();
+        BGLevel.NOWLEVEL = BMapKilling.Instance.CurrentLeve;
 		if(Mod_SE_Click != null){
 			ICSoundPlayer.Instance.PlaySound(Mod_SE_Click);
 		}

@@ -101,6 +101,11 @@ public class ModeTests : GameTest
         Assert.Matches("HighLightItem\\s+Icon\\s+Count \"\\d+\"", screen);
         Assert.Contains("ReturnButton [button]", screen);
         Assert.True(BBase.MY.MyStatistic.KillingEnemyCount >= 2);
+
+        // Retry: the killing battle's own level again, whatever map level was picked last.
+        BMap.Instance.CurrentLeve = 12;
+        Run("tap RestartButton", "wait 2");
+        Assert.Equal(BGState.gsLeveling, BGCenter.CENTER.State);
     }
 
     [Fact]
