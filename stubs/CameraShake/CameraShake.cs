@@ -28,8 +28,6 @@ namespace DemoProject.CameraCtrl.CamShake
         Vector3 restPosition, restRotation, setPosition, setRotation;
         bool applied;
 
-        public bool isShaking { get { return shakes.Count > 0; } }
-
         void Awake()
         {
             instance = this;

@@ -40,10 +40,4 @@ public static class EasyStoreKit
         return false;
     }
 
-    /// <summary>Test hook: raises transactionPurchasedEvent as the store would after a completed purchase.</summary>
-    public static void TestRaiseTransactionPurchased(string productIdentifier)
-    {
-        Action<string> handler = transactionPurchasedEvent;
-        if (handler != null) handler(productIdentifier);
-    }
 }

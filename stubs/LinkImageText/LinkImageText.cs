@@ -48,15 +48,6 @@ public class LinkImageText : Text
         get { Parse(); return hrefInfos.AsReadOnly(); }
     }
 
-    /// <summary>Clicks link number index (0-based, in text order); false when there is no such link.</summary>
-    public bool ClickLink(int index)
-    {
-        Parse();
-        if (index < 0 || index >= hrefInfos.Count) return false;
-        onHrefClick.Invoke(hrefInfos[index].href);
-        return true;
-    }
-
     /// <summary>Clicks the first link whose href is href; false when the text has none.</summary>
     public bool ClickHref(string href)
     {

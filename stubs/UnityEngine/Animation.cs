@@ -9,15 +9,12 @@ namespace UnityEngine
         internal int m_FullPath, m_Name;
         internal float m_NormalizedTime, m_Length;
         public int fullPathHash { get { return m_FullPath; } }
-        public int shortNameHash { get { return m_Name; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
         public float length { get { return m_Length; } }
-        public bool IsName(string name) { int h = Animator.StringToHash(name); return h == m_FullPath || h == m_Name; }
     }
 
     public abstract class StateMachineBehaviour : Object
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
@@ -48,9 +45,7 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { Params[StringToHash(name)] = true; }
         public void SetBool(string name, bool value) { Params[StringToHash(name)] = value; }
-        public bool GetBool(string name) { object v; return Params.TryGetValue(StringToHash(name), out v) && v is bool && (bool)v; }
         public void SetInteger(string name, int value) { Params[StringToHash(name)] = value; }
-        public int GetInteger(string name) { object v; return Params.TryGetValue(StringToHash(name), out v) && v is int ? (int)v : 0; }
 
         // The state starts at once (the blend is not modelled); its time counts from now.
         public void CrossFade(string stateName, float normalizedTransitionDuration) { States[0] = new KeyValuePair<string, float>(stateName, Time.time); }

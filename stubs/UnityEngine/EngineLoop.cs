@@ -61,7 +61,6 @@ namespace UnityEngine
         }
         /// <summary>A registered scene's place in the build list (registration order), or -1.</summary>
         internal static int BuildIndexOf(string name) { return name == null ? -1 : s_SceneOrder.FindIndex(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase)); }
-        public static bool HasScene(string name) { return s_Scenes.ContainsKey(name); }
         public static void RegisterResource(string path, Object asset) { s_Resources[NormalizePath(path)] = asset; }
         internal static string NormalizePath(string path) { return path.Replace('\\', '/').Trim('/'); }
 

@@ -26,7 +26,6 @@ namespace UnityEngine.Events
         {
             if (call != null) m_Calls.RemoveAll(c => c.Equals(call));
         }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
         // A copy taken before calling, so a listener added or removed during Invoke changes only later calls.
         protected Delegate[] PrepareInvoke() { return m_Calls.ToArray(); }
         public override string ToString() { return base.ToString() + " " + GetType().FullName; }

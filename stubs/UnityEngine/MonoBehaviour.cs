@@ -46,7 +46,6 @@ namespace UnityEngine
         public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -130,13 +129,9 @@ namespace UnityEngine
         public static float deltaTime { get { return s_InFixed ? s_FixedDeltaTime : s_DeltaTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float unscaledTime { get { return s_UnscaledTime; } }
-        public static float fixedTime { get { return s_FixedTime; } }
         public static float fixedDeltaTime { get { return s_FixedDeltaTime; } set { s_FixedDeltaTime = Math.Max(0.0001f, value); } }
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = Math.Max(0f, value); } }
         public static float realtimeSinceStartup { get { return s_Realtime; } }
-        public static float timeSinceLevelLoad { get { return s_Time - EngineLoop.s_LevelLoadTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static float smoothDeltaTime { get { return s_DeltaTime; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
     }
 }

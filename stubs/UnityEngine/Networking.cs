@@ -100,11 +100,8 @@ namespace UnityEngine.Networking
             }
         }
         public string error { get { return m_Done ? m_Error : null; } }
-        public long responseCode { get { return m_Done ? m_ResponseCode : 0; } }
-        public bool isNetworkError { get { return m_Done && m_NetworkError; } }
         public bool isHttpError { get { return m_Done && !m_NetworkError && m_ResponseCode >= 400; } }
 
-        public void Abort() { m_Cancel.Cancel(); }
         public void Dispose() { if (!m_Done) m_Cancel.Cancel(); }
     }
 }

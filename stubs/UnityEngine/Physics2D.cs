@@ -28,18 +28,10 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? (s_Names[layer] ?? "") : ""; }
         public static int NameToLayer(string layerName)
         {
             for (int i = 0; i < 32; i++) if (s_Names[i] != null && s_Names[i] == layerName) return i;
             return -1;
-        }
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            if (layerNames == null) return 0;
-            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
-            return mask;
         }
     }
 
@@ -51,7 +43,6 @@ namespace UnityEngine
         public float gravityScale = 1f;
         public bool simulated = true;
 
-        public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
         public RigidbodyConstraints2D constraints { get { return m_Constraints; } set { m_Constraints = value; m_Velocity = Constrain(m_Velocity); } }
         public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = bodyType == RigidbodyType2D.Static ? Vector2.zero : Constrain(value); } }
         public Vector2 position { get { return transform.position; } set { Vector3 p = transform.position; transform.position = new Vector3(value.x, value.y, p.z); } }
@@ -89,7 +80,6 @@ namespace UnityEngine
                 return new Bounds(new Vector3((mn.x + mx.x) * 0.5f, (mn.y + mx.y) * 0.5f, transform.position.z), new Vector3(mx.x - mn.x, mx.y - mn.y, 0f));
             }
         }
-        public bool OverlapPoint(Vector2 point) { Shape2D s = WorldShape(); return s != null && s.Contains(point); }
 
         // The collider's outline in world space (null when it has no area).
         internal virtual Shape2D WorldShape() { return null; }
@@ -151,7 +141,6 @@ namespace UnityEngine
         public GameObject gameObject { get { Rigidbody2D rb = rigidbody; return rb != null ? rb.gameObject : (m_Collider == null ? null : m_Collider.gameObject); } }
         public Transform transform { get { GameObject go = gameObject; return go == null ? null : go.transform; } }
         public ContactPoint2D[] contacts { get { return m_Contacts; } }
-        public Vector2 relativeVelocity { get { return m_RelativeVelocity; } }
     }
 
     public struct RaycastHit2D
@@ -160,7 +149,6 @@ namespace UnityEngine
         internal float m_Distance, m_Fraction;
         internal Collider2D m_Collider;
 
-        public Vector2 centroid { get { return m_Centroid; } }
         public Vector2 point { get { return m_Point; } }
         public Vector2 normal { get { return m_Normal; } }
         public float distance { get { return m_Distance; } }
@@ -175,7 +163,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static Vector2 gravity = new Vector2(0f, -9.81f);
         public static bool queriesHitTriggers = true;

@@ -147,7 +147,6 @@ namespace UnityEngine
 
         public Texture2D texture { get { return m_Texture; } }
         public Rect rect { get { return m_Rect; } }
-        public Rect textureRect { get { return m_Rect; } }
         public Vector2 pivot { get { return m_Pivot; } }
         public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
         public Bounds bounds
@@ -229,7 +228,6 @@ namespace UnityEngine
     {
         Mesh m_Mesh;
         [NonSerialized] bool m_Owned;
-        public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; m_Owned = false; } }
         // Reading mesh gives this filter its own copy of a shared mesh, as Unity does.
         public Mesh mesh
         {
@@ -252,7 +250,6 @@ namespace UnityEngine
         int m_SortingOrder;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public Material sharedMaterial { get { return m_Material; } set { m_Material = value; m_MaterialOwned = false; } }
         // Reading material gives this renderer its own copy of the shared material, as Unity does.
         public Material material
         {

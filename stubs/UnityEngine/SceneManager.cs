@@ -13,9 +13,7 @@ namespace UnityEngine.SceneManagement
         public string name { get { return SceneManager.NameOf(m_Handle); } }
         public string path { get { return name; } }
         public bool IsValid() { return m_Handle != 0; }
-        public bool isLoaded { get { return m_Handle != 0 && SceneManager.IsLoaded(m_Handle); } }
         public int buildIndex { get { return EngineLoop.BuildIndexOf(SceneManager.NameOf(m_Handle)); } }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
         public GameObject[] GetRootGameObjects() { return SceneManager.Roots(m_Handle); }
         public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
         public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
@@ -109,7 +107,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static int sceneCount { get { int n = 0; foreach (int h in s_Roots.Keys) if (h != DontDestroyHandle) n++; return n; } }
-        public static int sceneCountInBuildSettings { get { return 8; } }
         public static Scene GetActiveScene() { return s_Active; }
         public static bool SetActiveScene(Scene scene)
         {

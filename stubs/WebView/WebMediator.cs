@@ -54,9 +54,4 @@ public static class WebMediator
         JavascriptCalls.Add(new KeyValuePair<string, string>(method, arg));
     }
 
-    /// <summary>The page's side: the page navigated to "unity:path?args", which the plugin queues for PollMessage.</summary>
-    public static void ReceiveFromPage(string rawMessage)
-    {
-        messages.Enqueue(new WebMediatorMessage(rawMessage));
-    }
 }
