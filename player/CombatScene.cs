@@ -13,7 +13,7 @@ namespace Player
         /// <summary>The scene, its prefabs and the project's physics settings (enemy shots pass through enemies).</summary>
         public static void Register()
         {
-            EngineLoop.RegisterScene("sc_combat", Build);
+            EngineLoop.RegisterScene("sc_combat", () => Guide.Build(Build<BGCenter_Normal>(null)));
             CombatPrefabs.Register();
             Physics2D.IgnoreLayerCollision(CombatPrefabs.EnemyLayer, CombatPrefabs.EnemyLayer);
         }

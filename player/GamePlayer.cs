@@ -159,16 +159,32 @@ namespace Player
         public static string Tap(string name)
         {
             GameObject go = Find(name);
+            Vector2 point = go != null ? ScreenPoint(go) : Vector2.zero;
             if (go == null && EngineLoop.PressGuiButton(name)) { EngineLoop.RunFrame(); return ""; } // an OnGUI button
+            if (go == null) go = FindLink(name, out point);                                            // a link's words
             if (go == null) { EngineLoop.RunFrame(); return "nothing named " + name + " on screen"; }
-            PointerEventData e = new PointerEventData(EventSystem.current) { position = ScreenPoint(go) };
+            PointerEventData e = new PointerEventData(EventSystem.current) { position = point };
             e.pointerPress = go;
             Handler<IPointerDownHandler>(go)?.OnPointerDown(e);
             Handler<IPointerUpHandler>(go)?.OnPointerUp(e);
             IPointerClickHandler click = Handler<IPointerClickHandler>(go);
             click?.OnPointerClick(e);
             EngineLoop.RunFrame();
-            return click == null ? name + " has no click handler" : "";
+            return click == null && Handler<IPointerDownHandler>(go) == null ? name + " has no click handler" : "";
+        }
+
+        /// <summary>The active hyperlink text showing a link with these words, and the point of the words.</summary>
+        static GameObject FindLink(string words, out Vector2 point)
+        {
+            point = Vector2.zero;
+            foreach (GameObject go in ActiveObjects())
+            {
+                LinkImageText text = go.GetComponent<LinkImageText>();
+                if (text == null || !text.isActiveAndEnabled) continue;
+                foreach (LinkImageText.HrefInfo link in text.Links)
+                    if (link.name == words) { point = text.PointOf(link); return go; }
+            }
+            return null;
         }
 
         /// <summary>A drag on the object by (dx, dy) screen pixels, over a few frames.</summary>

@@ -1,7 +1,9 @@
 // sc_main's tutorial guide as the scene and prefabs would hold it: the guide overlay (BUIGUIManager handling event 1,
 // the first login) with its conversation frame and its bubble and arrow prefabs, the BEventRegister that registers it
 // with the event centre, and the guide nodes of the event's steps (BEventInitManager on the window, BEventMappingNode
-// on the guided button): step 0 the main menu's MapButton, step 1 the map's Level1.
+// on the guided button): step 0 the main menu's MapButton, step 1 the map's Level1. sc_combat's likewise, for the
+// combat guides that the map's levels start (events 2-8): the combat scene registers guide nodes only in the settle
+// window (BUISettleWindow.InitMappingNodeList when its button shows), so their step is on its ContinueButton.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,6 +20,19 @@ namespace Player
             Player.Build.Add<BEventRegister>("GuideRegister", canvas).RefEventInterface = new[] { gui.gameObject };
             Node(root.Mod_Main, "MapButton", EventMsg.FristLogin, 0, GuideNodeDirType.RightUp);
             Node(root.Mod_Map, "Level1", EventMsg.FristLogin, 1, GuideNodeDirType.RightDown);
+        }
+
+        /// <summary>sc_combat: an overlay for each of events 2-8, their register, their step on the settle window's Continue.</summary>
+        public static void Build(DTRoot_CombatScene root)
+        {
+            Transform canvas = root.transform.parent;
+            GameObject[] guis = new GameObject[EventMsg.PlayCustomTenLevel - EventMsg.FristLogin];
+            for (int id = EventMsg.PlayCustomFristLevel; id <= EventMsg.PlayCustomTenLevel; id++)
+            {
+                guis[id - EventMsg.PlayCustomFristLevel] = Manager("GuideManager", canvas, id).gameObject;
+                Node(root.Mod_Settle, "ContinueButton", id, 0, GuideNodeDirType.RightUp);
+            }
+            Player.Build.Add<BEventRegister>("GuideRegister", canvas).RefEventInterface = guis;
         }
 
         // The overlay: a full-screen layer that takes the presses moving the conversation on, the conversation frame,

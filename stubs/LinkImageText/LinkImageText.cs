@@ -1,13 +1,16 @@
 // Stand-in for the LinkImageText hyperlink text script (a UI Text whose <a href=...>...</a> links raise onHrefClick).
+// No text is drawn: the shown text lies on one line from the object's position, fontSize pixels a character,
+// and a pointer click on a link's characters raises onHrefClick with its href.
 using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class LinkImageText : Text
+public class LinkImageText : Text, IPointerClickHandler
 {
     [Serializable]
     public class HrefClickEvent : UnityEvent<string> { }
@@ -48,17 +51,23 @@ public class LinkImageText : Text
         get { Parse(); return hrefInfos.AsReadOnly(); }
     }
 
-    /// <summary>Clicks the first link whose href is href; false when the text has none.</summary>
-    public bool ClickHref(string href)
+    /// <summary>The screen point of the middle of a link's shown text.</summary>
+    public Vector2 PointOf(HrefInfo link)
+    {
+        Vector3 p = transform.position;
+        return new Vector2(p.x + (link.startIndex + link.endIndex) * 0.5f * Mathf.Max(1, fontSize), p.y);
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
     {
         Parse();
+        float at = (eventData.position.x - transform.position.x) / Mathf.Max(1, fontSize);
         foreach (HrefInfo info in hrefInfos)
         {
-            if (info.href != href) continue;
+            if (at < info.startIndex || at >= info.endIndex) continue;
             onHrefClick.Invoke(info.href);
-            return true;
+            return;
         }
-        return false;
     }
 
     void Parse()

@@ -246,7 +246,14 @@ namespace UnityEngine
             return result;
         }
 
-        // Fills null [Serializable] class fields, arrays and lists with new instances, as the inspector would.
+        // Whether the engine serializes a list or array of et: a primitive, string, enum, engine object or struct, or a [Serializable] type.
+        static bool SerializedElement(Type et)
+        {
+            return et.IsPrimitive || et == typeof(string) || et.IsEnum || typeof(Object).IsAssignableFrom(et)
+                || (et.IsValueType && IsEngineType(et)) || (!et.IsArray && !et.IsGenericType && et.IsDefined(typeof(SerializableAttribute), false));
+        }
+
+        // Fills null [Serializable] class fields, and arrays and lists of serialized elements, with new instances, as the inspector would.
         internal static void FillInspectorDefaults(object target, int depth)
         {
             if (depth > 6) return;
@@ -261,9 +268,8 @@ namespace UnityEngine
                     Type ft = f.FieldType;
                     try
                     {
-                        if (ft.IsArray && !typeof(Object).IsAssignableFrom(ft.GetElementType())) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
-                        else if (ft.IsArray) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
-                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(ft));
+                        if (ft.IsArray) { if (SerializedElement(ft.GetElementType())) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0)); }
+                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (SerializedElement(ft.GetGenericArguments()[0])) f.SetValue(target, Activator.CreateInstance(ft)); }
                         else if (ft.IsClass && !ft.IsAbstract && ft != typeof(string) && !typeof(Object).IsAssignableFrom(ft)
                                  && !typeof(Delegate).IsAssignableFrom(ft) && ft.IsDefined(typeof(SerializableAttribute), false)
                                  && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)

@@ -15,19 +15,6 @@ public class CombatTests : GameTest
         Run("tap GOButton", "wait 4");
     }
 
-    /// <summary>Lets the game run until the screen shows the text (at most a couple of minutes of game time).</summary>
-    string WaitFor(string text)
-    {
-        string screen = Screen();
-        for (int i = 0; i < 120 && !screen.Contains(text); i++)
-        {
-            Run("wait 1");
-            screen = Screen();
-        }
-        Assert.Contains(text, screen);
-        return screen;
-    }
-
     [Fact]
     public void WinningLevelOneShowsTheSettlementAndSavesTheClear()
     {

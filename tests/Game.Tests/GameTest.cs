@@ -31,6 +31,19 @@ public abstract class GameTest : WorldTest
 
     protected string Screen() { return Run("screen"); }
 
+    /// <summary>Lets the game run until the screen shows the text (at most a couple of minutes of game time).</summary>
+    protected string WaitFor(string text)
+    {
+        string screen = Screen();
+        for (int i = 0; i < 120 && !screen.Contains(text); i++)
+        {
+            Run("wait 1");
+            screen = Screen();
+        }
+        Assert.Contains(text, screen);
+        return screen;
+    }
+
     /// <summary>Writes the first-run save as edited before the game starts, then goes to the main menu.</summary>
     protected void ToMainMenuWith(Action<BSaving.PlayerInfo> edit)
     {

@@ -2,8 +2,8 @@ using UnityEngine;
 using Player;
 using Xunit;
 
-// The first-login guide (event 1: BEventCenter, BEventBehaviorManager, BUIGUIManager) and the fight manual
-// (BUIManualWindow, BFightManualCenter), from the title screen.
+// The guides (BEventCenter, BEventBehaviorManager, BUIGUIManager): the first login's (event 1) in the main scene and
+// the map levels' (events 2-8) in the combat scene; and the fight manual (BUIManualWindow, BFightManualCenter).
 public class GuideTests : GameTest
 {
     [Fact]
@@ -31,6 +31,32 @@ public class GuideTests : GameTest
     }
 
     [Fact]
+    public void ALevelsCombatGuideShowsOnItsSettlementOnlyUntilFinishedAndTheNextLevelShowsTheNext()
+    {
+        ToMainMenu();
+        Run("tap MapButton", "wait 2");
+        string s = PlayToSettlement(1);                                  // level 1 activates event 2
+        Assert.Contains("Text \"按住屏幕拖动战机移动\"", s);
+        Run("tap GuideManager", "wait 1");                               // a press moves it on: the bubble on Continue
+        Assert.Contains("Text \"点击继续\"", Screen());
+        Run("tap ContinueButton(Clone)", "wait 3");                      // the copy's click is Continue's click
+        Assert.Contains(2, Saved().EventDatas);
+        Assert.Contains("Level2 [button]", Screen());
+
+        Assert.DoesNotContain("GuideManager", PlayToSettlement(1));     // finished: not again
+        Run("tap ContinueButton", "wait 3");
+        Assert.Contains("Text \"能量满时进入爆发状态\"", PlayToSettlement(2));
+    }
+
+    /// <summary>On the map: the level, Fight, GO; the plane flies and wins; the settlement's button shows.</summary>
+    string PlayToSettlement(int level)
+    {
+        Run("tap Level" + level, "tap FightButton", "wait 4", "tap GOButton");
+        WaitFor("ContinueButton [button]");
+        return Run("wait 1", "screen");
+    }
+
+    [Fact]
     public void ManualPagesTurnWithinTheManualAndALinkOpensItsManualAndPage()
     {
         ToMainMenu();
@@ -49,17 +75,14 @@ public class GuideTests : GameTest
         Assert.Contains("Page2", s);
         Run("tap ScrollLeftBtn", "tap ScrollLeftBtn");
 
-        // The player can't point at a link's words: the touch's part is the link text's own click.
-        Assert.True(GamePlayer.Find("FightManualTex").GetComponent<LinkImageText>().ClickHref("2,1"));
-        s = Run("wait 0.1", "screen");
+        s = Run("tap 三星奖励", "wait 0.1", "screen");                    // a touch on a link's words
         Assert.Contains("FightManualTitleTex \"星级说明\"", s);
         Assert.Contains("FightManualTex \"三星通关可以领取成就奖励。\"", s);
         Assert.Contains("PageInfoTex \"2 / 2\"", s);
 
         Run("tap ReturnBtn");                                            // from another manual: back to manual 1
         Assert.Contains("PageInfoTex \"1 / 3\"", Screen());
-        Assert.True(GamePlayer.Find("FightManualTex").GetComponent<LinkImageText>().ClickHref("2"));
-        Assert.Contains("FightManualTex \"击杀全部敌人、击落宝藏敌机、无伤通关各得一颗星。\"", Run("wait 0.1", "screen"));
+        Assert.Contains("FightManualTex \"击杀全部敌人、击落宝藏敌机、无伤通关各得一颗星。\"", Run("tap 星级说明", "wait 0.1", "screen"));
         Run("tap ReturnBtn", "tap ReturnBtn", "wait 1");
         Assert.Contains("MapButton", Screen());
     }

@@ -15,11 +15,6 @@ public class ModeTests : GameTest
         for (int i = 0; i < 120 && !done(); i++) Run("wait 1");
         Assert.True(done(), what + "\n" + Screen());
     }
-    string WaitFor(string text)
-    {
-        WaitUntil(() => Screen().Contains(text), text);
-        return Screen();
-    }
 
     /// <summary>On the ready screen of a combat scene: GO, and the plane flies in.</summary>
     void Go()

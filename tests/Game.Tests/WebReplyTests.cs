@@ -111,7 +111,7 @@ public class WebReplyTests : WorldTest
 
             Assert.Equal(ICWebState.plFaild, listPage.State);
             Assert.Null(listPage.WebResult);
-            Assert.Empty(board.ScoreMsgList);
+            Assert.Null(board.ScoreMsgList);                    // the engine gives a list of unserialized rows no value
             Assert.Equal(ICWebState.plSuccess, userPage.State);
             Assert.Equal(1, userPage.WebResult.Error);
             Assert.Equal("No board yet", userPage.WebResult.Log);

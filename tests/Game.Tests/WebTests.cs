@@ -71,7 +71,7 @@ public class WebTests : GameTest
     }
 
     [Fact]
-    public void WithNoServerAnswerTheModesScreenOffersToReconnect()
+    public void WithNoServerAnswerTheModesScreenOffersToReconnectAndTheBoardsSayTheyCantConnect()
     {
         Environment.SetEnvironmentVariable(GamePlayer.ServerVariable, "http://127.0.0.1:1");
         try
@@ -81,6 +81,10 @@ public class WebTests : GameTest
             string screen = Screen();
             Assert.Contains("ContentTx \"连接超时，是否重新连接\"", screen);
             Assert.DoesNotContain("ModeItem", screen);
+
+            ToMainMenu();
+            Run("tap RankingButton", "wait 4");
+            Assert.Contains("ContentTx \"1无法连接到服务器\"", Screen());
         }
         finally { Environment.SetEnvironmentVariable(GamePlayer.ServerVariable, null); }
     }
