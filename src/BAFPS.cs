@@ -6,7 +6,7 @@ using UnityEngine;
 public class BAFPS : MonoBehaviour
 {
 
-    private float _lastTime = Time.time;        //上一次计算时间
+    private float _lastTime = 0;        //上一次计算时间
     private float _lastFrames = 0;              //上一时间总帧数
     public float FPS;                             //计算结果
     public int Limited = 9999;
@@ -14,6 +14,7 @@ public class BAFPS : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
+        _lastTime = Time.time;
         Application.targetFrameRate = Limited;
     }
 
