@@ -57,6 +57,14 @@ public class BAIDriver : MonoBehaviour
     /// 移动的当前方向
     /// </summary>
 	protected Vector3 _MoveDir;
+    /// <summary>
+    /// StepLife计时的结束时间
+    /// </summary>
+	private float _EndAt;
+    /// <summary>
+    /// 暂停时剩余的StepLife时间，小于0表示没有
+    /// </summary>
+	private float _PauseLeft = -1f;
 
     /// <summary>
     /// 本身的或者继承的速度。
@@ -123,8 +131,8 @@ public class BAIDriver : MonoBehaviour
         {
 		    _From = transform.position;
         }
-		// Uses OwnerTrans without the null fallback above, so OwnerTrans must be set.
-		_MoveDir = AI.OwnerTrans.up;
+		// Uses the same OwnerTrans fallback as above.
+		_MoveDir = AI.OwnerTrans != null ? AI.OwnerTrans.up : transform.up;
 
 		State = BAIDriveState.dsRuning;
         // Coroutines cannot start on an inactive object; in that case the facing loop is skipped
@@ -143,6 +151,7 @@ public class BAIDriver : MonoBehaviour
 	{
         // Base timer: a driver ends StepLife seconds after begin unless a subclass overrides
         // OnBegin without calling this.
+        _EndAt = Time.time + StepLife;
         Invoke("End", StepLife);		
 	}
 	/// <summary>
@@ -150,6 +159,13 @@ public class BAIDriver : MonoBehaviour
 	/// </summary>
 	public void Pause ()
 	{
+		if (State != BAIDriveState.dsPaused) {
+			_PauseLeft = -1f;
+			if (IsInvoking("End")) {
+				_PauseLeft = Mathf.Max(0f, _EndAt - Time.time);
+				CancelInvoke("End");
+			}
+		}
 		State = BAIDriveState.dsPaused;
         OnPause();
 	}
@@ -170,6 +186,11 @@ public class BAIDriver : MonoBehaviour
 		//恢复执行，重新开始计数。
 		if (State == BAIDriveState.dsPaused) {
 			State = BAIDriveState.dsRuning;
+			if (_PauseLeft >= 0f) {
+				_EndAt = Time.time + _PauseLeft;
+				Invoke("End", _PauseLeft);
+				_PauseLeft = -1f;
+			}
 		}
         OnResume();
 	}
