@@ -99,16 +99,19 @@ public class BAIStep : MonoBehaviour
 		// Resetting before driving clears any leftover driver state and invokes from a previous
 		// run of this step.
 		Reset ();
+		// Running is set before DriveNext, so if the first driver ends immediately, End still
+		// notifies the AI.
+		Running = true;
 		
 		if (DriveNext () == true) {
-			SendWord(BAIWordType.wtStepBegin,0);
-			transform.BroadcastMessage("RequestStepBegin", SendMessageOptions.DontRequireReceiver);
-			// Running is set only after DriveNext, so if the first driver ends immediately, End
-			// sees Running false and returns without notifying the AI.
-			Running = true;
+			// The step may already have ended during DriveNext or the StepBegin word.
+			if (Running)
+				SendWord(BAIWordType.wtStepBegin,0);
+			if (Running)
+				transform.BroadcastMessage("RequestStepBegin", SendMessageOptions.DontRequireReceiver);
 		} else {
-			// Reached when the step has no drivers; Running is still false here, so End returns at
-			// once.
+			// Reached when the step has no drivers; DriveNext has already ended the step, so End
+			// returns at once.
 			End();
 		}
 	}
@@ -121,6 +124,7 @@ public class BAIStep : MonoBehaviour
 		// can reach End again.
 		if (!Running)
 			return;
+		Running = false;
 		
 		//停止所有的Driver行为。
 		foreach (BAIDriver I in mDrivers) {
@@ -128,7 +132,6 @@ public class BAIStep : MonoBehaviour
 		}
 		SendWord(BAIWordType.wtStepEnd,0);
 		transform.BroadcastMessage("RequestStepEnd", SendMessageOptions.DontRequireReceiver);
-		Running = false;
 		// Runs last so the AI sees this step already stopped and its end cue already broadcast.
 		AI.OneStepEnd (this);
 	}
@@ -138,7 +141,8 @@ public class BAIStep : MonoBehaviour
 	public void OneDriverEnd (BAIDriver _drive)
 	{
 		//最理想的步骤，就是等待上一个结束就开始下一个
-		DriveNext ();
+		if (Running)
+			DriveNext ();
 	}
 	
 	public void OneDriveLooped(BAIDriver _drive)
