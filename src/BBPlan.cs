@@ -114,10 +114,8 @@ public class BBPlaneList
 
 		if((From & BBPlaneFrom.pfHangar) == BBPlaneFrom.pfHangar){
               
-				// _OnFinished is invoked without a null check and only comes from the hangar
-				// branch.
+				// _OnFinished is invoked once, after every flagged source has loaded.
 				IEnumerator IEN = Load_Hangar(_RoleId,()=>{
-						_OnFinished();
 				});
 				// Drives the inner coroutine inline, one frame per step.
 				while(IEN.MoveNext())
@@ -127,6 +125,10 @@ public class BBPlaneList
         if ((From & BBPlaneFrom.pfMy) == BBPlaneFrom.pfMy)
         {
              Load_MY(_RoleId);
+        }
+        if(_OnFinished != null)
+        {
+            _OnFinished();
         }
     }
 
@@ -156,7 +158,7 @@ public class BBPlaneList
 				        {
 				            if (tmpFighter.PlaneID == tmpPlane.PlaneID)
 				            {
-				                bool IsFinished = false;
+				                bool IsFinished = tmpPlane.NowHero != null;
 				                // Waits on each hero creation in turn. A callback that never fires
 				                // stalls the load.
 				                tmpPlane.CreatHeroNow(tmpFighter,()=>{
