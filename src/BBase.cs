@@ -254,6 +254,10 @@ public class BBase : MonoBehaviour
 
     private void OnApplicationQuit()
     {
+        if (LoginTime == default(DateTime))
+        {
+            return;
+        }
         DateTime exitTime = DateTime.Now;
         // Session minutes are counted from LoginTime, which only GameStateLog sets.
         float thisGameLife = (float)(exitTime - LoginTime).TotalMinutes;
