@@ -14,8 +14,8 @@ public class BCLevelDict : BCInfo<IFLevelList> {
     {
         var _info = this[_id];
         if (_info == null) { return null; }
-        // Backslash paths, e.g. id 3 gives "_infos\levels\level_3" under Resources.
-        string _ppath = string.Format("{0}\\level_{1}",Path_LeveInfo,_id);
+        // Forward-slash paths, e.g. id 3 gives "_infos/levels/level_3" under Resources.
+        string _ppath = string.Format("{0}/level_{1}",Path_LeveInfo.Replace('\\', '/'),_id);
         var _text = Resources.Load<TextAsset>(_ppath);
         // Null when the id is not in the list or it has no level file.
         if (_text == null)
