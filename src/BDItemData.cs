@@ -89,8 +89,8 @@ public class BDItemGroup {
 			int _id = 0;
 			int _count = 0;
 			int eqidx = items[i].IndexOf('=');
-			// The '=' must be at index 2 or later, so "5=1" (a one-digit id) is skipped.
-			if(eqidx > 1)
+			// The '=' must be at index 1 or later, so a part with no id before it is skipped.
+			if(eqidx > 0)
 			{
 				string _sid = items[i].Substring(0,eqidx);
 				string _scount = items[i].Substring(eqidx + 1, items[i].Length -eqidx - 1);
