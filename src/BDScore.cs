@@ -129,8 +129,8 @@ public class BDScore : MonoBehaviour
 
     }
     /// <summary>
-    /// Call once Score is final. It overwrites every breakdown field, including cimeliaScore, which
-    /// the switch below reads first.
+    /// Call once Score is final. It overwrites every breakdown field, including cimeliaScore.
+    /// The switch below reads the collected treasure count.
     /// </summary>
     public void ScorePer()
     {
@@ -152,9 +152,9 @@ public class BDScore : MonoBehaviour
             StarAddPercentage = 0.04f;
         }
 
-        // This reads the value left by the previous run, which is 0 the first time and so falls to
+        // This reads the collected treasure count; 0 or more than 4 falls to
         // the default.
-        switch (cimeliaScore)
+        switch (cimeliCount)
         {
             case 1:
                     CimeliasPer = 0.01f;
@@ -197,7 +197,7 @@ public class BDScore : MonoBehaviour
     }
     public void SetStar(State _temp)
     {
-        int cout = 0;
+        int cout = 1;
         NowStar += cout;
 
     }
