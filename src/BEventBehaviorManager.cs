@@ -220,7 +220,7 @@ public class BEventBehaviorManager : MonoBehaviour {
                                     // If the bound step is already the current one and a handler
                                     // is registered, its behaviour runs now instead of waiting for
                                     // the step to advance.
-                                    if (val2.MappingNode.AtStep == val.CurStep && HandleDic != null
+                                    if (val.EventList.IndexOf(val2) == val.CurStep && HandleDic != null
                                         && HandleDic.ContainsKey(_MappingNode.EventID)
                                         && HandleDic[_MappingNode.EventID] != null)
                                     {
