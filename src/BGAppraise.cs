@@ -59,6 +59,7 @@ public class BGAppraise : MonoBehaviour
         //对比原有评语是否发生变化
         if (mAppraise != ap)
         {
+            mAppraise = ap;
             // Index 0 never shows a banner, and the index must fit within UIAppr.
             if (UIAppr != null && UIAppr.Length > 0 && (int)ap > 0 && (int)ap < UIAppr.Length)
             {
