@@ -159,7 +159,7 @@ public class BGCenter_Unlimited : BGCenter
         if (BBase.MY.MyMap.RestartUnlimitLevels)
         {
             UnlimitedLevel = BBase.MY.MyMap.NewUnlimitLevel;
-            BGLevel.NOWLEVEL = UnlimitedLevel;
+            BGLevel.NOWLEVEL = UnlimitedLevel > 5 ? BBase.MY.MyMap.NowUnlimitLevel : UnlimitedLevel;
             BBase.MY.MyMap.RestartUnlimitLevels = false;
         }
     }
