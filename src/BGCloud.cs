@@ -53,11 +53,13 @@ public class BGCloud : MonoBehaviour
         StopAllCoroutines();
         if (Left != null)
         {
+            Left.DOKill();
             Left.localPosition = new Vector3(0f, 0f, 0f);
             Left.DOLocalMove(new Vector3(-7f,0f,0f), D).SetEase(Ease.Linear);
         }
         if (Right != null)
         {
+            Right.DOKill();
             Right.localPosition = new Vector3(0f, 0f, 0f);
             Right.DOLocalMove(new Vector3(7f, 0f, 0f), D).SetEase(Ease.Linear);
         }
