@@ -107,6 +107,7 @@ public class BGDropItem_Star : BGDropItem
 
 			mIndex++;
 			StarSprite.sprite = StateSprite[mIndex];
+			StarState = (BGItemStarState)((int)BGItemStarState.ssOne + mIndex);
 			NowTime = 0;
 		}
 	}
