@@ -307,9 +307,9 @@ public int CurrentRound;
         }
     }
     /// <summary>
-    /// Restarts the round at CurrentRound without advancing, except when that round's boss is
-    /// already dead. In that case it moves on to the next ID, or ends the level as a success if
-    /// that ID has no round.
+    /// Restarts the round at CurrentRound, stepping past IDs that have no round, without advancing
+    /// otherwise, except when that round's boss is already dead. In that case it moves on to the
+    /// next ID, or ends the level as a success if that ID has no round.
     /// </summary>
     protected void RequestNowRound()
     {
@@ -344,6 +344,7 @@ public int CurrentRound;
                 End( BGLevelResultType.lrtSuccess );
                 return;
             }
+            CurrentRound++;
 
         }
     }
@@ -791,6 +792,7 @@ public class BGLevelHatch : MonoBehaviour
 
                 tCB = mPool_CallBack[0];
                 mPool_CallBack.RemoveAt( 0 );
+                CALLBACK_OnUnitHatched tRequestCB = tCB;
 
                 BResourcesManager.GetCloneRes( "Unit", tString, ( _Data ) =>
                 {
@@ -814,9 +816,9 @@ public class BGLevelHatch : MonoBehaviour
                             }
                         }
 
-                        if ( tCB != null && tObj != null )
+                        if ( tRequestCB != null && tObj != null )
                         {
-                            tCB( tObj );
+                            tRequestCB( tObj );
                         }
                     }
 
