@@ -74,14 +74,13 @@ public class BGLevelRound : MonoBehaviour
     /// </summary>
     public void QueryEndFromNode(BGLevelNode _sender)
     {
-        // The flag is set even when key objects remain, so a later RoundEnd will not notify the
-        // owner.
+        // The flag is set only when the owner is notified, so a later RoundEnd still notifies the
+        // owner while key objects remain.
         if (_hasCommitRoundEnd == false && mKeyObjects.Count < 1)
         {
             mOwner.OnRoundEnd(this);
+            _hasCommitRoundEnd = true;
         }
-
-        _hasCommitRoundEnd = true;
     }
 
     public void AddHatchUnit(BGLevelNode _sender, BUUnit _who)
@@ -135,9 +134,9 @@ public class BGLevelRound : MonoBehaviour
         if (_node.Avilable == false)
         {
             InitError += ("Node:"+_info.ID + "  InitErr ;");
-            // Only the component is removed; the empty node object stays as a child and keeps the
+            // The whole node object is removed so it does not stay as a child and keep the
             // round from ending.
-            Destroy(_node);
+            Destroy(_nodeGo);
         }
     }
 
