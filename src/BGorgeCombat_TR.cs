@@ -6,8 +6,8 @@ public class BGorgeCombat_TR : BASub<BGorge> {
 	public List<Transform> subs = new List<Transform>();
 
 	/// <summary>
-	/// Creates anchors only as the point list grows; extra anchors from a longer earlier path are
-	/// kept at their old positions.
+	/// Creates anchors as the point list grows; extra anchors from a longer earlier path are
+	/// destroyed and removed.
 	/// </summary>
 	public void Refresh(List<Vector3> _vectors) {
 		for (int i = 0; i < _vectors.Count; i++) {
@@ -20,6 +20,10 @@ public class BGorgeCombat_TR : BASub<BGorge> {
 			} else {
 				subs[i].localPosition = _vectors[i];
 			}
+		}
+		for (int i = subs.Count - 1; i >= _vectors.Count; i--) {
+			if (subs[i] != null) Object.Destroy(subs[i].gameObject);
+			subs.RemoveAt(i);
 		}
 	}
 }
