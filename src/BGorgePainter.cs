@@ -33,6 +33,9 @@ public class BGorgePainter : BASub<BGorge> {
 		if (_points.Count < 2) {
 			return;
 		}
+		if (mMesh != null) {
+			UnityEngine.Object.Destroy(mMesh);
+		}
 		mMesh = new Mesh();
 		var _vertices = new List<Vector3>();
 		var _normals = new List<Vector3>();
