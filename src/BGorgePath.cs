@@ -20,9 +20,9 @@ public class BGorgePath : MonoBehaviour {
 	public bool Refresh(Vector3 _destn) {
 		// Path points are local, so the target is converted into this transform's space.
 		_destn = transform.InverseTransformPoint(_destn);
-		// Destn only follows the target when it moves less than Repath per step; a larger jump
-		// leaves the beam at its old end.
-		if (Vector3.Distance(Destn, _destn) < Repath) {
+		// Destn follows the target once it is at least Repath away from the current end; smaller
+		// moves keep the old end.
+		if (Vector3.Distance(Destn, _destn) >= Repath) {
 			Destn = _destn;
 		}
 		VectorFill();
