@@ -24,8 +24,8 @@ public class BGorgePath_Poly : BGorgePath {
 		}
 		Vector3 next;
 		Vector3 path = (_pos - origen).normalized;
-		// Stops once within Spacing of the target, so the target itself is added only via the 20%
-		// snap below.
+		// Stops once within Spacing of the target, then adds the target itself unless the 20%
+		// snap below already did.
 		while (Vector3.Distance(origen, _pos) > Spacing) {
 			next = origen + path * Spacing;
 			// Snaps to the target when the next step lands within 20% of Spacing of it.
@@ -36,5 +36,6 @@ public class BGorgePath_Poly : BGorgePath {
 			mVectors.Add(next);
 			origen = next;
 		}
+		mVectors.Add(_pos);
 	}
 }
