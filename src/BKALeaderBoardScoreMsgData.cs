@@ -141,7 +141,7 @@ public class BKALeaderBoardScoreMsgData : MonoBehaviour
 	public void CommitUserScore(int _score)
 	{
 		string _commitScore = _score.ToString ();
-		ICWebCenter.Request (new ICWebRequester ("Commit", CallbackCommitUserScore,
+		ICWebCenter.Request (new ICWebRequester (WebUserCommitMsgPage, CallbackCommitUserScore,
 			"_game", GameName, "_name", ScoreTypeName, "_score", _commitScore, "_sum", "0"
 		));
 	}
