@@ -102,8 +102,15 @@ public class BKILeaderBoardManager : MonoBehaviour,SDKConection.IScoreSDKHandle
     /** @brief Called when the leaderboard has finished loading */
     void DidLoadLeaderboard(bool result)
     {
+        if (!result)
+        {
+            Debug.Log("Failed to load leaderboard");
+            return;
+        }
+
         Debug.Log("Received " + m_Leaderboard.scores.Length + " scores");
 
+        ScoreDic.Clear();
         foreach (IScore iScore in m_Leaderboard.scores)
         {
             if (!ScoreDic.ContainsKey(iScore.userID))
