@@ -32,8 +32,8 @@ public class BLaser : BB {
         // firing forward.
         if (TargetRefence != null && TargetRefence.gameObject.activeInHierarchy) {
             _inTargetModel = true;
-            // Turns this object, while the box cast and fallback direction use the parent's up.
-            transform.up = (TargetRefence.position - transform.parent.position).normalized;
+            // Turns the parent, whose up the box cast and fallback direction use.
+            transform.parent.up = (TargetRefence.position - transform.parent.position).normalized;
         } else {
             if (_inTargetModel) {
                 Close();
@@ -142,8 +142,8 @@ public class BLaser : BB {
             gameObject.SetActive(false);
             yield return 0;
             gameObject.SetActive(true);
-            if (mCollider.enabled) {
-                mCollider.enabled = false;
+            if (!mCollider.enabled) {
+                mCollider.enabled = true;
             }
         }
         gameObject.SetActive(false);
