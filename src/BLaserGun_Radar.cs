@@ -12,8 +12,10 @@ public class BLaserGun_Radar : BLaserGun {
 	public override void Open() {
 		base.Open();
 		// A new radar is added on every Open.
-		mRadar = BPRadar.AddRadar(transform, MaxForLock, LockRange, Owner.Camp);
-		mRadar.Reset();
+		if (Owner != null) {
+			mRadar = BPRadar.AddRadar(transform, MaxForLock, LockRange, Owner.Camp);
+			mRadar.Reset();
+		}
 	}
 	protected override void LaserLauncher() {
 		if (mRadar != null) {
