@@ -307,8 +307,10 @@ public class BMy : MonoBehaviour {
 				_playerInfo.UnlimitedReward = MyUnlimitedReward;
 			}
 			//离线果实的脑集地图
-			_playerInfo.OutLineFigitMsg = MyOutLineCtrl.CurFightData;
-			_playerInfo.OutLineMapMsg = MyOutLineCtrl.CanBeUsedMaps;
+			if(MyOutLineCtrl != null){
+				_playerInfo.OutLineFigitMsg = MyOutLineCtrl.CurFightData;
+				_playerInfo.OutLineMapMsg = MyOutLineCtrl.CanBeUsedMaps;
+			}
 			//vip礼包
 			_playerInfo.VipGiftData = MyVipGiftData;
 
@@ -537,10 +539,10 @@ public class BMy : MonoBehaviour {
 			MyCoinExchange.CurTime = MyCurrentBuyCoinCount;
 			if(MyCurrentBuyCoinCount >= _list.Count){
 				// Once the daily purchases reach the tier count, the last tier's price and amount
-				// are reused. With 0 tiers this indexes -1 or 0 and throws, so ExchangeList must
+				// are reused. With 0 tiers this indexes -1 and throws, so ExchangeList must
 				// return at least one entry.
-				MyCoinExchange.NeedDiamond = _list[MyCurrentBuyCoinCount - 1].Diamond;
-				MyCoinExchange.ExChangeCount = _list[MyCurrentBuyCoinCount - 1].Gold;
+				MyCoinExchange.NeedDiamond = _list[_list.Count - 1].Diamond;
+				MyCoinExchange.ExChangeCount = _list[_list.Count - 1].Gold;
 			}else{
 				MyCoinExchange.NeedDiamond = _list[MyCurrentBuyCoinCount].Diamond;
 				MyCoinExchange.ExChangeCount = _list[MyCurrentBuyCoinCount].Gold;
@@ -551,8 +553,8 @@ public class BMy : MonoBehaviour {
 			MyFuelExchange.CurType = _Type;
 			MyFuelExchange.CurTime = MyCurrentBuyFuelCount;
 			if(MyCurrentBuyFuelCount >= _list.Count){
-				MyFuelExchange.NeedDiamond = _list[MyCurrentBuyFuelCount - 1].Diamond;
-				MyFuelExchange.ExChangeCount = _list[MyCurrentBuyFuelCount - 1].Fuel;
+				MyFuelExchange.NeedDiamond = _list[_list.Count - 1].Diamond;
+				MyFuelExchange.ExChangeCount = _list[_list.Count - 1].Fuel;
 			}else{
 				MyFuelExchange.NeedDiamond = _list[MyCurrentBuyFuelCount].Diamond;
 				MyFuelExchange.ExChangeCount = _list[MyCurrentBuyFuelCount].Fuel;
