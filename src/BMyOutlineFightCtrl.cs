@@ -152,7 +152,8 @@ public class BMyOutlineFightCtrl : MonoBehaviour
                 // Usable maps whose qualifying level is higher than the level held are queued as
                 // upgrades.
                 if (UnLockData.MapID == InitUnLockData.MapID && 
-                    InitUnLockData.MapLevel > UnLockData.MapLevel)
+                    InitUnLockData.MapLevel > UnLockData.MapLevel &&
+                    !CurNeedToUnlockMaps.Exists(m => m.MapID == InitUnLockData.MapID && m.MapLevel == InitUnLockData.MapLevel))
                 {
 
                     CurNeedToUnlockMaps.Add(InitUnLockData);
