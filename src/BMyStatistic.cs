@@ -116,8 +116,9 @@ public class BMyStatistic
 			result.BuyGem = BuyGem;
             result.Date = mDate;
 
-            // Throws when MapFailSumDic was never created, for example when the save had no
+            // MapFailSumDic may never have been created, for example when the save had no
             // failure list and nothing was recorded.
+            if (MapFailSumDic != null)
             foreach (KeyValuePair<int, int> FailData in MapFailSumDic)
             {
                 BOutlineMapFail TmpData = new BOutlineMapFail();
