@@ -241,7 +241,7 @@ public class BMyUpgradeCenter
 			if (isEnhanceMost == true) {
 				BDItemGroup _tmpItemGroup = new BDItemGroup ();
 				for (int i = xMyFighter.LV_HP; i < xMyFighter.HPInfo.max; i++) {
-					BHFighterEnhance xEnhanceInfo = BBase.HANGAR.GetPlaneATTEnhance (_FighterId, i);
+					BHFighterEnhance xEnhanceInfo = xFighterInfo.HPEnhance.ContainsKey (i) ? xFighterInfo.HPEnhance [i] : null;
 					if (xEnhanceInfo != null) {
 						BDItemGroup _itemGroup = BDItemGroup.CreateFromStr (xEnhanceInfo.spend, ';');
 						foreach (var itemData in _itemGroup.AsArry) {
@@ -285,7 +285,7 @@ public class BMyUpgradeCenter
 			if (isEnhanceMost == true) {
 				BDItemGroup _tmpItemGroup = new BDItemGroup ();
 				for (int i = xMyFighter.LV_CRT; i < xMyFighter.CRTInfo.max; i++) {
-					BHFighterEnhance xEnhanceInfo = BBase.HANGAR.GetPlaneATTEnhance (_FighterId, i);
+					BHFighterEnhance xEnhanceInfo = xFighterInfo.CRTEnhance.ContainsKey (i) ? xFighterInfo.CRTEnhance [i] : null;
 					if (xEnhanceInfo != null) {
 						BDItemGroup _itemGroup = BDItemGroup.CreateFromStr (xEnhanceInfo.spend, ';');
 						foreach (var itemData in _itemGroup.AsArry) {
