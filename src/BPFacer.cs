@@ -49,7 +49,7 @@ public class BPFacer : MonoBehaviour {
         } 
         // A zero result normalizes to zero length, so this keeps the last facing instead of
         // snapping to an invalid up vector.
-        if (_NOWDIR.magnitude >= 1) {
+        if (_NOWDIR != Vector3.zero) {
 
             transform.up = _NOWDIR;
         }
