@@ -23,6 +23,7 @@ public class BPLine : MonoBehaviour {
 	protected float mNowLenth;
 	protected float mY  =0f;
 	protected float mX = 0f;
+	private Mesh mLine;
 	
  	void Awake()
 	{
@@ -44,7 +45,7 @@ public class BPLine : MonoBehaviour {
 		// pivot toward transform.up.
 		float _x = mNowWidth;
 		float _y = mNowLenth;
-		// Skips rebuilding when nothing changed, since each rebuild allocates a new Mesh.
+		// Skips rebuilding when nothing changed; a rebuild refills the one Mesh this line owns.
 		if (mY == _y
 			&& mX == _x)
 		{ return; }
@@ -71,12 +72,18 @@ public class BPLine : MonoBehaviour {
 		};
 		// Two triangles share the 1-2 edge to form the quad.
 		int[] _tris = new int[6] { 0, 2, 1, 1, 2, 3 };
-		Mesh _line = new Mesh();
+		if (mLine == null) { mLine = new Mesh(); }
+		Mesh _line = mLine;
+		_line.Clear();
 		_line.SetVertices(new List<Vector3>(_pos));
 		_line.SetUVs(0, new List<Vector3>(_uv));
 
 		_line.SetIndices(_tris, MeshTopology.Triangles,0);
 		mMeshFilter.mesh = _line;
+	}
+	private void OnDestroy()
+	{
+		if (mLine != null) { Destroy(mLine); }
 	}
 	void Start()
 	{

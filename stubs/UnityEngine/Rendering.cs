@@ -194,6 +194,7 @@ namespace UnityEngine
             }
         }
 
+        public void Clear() { m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_UV = new Vector2[0]; m_SubMeshes.Clear(); m_Topologies.Clear(); }
         public void SetVertices(List<Vector3> inVertices) { vertices = inVertices == null ? null : inVertices.ToArray(); }
         public void SetNormals(List<Vector3> inNormals) { normals = inNormals == null ? new Vector3[0] : inNormals.ToArray(); }
         public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs == null ? new Vector2[0] : uvs.ToArray(); }
