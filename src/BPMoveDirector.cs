@@ -7,6 +7,7 @@ using System.Collections.Generic;
 public class BPMoveDirector : MonoBehaviour {
 
     protected List<Vector3> _paths = new List<Vector3>();
+    protected bool mStill;
     public Vector3 MoveDir {
         get {
             if (_paths.Count > 1) {
@@ -30,6 +31,10 @@ public class BPMoveDirector : MonoBehaviour {
     public bool IsStoping {
         get {
             if (_paths.Count > 1) {
+                // Set by the last Update: it stored no new point because the object had not moved.
+                if (mStill) {
+                    return true;
+                }
                 return Vector3.Distance(_paths[1], _paths[0]) < 0.03f;
             }
             return true;
@@ -40,7 +45,8 @@ public class BPMoveDirector : MonoBehaviour {
         // With two points stored, a new point is only added once it lies over 0.003 from the
         // newest, so standing still keeps the older direction.
         if (_paths.Count > 1) {
-            if (Vector3.Distance(_paths[_paths.Count - 1], _new) > 0.003f) {
+            mStill = Vector3.Distance(_paths[_paths.Count - 1], _new) <= 0.003f;
+            if (!mStill) {
                 _paths.Add(_new);
             }
         } else {
@@ -58,6 +64,7 @@ public class BPMoveDirector : MonoBehaviour {
     public BPMoveDirector Reset()
     {
         _paths.Clear();
+        mStill = false;
         return this;
     }
 
