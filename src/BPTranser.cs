@@ -19,7 +19,7 @@ public class BPTranser : MonoBehaviour {
 
     void Start()
     {
-
+        Reset();
 
     }
     public float Life
