@@ -125,6 +125,10 @@ public class BUIRockNum : MonoBehaviour
         {
             mNowNum = mNum;
             Running = false;
+            if (NeedAnimForChange)
+            {
+                PlayAnimB();
+            }
             if (mNumUp != null)
             {
                 mNumUp.Stop();
@@ -225,9 +229,8 @@ public class BUIRockNum_Text : BUIRockNum
     {
         if (UIText != null)
         {
-            // Compares against the bare number, so with Prefix or Postfix set this is always true
-            // and the sound plays every step.
-            if (UIText.text != _num.ToString())
+            // Compares against the full shown text, so the sound plays only when it changes.
+            if (UIText.text != Prefix + _num.ToString() + Postfix)
             {
                 ICSpeaker.SOUND.PlaySound(SDD_NewText);
                 UIText.text =  Prefix + _num.ToString() + Postfix;
