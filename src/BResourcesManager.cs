@@ -143,7 +143,6 @@ public class BResourcesManager : MonoBehaviour
 		if (ResDic != null && ResDic.ContainsKey(_ID))
 		{
 			// The reference count is kept on the cached template, not on the clone.
-			ResDic[_ID].RefCount ++ ;
 			BResourcesData tmp = (BResourcesData)GameObject.Instantiate(ResDic[_ID]);
             tmp.transform.SetParent(CurrentROOT);
 			tmp.ID = _ID;
