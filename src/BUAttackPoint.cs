@@ -181,7 +181,7 @@ public class BUAttackPoint : BASub<BUUnit>
         {
             Open();
         }
-        else if (_n.IndexOf(name.ToLower()) > 0)
+        else if (_n.IndexOf(name.ToLower()) >= 0)
         {
             Open();
         }
@@ -197,7 +197,7 @@ public class BUAttackPoint : BASub<BUUnit>
         {
             Close();
         }
-        else if (_n.IndexOf(name.ToLower()) > 0)
+        else if (_n.IndexOf(name.ToLower()) >= 0)
         {
             Close();
         }
