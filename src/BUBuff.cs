@@ -28,8 +28,8 @@ public class BUBuff : MonoBehaviour
 	/// </summary>
 	protected virtual void Start()
 	{
-		// Despite the field comment, a non-positive life becomes 0.1 s, not infinite.
-		if(Life <= 0)Life = 0.1f;
+		// A non-positive life means the buff never ends on its own.
+		bool _infinite = Life <= 0;
 
 		if(mOwner == null)mOwner = transform.GetComponentInParent<BUUnit>();
 		if(mOwner == null)
@@ -41,7 +41,7 @@ public class BUBuff : MonoBehaviour
 		
 		// The id returned by Add is kept so Over removes exactly this buff's stats.
 		BuffID = mOwner.Property.Add(Annexs);
-		Invoke("Over", Life);//在Life=1，相当于持 续一秒，Annexs就是对Life提供的服务
+		if(!_infinite)Invoke("Over", Life);//在Life=1，相当于持 续一秒，Annexs就是对Life提供的服务
 	}
 
 	/// <summary>
