@@ -170,9 +170,9 @@ public class BUFacer : MonoBehaviour
 		case BUFaceType.ftNone:
 			break;
 		case BUFaceType.ftFixed://改变方向
-			// Fixed mode treats FaceDenst as a direction, but its z is already replaced by the
-			// owner's depth.
-			_dir = _d.normalized;
+			// Fixed mode treats FaceDenst as a direction, so its z is dropped to stay in the
+			// 2D plane.
+			_dir = new Vector3(FaceDenst.x, FaceDenst.y, 0).normalized;
 			break;
 		case BUFaceType.ftTarget://方向是物体和方向的线段
 			_dir = (_d - OwnerTrans.position).normalized;
