@@ -331,12 +331,13 @@ public class BUHero : BUPlane
     //回到普通状态
     void PowerNormal()
     {
-        //如果激光还和武器融合状态
-        if (skillLaser.skillState == PlaneSkill.SkillState.inUse) return;
-
         //回原武器攻击力
         if (mCRTAnnexID > 0) 
             Property.Remove(mCRTAnnexID);
+        mCRTAnnexID = 0;
+
+        //如果激光还和武器融合状态
+        if (skillLaser.skillState == PlaneSkill.SkillState.inUse) return;
 
         if (FighterAnimator != null)
             FighterAnimator.SetBool("FighterRage", false);
