@@ -143,18 +143,18 @@ public class BUIAWAchievementItemComponent : BUIBaseComponent
                 return;
             }
 
-            // A negative Next means there is no further stage, so the row is destroyed.
-            if(tmpData.Next < 0)
-            {
-                GameObject.Destroy(this.gameObject);
-                return;
-            }
-
             // A claimed final stage is only deactivated, so it can be shown again if it is
             // re-enabled.
             if (CurTask.CurGiftState == GiftState.gsFinished && CurTask.NextID == -1)
             {
                 this.gameObject.SetActive(false);
+                return;
+            }
+
+            // A negative Next means there is no further stage, so the row is destroyed once claimed.
+            if(tmpData.Next < 0 && CurTask.CurGiftState == GiftState.gsFinished)
+            {
+                GameObject.Destroy(this.gameObject);
                 return;
             }
 
