@@ -59,11 +59,11 @@ public class BUIAchievePopupPlane : BUIBaseModule
             {
                 if (uicmp is BUIAchieveRewardItermCompent)
                 {
-                    // This destroys only the component, not its GameObject; the rows themselves
-                    // are removed in CloseUIModule.
-                    Destroy(uicmp);
+                    // Old rows are removed together with their GameObjects before new ones are made.
+                    Destroy(uicmp.gameObject);
                 }
             }
+            m_UIComponentList.Clear();
         }
 
         if (CurAchieveDataList == null)
@@ -247,10 +247,13 @@ public class BUIAchievePopupPlane : BUIBaseModule
                     CurTask = (BTaskData.AchievementTask)_Data;
                     InitPlaneData();
                     SetButtonState();
-                    OpenPlaneAnim(() =>
+                    if (CurTask.CurGiftState != BTaskData.GiftState.gsSleep && CurTask.CurGiftState != BTaskData.GiftState.gsFinished)
                     {
-                        return;
-                    });
+                        OpenPlaneAnim(() =>
+                        {
+                            return;
+                        });
+                    }
                 }
                 break;
             default:
