@@ -101,8 +101,11 @@ public class BUIAchievementWindow : DeskTop
         {
             TableControllerModel.InitBaseMoudle(this, null);
             //传回领取情况
-            TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveTreasure().ToString(), 1);
-            TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveAchievement().ToString(), 2);
+            if (BBase.MY != null)
+            {
+                TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveTreasure().ToString(), 1);
+                TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveAchievement().ToString(), 2);
+            }
         }
 
         if (BBase.MY != null)
@@ -157,9 +160,8 @@ public class BUIAchievementWindow : DeskTop
         {
             DailyModule.CallUIModuleDo(string.Empty, 1);
         }
-        if (TableControllerModel != null)
+        if (TableControllerModel != null && BBase.MY != null)
         {
-            // BBase.MY is not checked here, unlike in InitAllUIModule.
             TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveTreasure().ToString(), 1);
             TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveAchievement().ToString(), 2);
         }
@@ -213,13 +215,13 @@ public class BUIAchievementWindow : DeskTop
                 if (ChestRewardPlaneModel != null)
                 {
                     ChestRewardPlaneModel.CallUIModuleDo(string.Empty, 4);
-                    TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveAchievement().ToString(), 1);
+                    TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveTreasure().ToString(), 1);
                 }
             }
             else if (_HParam == 3)
             {
                 ChestRewardPlaneModel.CallUIModuleDo(string.Empty, 3, _LParam, _Data);
-                TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveAchievement().ToString(), 1);
+                TableControllerModel.CallUIModuleDo(BBase.MY.GetSureReceiveTreasure().ToString(), 1);
             }
         }
         //刷新任务进度条
