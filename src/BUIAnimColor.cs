@@ -16,8 +16,8 @@ public class BUIAnimColor : MonoBehaviour {
     private Image mImage;
     // Use this for initialization
     void Start () {
-        // Works with an Image, a SpriteRenderer or both. If both are present, each one drives its
-        // own chain.
+        // Works with an Image, a SpriteRenderer or both. If both are present, the Image's chain
+        // drives the next leg for both.
         mImage = gameObject.GetComponent<Image>();
         mSprite = gameObject.GetComponent<SpriteRenderer>();
         if (mImage != null) {
@@ -32,7 +32,7 @@ public class BUIAnimColor : MonoBehaviour {
             mSprite.DOColor(color1, smooth).SetEase(Ease.Linear).OnStart(
                 () => { mSprite.color = Color.clear; }
                 ).OnComplete(
-                () => { ReturnColor(); }
+                () => { if (mImage == null) ReturnColor(); }
                 );
         }
     }
@@ -52,7 +52,7 @@ public class BUIAnimColor : MonoBehaviour {
         if (mSprite != null)
         {
             mSprite.DOColor(color2, smooth).SetEase(Ease.Linear).OnComplete(
-            () => { LoopColor(); }
+            () => { if (mImage == null) LoopColor(); }
             );
         }
     }
@@ -68,7 +68,7 @@ public class BUIAnimColor : MonoBehaviour {
         if (mSprite != null)
         {
             mSprite.DOColor(color1, smooth).SetEase(Ease.Linear).OnComplete(
-                () => { ReturnColor(); }
+                () => { if (mImage == null) ReturnColor(); }
                 );
         }
     }
