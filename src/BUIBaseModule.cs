@@ -189,9 +189,9 @@ public class BUIBaseModule : MonoBehaviour
             BAnimRequester _req = new BAnimRequester(BAnimField.afOnHide);
             transform.BroadcastMessage("RequestAnim", _req, SendMessageOptions.DontRequireReceiver);
             float waitFrame = Mathf.Max(CloseDelay, _req.Duration);
-            // The actual close waits CloseDelay seconds, so the hide animations can play while the
-            // object is still active.
-            Invoke("DoClose", CloseDelay);
+            // The actual close waits the longer of CloseDelay and the hide animation duration, so the
+            // hide animations can play while the object is still active.
+            Invoke("DoClose", waitFrame);
         }
         else
         {
