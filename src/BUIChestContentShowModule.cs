@@ -126,11 +126,12 @@ public class BUIChestContentShowModule : BUIBaseModule
             {
                 if (uicmp is BUIChestRewardItermComponet)
                 {
-                    // Only components are destroyed here; their GameObjects are removed in
-                    // CloseUIModule.
-                    Destroy(uicmp);
+                    // Each row's GameObject is destroyed here and the row is dropped from the
+                    // list below.
+                    Destroy(uicmp.gameObject);
                 }
             }
+            m_UIComponentList.RemoveAll(c => c is BUIChestRewardItermComponet);
         }
 
         if (CurRewardDataList == null)
