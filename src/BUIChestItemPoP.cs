@@ -4,7 +4,7 @@ using UnityEngine.Events;
 using DG.Tweening;
 
 /// <summary>
-/// Popup that shows one chest item; it hides itself on Start and is shown again by OnClickChest.
+/// Popup that shows one chest item; it hides itself on Start unless already opened, and is shown again by OnClickChest.
 /// </summary>
 public class BUIChestItemPoP : MonoBehaviour
 {
@@ -48,9 +48,14 @@ public class BUIChestItemPoP : MonoBehaviour
         }
     }
 
+    private bool m_Opened;
+
     void Start()
     {
-        OnInit();
+        if (!m_Opened)
+        {
+            OnInit();
+        }
     }
 
     /// <summary>
@@ -68,6 +73,7 @@ public class BUIChestItemPoP : MonoBehaviour
     public void OnClickChest(BUIOpenChestBtn _Who)
     {
         Who = _Who;
+        m_Opened = true;
         if (!gameObject.activeSelf)
         {
             gameObject.SetActive(true);
