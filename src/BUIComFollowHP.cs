@@ -40,8 +40,8 @@ public class BUIComFollowHP : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        // Throws if NowFighter is null, unlike Start, which checks for it.
-        if (BBase.MY.NowMyRole.NowFighter.Hero != null)
+        // Checks NowFighter for null, as Start does.
+        if (BBase.MY.NowMyRole.NowFighter != null && BBase.MY.NowMyRole.NowFighter.Hero != null)
         {
             var heroCom = BBase.MY.NowMyRole.NowFighter.Hero;
             if (!isInited)
