@@ -22,6 +22,13 @@ public class BUIComScrollScore : MonoBehaviour
 	void OnEnable () {
         transform.localScale = Vector3.zero;
         transform.DOScale(new Vector3(1, 1, 1), 0.4f);
+        if (isInit)
+        {
+            // A disabled component keeps its coroutine running, so the old one is stopped first.
+            if (coroutine != null)
+                StopCoroutine(coroutine);
+            coroutine = StartCoroutine(ScrollScore());
+        }
 	}
     void Start()
     {
@@ -97,8 +104,8 @@ public class BUIComScrollScore : MonoBehaviour
     {
         if (_scoreDelta <= 0)
             return;
-        // The coroutine is started once and runs forever; because this is checked in Awake,
-        // AddScore must be called while the object is active.
+        // The first AddScore starts the coroutine and OnEnable restarts it after a deactivation
+        // stopped it; AddScore must be called while the object is active.
         if (!isInit)
         {
             coroutine=StartCoroutine(ScrollScore());
