@@ -44,13 +44,14 @@ public class BUIDiamWebPopupTipModule : BUIBaseModule
         {
             StopCoroutine(mCurCoroutine);
         }
+        mDefaultCountDownNum = (int)ICWebCenter.CENTER.MaxWait;
         AttemptingConnection();
     }
 
     protected void Start()
     {
-        // Start runs after the first OnEnable, so the first countdown begins at 0 and ends at once
-        // with the timeout text.
+        // Start runs after the first OnEnable, so OnEnable also reads the wait length before each
+        // countdown.
         mDefaultCountDownNum = (int)ICWebCenter.CENTER.MaxWait;
     }
 
