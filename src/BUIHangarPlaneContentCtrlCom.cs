@@ -24,7 +24,7 @@ public class BUIHangarPlaneContentCtrlCom : BUIBaseComponent
     private RectTransform m_TransRect;
     private Vector3 StartPostion;
     
-    private int CurShowPlaneType;
+    private int CurShowPlaneType = int.MinValue;
 
     public HorizontalLayoutGroup LayoutControl;
     private int m_CurSelectIndex = -1;
@@ -276,6 +276,7 @@ public class BUIHangarPlaneContentCtrlCom : BUIBaseComponent
                     }
                 }
             }
+            CurShowPlaneType = _Key;
         }
     }
 }
