@@ -26,6 +26,7 @@ public class BUIHangarPlaneScrollContentCtrlCom : BUIBaseComponent
     Vector3 StartPostion = Vector3.zero;
 
     int CurShowPlaneType;     // 用于显示变量，上一次的值
+    bool m_HasShownPlaneType = false;
 
     public HorizontalLayoutGroup LayoutControl = null;
 
@@ -262,7 +263,7 @@ public class BUIHangarPlaneScrollContentCtrlCom : BUIBaseComponent
     /// <param name="_Key"></param>
     public void ShowListWithType(int _Key)
     {
-        if (CurShowPlaneType == _Key)
+        if (m_HasShownPlaneType && CurShowPlaneType == _Key)
         {
             return;
         }
@@ -300,6 +301,8 @@ public class BUIHangarPlaneScrollContentCtrlCom : BUIBaseComponent
                     }
                 }
             }
+            CurShowPlaneType = _Key;
+            m_HasShownPlaneType = true;
         }
     }
 }
