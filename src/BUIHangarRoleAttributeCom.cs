@@ -103,9 +103,9 @@ public class BUIHangarRoleAttributeCom : BUIBaseComponent
             if (ItemCountTx != null)
             {
                 ItemCountTx.gameObject.SetActive(true);
-                // Prints the needed count before the owned count, so needing 30 while holding 12
-                // reads "30 / 12".
-                ItemCountTx.text = string.Format("{0} / {1}", mNeedCount, mHaveCount);
+                // Prints the owned count before the needed count, so holding 12 while needing 30
+                // reads "12 / 30".
+                ItemCountTx.text = string.Format("{0} / {1}", mHaveCount, mNeedCount);
             }
 
             if (mMaxLvelInfo != null)
