@@ -67,14 +67,17 @@ public class BUIHangarUpHeroAttriCom : BUIBaseComponent
                         {
                             if (TxNexLevel != null)
                             {
+                                TxNexLevel.gameObject.SetActive(true);
                                 TxNexLevel.text = string.Format("LV : {0}", tmpHRoleLevel.level);
                             }
                             if (TxNexAttAddition != null)
                             {
+                                TxNexAttAddition.gameObject.SetActive(true);
                                 TxNexAttAddition.text = string.Format("角色的攻击提高   {0}%", tmpHRoleLevel.att * 100f);
                             }
                             if (TxNexDefAddition != null)
                             {
+                                TxNexDefAddition.gameObject.SetActive(true);
                                 TxNexDefAddition.text = string.Format("角色的生命提高   {0}%", tmpHRoleLevel.hp * 100f);
                             }
                         }
@@ -118,14 +121,17 @@ public class BUIHangarUpHeroAttriCom : BUIBaseComponent
                         {
                             if (TxNexLevel != null)
                             {
+                                TxNexLevel.gameObject.SetActive(true);
                                 TxNexLevel.text = string.Format("LV : {0}", 2);
                             }
                             if (TxNexAttAddition != null)
                             {
+                                TxNexAttAddition.gameObject.SetActive(true);
                                 TxNexAttAddition.text = string.Format("角色的攻击提高   {0}%", tmpHRoleLevel.att * 100f);
                             }
                             if (TxNexDefAddition != null)
                             {
+                                TxNexDefAddition.gameObject.SetActive(true);
                                 TxNexDefAddition.text = string.Format("角色的生命提高   {0}%", tmpHRoleLevel.hp * 100f);
                             }
                         }
