@@ -8,9 +8,13 @@ public class BUILevelInfo : MonoBehaviour
 
     void OnEnable()
     {
-        // Subscribes on every enable with no matching unsubscribe, so repeated enables add the
-        // handler again.
+        // Subscribes on every enable; OnDisable removes the handler again.
         BGCenter_Unlimited.UnlimitedCenter.CALLBACK_OnChangeCurFloor += ChangeCurFloor;
+    }
+
+    void OnDisable()
+    {
+        BGCenter_Unlimited.UnlimitedCenter.CALLBACK_OnChangeCurFloor -= ChangeCurFloor;
     }
 
     public void ChangeCurFloor(int _CurFloor)
