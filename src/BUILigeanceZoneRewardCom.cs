@@ -110,7 +110,7 @@ public class BUILigeanceZoneRewardCom : BUIBaseComponent
 					// layout's origin at unit scale.
 					tmpRewardItem.transform.SetParent(ContentRt);
 					tmpRewardItem.transform.localPosition = Vector3.zero;
-					tmpRewardItem.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+					tmpRewardItem.transform.localRotation = Quaternion.identity;
 					tmpRewardItem.transform.localScale = Vector3.one;
 					tmpRewardItem.gameObject.SetActive(true);
 					this.mRewardPrefabList.Add(tmpRewardItem);
