@@ -15,6 +15,8 @@ public class BUILoopText : MonoBehaviour
     public Text Control;
     protected string mText;
     protected float FiexWidth;
+    protected Coroutine mRunner;
+    protected Vector3 mStartPos;
 
     public string Text
     {
@@ -52,6 +54,13 @@ public class BUILoopText : MonoBehaviour
             _v = "";
         }
 
+        if (mRunner != null)
+        {
+            StopCoroutine(mRunner);
+            transform.localPosition = mStartPos;
+            mRunner = null;
+        }
+        CancelInvoke("SuitAnim");
         Control.text = _v;
         Invoke( "SuitAnim",0.2f);
     }
@@ -65,7 +74,8 @@ public class BUILoopText : MonoBehaviour
             // Scrolls only when the text is wider than its parent.
             if ((transform as RectTransform).rect.width > _FiexWidth)
             {
-                StartCoroutine(textruner());
+                mStartPos = transform.localPosition;
+                mRunner = StartCoroutine(textruner());
             }
         }
     }
