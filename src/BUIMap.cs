@@ -129,8 +129,9 @@ public class BUIMap : DeskTop
         {
             yield return new WaitForSeconds(0.1f);
         }
-        // This call is made even when ConfirmBonusMod is null; only the wait above is guarded.
-        ConfirmBonusMod.InitBaseMoudle(this, null);
+        // This call, like the wait above, is made only when ConfirmBonusMod is present.
+        if (ConfirmBonusMod != null)
+            ConfirmBonusMod.InitBaseMoudle(this, null);
 
         if (LackMopupTicketMod != null)
             LackMopupTicketMod.InitBaseMoudle(this, null);
