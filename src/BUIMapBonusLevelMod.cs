@@ -105,7 +105,7 @@ public class BUIMapBonusLevelMod : BUIBaseModule
                 }
             }
         }
-        if (BonusLevelTx != null)
+        if (BonusLevelTx != null && tempBmBonusLevel != null)
         {
             // tempBmBonusLevel can still be null here when neither lookup found a level.
             BonusLevelTx.text = String.Format("Lv{0}", tempBmBonusLevel.id);
