@@ -71,7 +71,10 @@ public class BUIMapChapterPageMod : BUIBaseModule
             else
             {
                 mCurLevelBtn = value;
-                mCurLevelBtn.SelectedLevelBtn();
+                if (mCurLevelBtn != null)
+                {
+                    mCurLevelBtn.SelectedLevelBtn();
+                }
             }
         }
     }
@@ -185,8 +188,12 @@ public class BUIMapChapterPageMod : BUIBaseModule
                     temStarLevelBtns[i].OnInitLevelBtn(tmpLevelInfo);
                     if (mChapterPageComDic != null && mChapterPageComDic.ContainsKey(tmpLevelInfo.chapter))
                     {
-                        // This relies on the chapter's dictionary already holding normal buttons;
-                        // a chapter with only star levels has a null dictionary here.
+                        // A chapter with only star levels has no dictionary yet, so one is
+                        // created here.
+                        if (mChapterPageComDic[tmpLevelInfo.chapter].MapLevelBtnDic == null)
+                        {
+                            mChapterPageComDic[tmpLevelInfo.chapter].MapLevelBtnDic = new Dictionary<int, BUIMapBaseLevelBtn>();
+                        }
                         mChapterPageComDic[tmpLevelInfo.chapter].MapLevelBtnDic.Add(tmpLevelInfo.id, temStarLevelBtns[i]);
                     }
                 }
@@ -317,9 +324,9 @@ public class BUIMapChapterPageMod : BUIBaseModule
                                     }
                                     if (m_ParentWindow != null)
                                     {
-                                        // Here CurLevelBtn is read after possibly being set to
-                                        // null, unlike the branch above, which reads tmpLevelBtn.
-                                        m_ParentWindow.OnUIModuleCall(this, string.Empty, (int)MyEventCode.EV_UI_MAP_SelectNewChapter, CurLevelBtn.LevelId, null);
+                                        // As in the branch above, tmpLevelBtn is read, since
+                                        // CurLevelBtn may have been set to null.
+                                        m_ParentWindow.OnUIModuleCall(this, string.Empty, (int)MyEventCode.EV_UI_MAP_SelectNewChapter, tmpLevelBtn.LevelId, null);
                                     }
                                 }
                             }
@@ -423,9 +430,10 @@ public class BUIMapChapterPageMod : BUIBaseModule
                         // at the destination.
                         mMapMoverCom.Move(tmpToLevelBtn.transform.localPosition, () =>
                         {
-                            // This indexer throws if MoverLevel is not on the current page; the
-                            // check above covered only the highest level.
-                            var tmpLevelBtn = CurChapterPageCom.MapLevelBtnDic[BBase.MY.MyMap.MoverLevel];
+                            // The old flag is only hidden when MoverLevel is on the current page;
+                            // the check above covered only the highest level.
+                            BUIMapBaseLevelBtn tmpLevelBtn;
+                            CurChapterPageCom.MapLevelBtnDic.TryGetValue(BBase.MY.MyMap.MoverLevel, out tmpLevelBtn);
                             BUIMapNorLevelBtn tmpNorLevelBtn = tmpLevelBtn as BUIMapNorLevelBtn;
                             if (tmpNorLevelBtn != null)
                             {
