@@ -24,12 +24,20 @@ public class BUIMapLevelStar : MonoBehaviour
     /// -1 makes the first update always apply, even when count is 0.
     /// </summary>
     int countLast = -1;
+    /// <summary>
+    /// Set by SetStarCount(int); components greyed through the bool overload keep their stars.
+    /// </summary>
+    bool countSet;
 
     void OnEnable()
     {
         if (type == StarType.Fill && stars == null)
         {
             return;
+        }
+        if (type == StarType.Fill && fillStars.Count == 0)
+        {
+            fillStars.AddRange(stars);
         }
     }
 
@@ -41,6 +49,10 @@ public class BUIMapLevelStar : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (countSet)
+        {
+            UpdateStar();
+        }
     }
 
     void Init()
@@ -137,6 +149,7 @@ public class BUIMapLevelStar : MonoBehaviour
             return;
         }
         count = _count;
+        countSet = true;
     }
 
     /// <summary>
