@@ -33,7 +33,7 @@ public class BUIMapMoverCom : BUIBaseComponent
     {
         if (mTweener != null && mTweener.IsPlaying())
         {
-            transform.position = mToPos;
+            transform.localPosition = mToPos;
             mToPos = Vector3.zero;
         }
     }
@@ -72,6 +72,10 @@ public class BUIMapMoverCom : BUIBaseComponent
     {
         // mToPos holds the target while moving and is reset to zero on completion, so OnDisable
         // only snaps during an active tween.
+        if (mTweener != null)
+        {
+            mTweener.Kill();
+        }
         mToPos =  _ToPos + OffSet;
         mTweener = transform.DOLocalMove(mToPos, Floater).SetEase(EaseType).SetDelay(DelayTime).OnStart(() =>
         {
