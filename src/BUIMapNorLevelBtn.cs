@@ -124,9 +124,9 @@ public class BUIMapNorLevelBtn : BUIMapBaseLevelBtn
     {
         if (HighestFlag != null)
         {
-            // SetActive is skipped when already in the wanted state; activeInHierarchy is also
-            // false under an inactive parent, in which case SetActive is still called.
-            if (HighestFlag.gameObject.activeInHierarchy != _State)
+            // SetActive is skipped when already in the wanted state; activeSelf is checked so the
+            // flag's own state is set even under an inactive parent.
+            if (HighestFlag.gameObject.activeSelf != _State)
             {
                 HighestFlag.gameObject.SetActive(_State);
             }
