@@ -104,6 +104,7 @@ public class BUIModeItem : MonoBehaviour
         if (Remain < 0)
         {
             Request();
+            Invoke("RemainRun", 1);
             return;
         }
 
@@ -186,6 +187,7 @@ public class BUIModeItem : MonoBehaviour
         }
         else
         {
+            __HasEnterCommand = false;
             DTRoot.ROOT.ShowMessage(result.Log);
         }
     }
