@@ -21,6 +21,7 @@ public class BUIMultiGift : MonoBehaviour {
 
     //内容节点
     private List<ICShopItemInfo> mShopItems;       //商城商品列表
+    private List<BUIMultiGiftGoodsItem> mGoodsItems = new List<BUIMultiGiftGoodsItem>(); //已生成的商品物件
 
 	// Use this for initialization
 	void Start () {
@@ -85,8 +86,13 @@ public class BUIMultiGift : MonoBehaviour {
 
     private bool RefreshShopList()
     {
-        // Clearing the list does not destroy item objects made by an earlier refresh, so repeated
-        // refreshes stack duplicates under Content.
+        // Item objects made by an earlier refresh are destroyed before the list is rebuilt.
+        foreach (BUIMultiGiftGoodsItem oldItem in mGoodsItems)
+        {
+            if (oldItem != null)
+                Destroy(oldItem.gameObject);
+        }
+        mGoodsItems.Clear();
         if (mShopItems == null)
             mShopItems = new List<ICShopItemInfo>();
         if (mShopItems.Count > 0)
@@ -111,6 +117,7 @@ public class BUIMultiGift : MonoBehaviour {
             if (itemGo != null)
             {
                 itemGo.transform.SetParent(Content);
+                mGoodsItems.Add(itemGo);
                 itemGo.ShowItem(shopItem);
                 mShopItems.Add(shopItem);
             }
