@@ -62,6 +62,10 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 		{
 			ICSoundPlayer.Instance.PlaySound(Mod_SE_NormalBtn);
 		}
+		if (null != CollectionBtn)
+		{
+			((Selectable)CollectionBtn).interactable = false;
+		}
 		// Items are granted before the SDK is told the gift was taken, so they are already added
 		// if that call fails.
 		gift = BBase.GiftCenter.GetGift(mGiftId);
@@ -113,6 +117,14 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 				{
 					((Selectable)CollectionBtn).interactable = false;
 				}
+			}
+		}
+		else
+		{
+			mGiftId = 0;
+			if (null != CollectionBtn)
+			{
+				((Selectable)CollectionBtn).interactable = false;
 			}
 		}
 		// A gift id of zero or less means there is no reward for this rank, so the list stays
