@@ -54,14 +54,16 @@ public class BUIReadySkillMoveAnim : MonoBehaviour {
         }
         else
         {
-            // At or above the top bound no tween is made; control passes straight to MoveDown.
-            this.MoveDown();
+            // At or above the top bound no tween is made; control passes straight to MoveDown when it can move down.
+            if (this.transform.localPosition.y > this.mMinRangeHeight)
+            {
+                this.MoveDown();
+            }
         }
     }
     private void MoveDown()
     {
-        // If both heights are zero, neither branch can tween and MoveUp and MoveDown call each
-        // other with no end, overflowing the stack.
+        // If both heights are zero, neither branch can tween and the object stays where it is.
         if (this.transform.localPosition.y > this.mMinRangeHeight)
         {
             float mMinRange = 0.0f;
