@@ -153,6 +153,7 @@ public class BUIRootWebLinkTip : MonoBehaviour
     private void AttemptingConnection()
     {
         //近似倒计时赋值
+        this.mDefaultCountDownNum = (int)ICWebCenter.CENTER.MaxWait;
         this.mCountDownNum = this.mDefaultCountDownNum;
         mCurCoroutine=StartCoroutine(StartConnnectionCoroutine());
     }
