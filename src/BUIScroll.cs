@@ -72,7 +72,9 @@ public class BUIScroll : NIControl
 	
 	public BUIScrollCard AddCard()
 	{
-		var card = Instantiate(Mod_Card) ;
+		var card = Instantiate(Mod_Card, View, false) ;
+		Array.Resize(ref mCards, mCards.Length + 1) ;
+		mCards[mCards.Length - 1] = card ;
 		return card ;
 	}
 }
