@@ -160,8 +160,9 @@ public class BUISingleGift : MonoBehaviour
                 else if (info.Items[i].max <= ICWebShop.SHOP.GetItemBuyCount(_id))
                 {
                     // An item in the level range that is sold out calls Close, which destroys this
-                    // panel and may open the item's next gift, yet the loop keeps scanning.
+                    // panel and may open the item's next gift, and the search ends there.
                     Close(info.Items[i]);
+                    return false;
                 }
             }
         }
