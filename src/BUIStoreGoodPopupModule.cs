@@ -251,7 +251,7 @@ public class BUIStoreGoodPopupModule : BUIBaseModule
         }
         if (!string.IsNullOrEmpty(tmpText))
         {
-            CurCount = int.Parse(tmpText);
+            int.TryParse(tmpText, out CurCount);
         }
         else
         {
