@@ -100,8 +100,8 @@ public class BUIVIPInformMod : BUIBaseModule
                     else //没有缓存则从图集里取
                     {
                         // Icons load asynchronously. Two pages with the same icon that both miss
-                        // the cache before either load finishes would both call Add with one key,
-                        // and the second Add throws.
+                        // the cache before either load finishes both store under one key, and the
+                        // later store replaces the earlier one.
                         BResourcesManager.GetCloneRes("Icon", tmpVipMsg.Res, (_ResData) =>
                         {
                             Sprite tmpSprite = _ResData.GetRes<Sprite>();
@@ -109,7 +109,7 @@ public class BUIVIPInformMod : BUIBaseModule
                             {
                                 tmpVipInformItemCom.VIPGiftIconImg.sprite = tmpSprite;
 
-                                mVipGiftIconDic.Add(tmpVipMsg.Res, tmpSprite);
+                                mVipGiftIconDic[tmpVipMsg.Res] = tmpSprite;
                             }
                         });
                     }
