@@ -133,7 +133,7 @@ public class CNotificationBehaviour : MonoBehaviour
                 if(SingaleNotification == null)
                     continue;
                 //时间已经过去就从列表中移除
-                else if (SingaleNotification.BeginTime.AddSeconds(SingaleNotification.LeftSecond) > DateTime.Now)
+                else if (SingaleNotification.BeginTime.AddSeconds(SingaleNotification.LeftSecond) <= DateTime.Now)
                 {
                     NotifList.Remove(SingaleNotification);
                 }
