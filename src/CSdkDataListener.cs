@@ -4,8 +4,8 @@ using SdkDataListener;
 public class CSdkDataListener : MonoBehaviour {
     public List<CSdkDataBasic> SdkList;
     /// <summary>
-    /// Static, so it is shared by every instance. Each type may be registered once; a second
-    /// listener of the same type makes Add throw.
+    /// Static, so it is shared by every instance. A later listener of a type replaces the one
+    /// registered before, which stays in the dictionary until then (BBase reads it at destroy).
     /// </summary>
     public static Dictionary<EnDataType, CSdkDataBasic> SdkDataDic;
 	public void Awake() {
@@ -14,7 +14,7 @@ public class CSdkDataListener : MonoBehaviour {
         SdkList.AddRange(GetComponentsInChildren<CSdkDataBasic>());
         foreach (CSdkDataBasic tmpData in SdkList)
         {
-            SdkDataDic.Add(tmpData.CurSdkListenerType, tmpData);
+            SdkDataDic[tmpData.CurSdkListenerType] = tmpData;
         }
 	
 	}
