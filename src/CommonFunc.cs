@@ -224,8 +224,9 @@ public class CommonFunc
         for (int i = 0; i < strs.Length; i++)
         {
             float w = _default;
-            // A failed parse writes 0 instead of _default, so _default never survives.
-            float.TryParse(strs[i], out w);
+            // A failed parse falls back to _default.
+            if (!float.TryParse(strs[i], out w))
+                w = _default;
             result[i] = w;
         }        
         return result;
@@ -248,7 +249,8 @@ public class CommonFunc
         for (int i = 0; i < strs.Length; i++)
         {
             int w = _default;
-            int.TryParse(strs[i], out w);
+            if (!int.TryParse(strs[i], out w))
+                w = _default;
             result[i] = w;
         }
         return result;
