@@ -126,8 +126,7 @@ public class DTMain : DeskTop
         {
             PlayerVIPTex.text = string.Format("{0}", BBase.MY.MyVipLevel);
         }
-        // The role text needs both owner levels; the sprite lookups below reach Owner.Owner
-        // without that check.
+        // The role text needs both owner levels; the sprite lookups below check them as well.
         if (RoleDescTex != null && CurShowHero.Owner != null && CurShowHero.Owner.Owner != null)
         {
             string _content = CurShowHero.Owner.Owner.RoleInfo.desc;
@@ -157,7 +156,7 @@ public class DTMain : DeskTop
             mRoleNameDic = new Dictionary<int, Sprite>();
         }
 
-        if (RoleImage != null)
+        if (RoleImage != null && CurShowHero.Owner != null && CurShowHero.Owner.Owner != null)
         {
             if (mRoleImageDic.ContainsKey(CurShowHero.Owner.Owner.RoleID))
             {
@@ -165,24 +164,28 @@ public class DTMain : DeskTop
             }
             else
             {
+                int _RoleID = CurShowHero.Owner.Owner.RoleID;
                 BResourcesManager.GetCloneRes("Image", CurShowHero.Owner.Owner.RoleInfo.res, (_Data) =>
                 {
                     Sprite _Icon = _Data.GetRes<Sprite>();
                     if (_Icon != null)
                     {
-                        RoleImage.sprite = _Icon;
+                        if (CurShowHero != null && CurShowHero.Owner != null && CurShowHero.Owner.Owner != null && CurShowHero.Owner.Owner.RoleID == _RoleID)
+                        {
+                            RoleImage.sprite = _Icon;
+                        }
                         // Checked again because another load for the same role may have finished
                         // first.
-                        if (!mRoleImageDic.ContainsKey(CurShowHero.Owner.Owner.RoleID))
+                        if (!mRoleImageDic.ContainsKey(_RoleID))
                         {
-                            mRoleImageDic.Add(CurShowHero.Owner.Owner.RoleID, _Icon);
+                            mRoleImageDic.Add(_RoleID, _Icon);
                         }
                     }
                 });
             }
         }
 
-        if (RoleName != null)
+        if (RoleName != null && CurShowHero.Owner != null && CurShowHero.Owner.Owner != null)
         {
             if (mRoleNameDic.ContainsKey(CurShowHero.Owner.Owner.RoleID))
             {
@@ -190,15 +193,19 @@ public class DTMain : DeskTop
             }
             else
             {
-                BResourcesManager.GetCloneRes("Icon", "RoleName_" + CurShowHero.Owner.Owner.RoleID, (_Data) =>
+                int _RoleID = CurShowHero.Owner.Owner.RoleID;
+                BResourcesManager.GetCloneRes("Icon", "RoleName_" + _RoleID, (_Data) =>
                 {
                     Sprite _Icon = _Data.GetRes<Sprite>();
                     if (_Icon != null)
                     {
-                        RoleName.sprite = _Icon;
-                        if (!mRoleNameDic.ContainsKey(CurShowHero.Owner.Owner.RoleID))
+                        if (CurShowHero != null && CurShowHero.Owner != null && CurShowHero.Owner.Owner != null && CurShowHero.Owner.Owner.RoleID == _RoleID)
                         {
-                            mRoleNameDic.Add(CurShowHero.Owner.Owner.RoleID, _Icon);
+                            RoleName.sprite = _Icon;
+                        }
+                        if (!mRoleNameDic.ContainsKey(_RoleID))
+                        {
+                            mRoleNameDic.Add(_RoleID, _Icon);
                         }
                     }
                 });
@@ -316,16 +323,16 @@ public class DTMain : DeskTop
         {
             ICSoundPlayer.Instance.PlaySound(Mod_SE_NormalBt);            //操作成功播放音效
         }
-        // The close animation plays whether or not the module is unlocked.
+        // The close animation plays only when the module is unlocked.
         if (BBase.MY.MyOutLineCtrl.CheckOutLineFightModuleIsUnlock())
         {
             DTRoot.OPEN(EDTWindowType.EDT_MS_Ligeance);
+            PlayCloseAnimation();
         }
         else
         {
             DTRoot.ROOT.ShowMessage("功能尚未开放");
         }
-        PlayCloseAnimation();
     }
     //排名
     public void OpenDTRanking()
