@@ -69,6 +69,14 @@ public class DTPlaneList : DeskTop
     private void OnDisable()
     {
     }
+    private void OnDestroy()
+    {
+        if (null != mPlaneShower)
+        {
+            Destroy(mPlaneShower.gameObject);
+            mPlaneShower = null;
+        }
+    }
 
     void Start()
     {
