@@ -44,7 +44,7 @@ public class DTRoot : WindowManager
 
         // Takes the requested start window and resets it to EDT_None, so the request is used only
         // once.
-        Default = BBase.MY.DefaultWindow;
+        Default = BBase.MY.DefaultWindow != EDTWindowType.EDT_None ? BBase.MY.DefaultWindow : Default;
         BBase.MY.DefaultWindow = EDTWindowType.EDT_None;
         if (UseV2)
         {
