@@ -19,8 +19,9 @@ public class EFF_BulletMark : MonoBehaviour
         if (spriteArray.Length>0)
         {
             k = Random.Range(0,spriteArray.Length);
+            showSprite = spriteArray[k];
+            this.GetComponentInChildren<UnityEngine.UI.Image>().sprite = showSprite;
         }
-        showSprite = spriteArray[k];
     }
 	// Update is called once per frame
 	void Update () {
