@@ -24,8 +24,8 @@ public class ICEMM : ICWebFormater<ICMessageInfo>
 
     void Start()
     {
-        // Requests now and again after 2 s. Each Request schedules another one, so after this two
-        // polling chains run, each repeating every Duration.
+        // Requests now and again after 2 s. Each Request replaces any pending one, so only a single
+        // polling chain runs, repeating every Duration.
         Request();
         Invoke("Request", 2);
     }
@@ -36,6 +36,7 @@ public class ICEMM : ICWebFormater<ICMessageInfo>
         // shown.
         ICWebRequester req = new ICWebRequester("BoardRequest", new ICWebCallBack(OnReponse), new string[] { "_num", _lastNum });
         ICWebCenter.Request(req);
+        CancelInvoke("Request");
         Invoke("Request", Duration);
     }
 
@@ -61,9 +62,10 @@ public class ICEMM : ICWebFormater<ICMessageInfo>
         if (UI != null)
             UI.ShowBorad(_info);
 
-        // This is an ordinal string comparison, not a numeric one, so "9" counts as greater than
-        // "10".
-        if (string.Compare(_info.Num, _lastNum) > 0)
+        // Numbers are compared numerically when both parse, otherwise as strings.
+        long cur, last;
+        bool numeric = long.TryParse(_info.Num, out cur) && long.TryParse(_lastNum, out last);
+        if (numeric ? cur > long.Parse(_lastNum) : string.Compare(_info.Num, _lastNum) > 0)
         {
             _lastNum = _info.Num;
         }
