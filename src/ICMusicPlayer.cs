@@ -82,7 +82,7 @@ public class ICMusicPlayer : MonoBehaviour {
     void FixedUpdate()
     {
         //Factor为播放的音量,Factor在什么状态下是最重要的因素了.
-        MAXVOLUMN = MaxVolumn;
+        MaxVolumn = MAXVOLUMN;
         switch (PlayState)
         {
             case AudioPlayState.asNone:
