@@ -78,7 +78,7 @@ public class ICSoundPlayer : MonoBehaviour
                 mIntance = (ICSoundPlayer)FindObjectOfType(typeof(ICSoundPlayer));
                 return mIntance;
             }
-            mIntance = new ICSoundPlayer();
+            mIntance = new GameObject("ICSoundPlayer").AddComponent<ICSoundPlayer>();
             return mIntance;
         }
     }
