@@ -55,12 +55,13 @@ public class ICWebImage : MonoBehaviour
             if (Time.time - _A > MaxWait) { yield break; }
             yield return 0;
         }
-        if (www.isDone && string.IsNullOrEmpty(www.error) && www.texture != null)
+        Texture2D _tex = (www.isDone && string.IsNullOrEmpty(www.error)) ? www.texture : null;
+        if (_tex != null)
         {
             // The pivot is Vector2.zero, the bottom-left corner, not the centre.
             mImage.sprite = Sprite.Create(
-                    www.texture,
-                    new Rect(0, 0, www.texture.width, www.texture.height),
+                    _tex,
+                    new Rect(0, 0, _tex.width, _tex.height),
                     Vector2.zero);
             mImage.color = Color.white;
         }
