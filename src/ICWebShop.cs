@@ -149,8 +149,10 @@ public class ICWebShop : ICWebFormater<ICShopItemInfo>
             return;
 
 
-        // Rows are added to the existing shops without clearing them, so a repeated response
-        // duplicates items.
+        // Existing shops are cleared before rows are added, so a repeated response
+        // replaces their items.
+        foreach (var shopkv in mShops)
+            shopkv.Value.Clear();
         Init(Text);
 
         if (!object.ReferenceEquals(CallbackResponse, null))
