@@ -26,6 +26,7 @@ public class MultiFills : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
+        fillAmount = Mathf.Clamp01(fillAmount);
         TickLerp();
         SetPer();
 	}
@@ -74,10 +75,10 @@ public class MultiFills : MonoBehaviour
             value = i;
             // The lower bound is exclusive, so at fillAmount 0 no piece matches and every piece is
             // set to 0.
-            if((value / temp < fillAmount) && (fillAmount <= (value + 1)/ temp))
+            if((value / temp < fillAmountLast) && (fillAmountLast <= (value + 1)/ temp))
             {
                 key = i;
-                textures[i].fillAmount = fillAmount * temp - value;
+                textures[i].fillAmount = fillAmountLast * temp - value;
             }
             else
             {
