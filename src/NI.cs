@@ -185,6 +185,8 @@ public class NI : MonoBehaviour
 		// Returns null when the prefab's component is not a T.
 		T _win = Instantiate<NIWindow>(_Mod) as T;
 		
+		if (_win == null) { return null; }
+		
 		// The handle is appended so clones of one prefab get distinct names.
 		_win.name = string.Format("{0}({1})", _Mod.name, _win.Nandle);
 		
