@@ -46,8 +46,8 @@ public class NIInputFiled : NIControl
             m_InputText = transform.FindChild("Text").GetComponent<Text>();
         }
 
-        // m_Text is set only from edits, so the end-of-edit message sends the text of the last
-        // edit.
+        // m_Text is set from edits and again at end of edit, so the end-of-edit message sends the
+        // current text.
         m_Text = string.Empty;
     }
 
@@ -84,6 +84,11 @@ public class NIInputFiled : NIControl
 
     public  void OnInputEnd(string _Str)
     {
+        if (m_InputField != null)
+        {
+            m_Text = m_InputField.text;
+        }
+
         if (Window != null)
         {
             Window.SendMessage(SubmitCall_1, m_Text, SendMessageOptions.DontRequireReceiver);
