@@ -29,17 +29,18 @@ namespace NL.U3D.Common
             }
         }
         /// <summary>
-        /// The callback runs once and is then cleared. An opening fade, which has a negative
-        /// direction, hides the curtain object when it ends.
+        /// The callback is cleared and then runs once. An opening fade, which has a negative
+        /// direction, hides the curtain object when it ends, unless the callback started another fade.
         /// </summary>
         protected virtual void OnFinish()
         {
             if (m_FinishMSG != null)
             {
-                m_FinishMSG();
+                System.Action finishMSG = m_FinishMSG;
                 m_FinishMSG = null;
+                finishMSG();
             }
-            if (m_CurrentDirection < 0)
+            if (m_CurrentDirection < 0 && m_CurtainRunner == null)
             {
                 this.gameObject.SetActive(false);
             }
