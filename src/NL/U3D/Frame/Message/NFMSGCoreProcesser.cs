@@ -606,7 +606,7 @@ namespace NL.U3D.Frame.Message
                             List<MSGDelegate> _WatcherList = null;
                             if (_WatchID <= 0)
                             {
-                                return;
+                                continue;
                             }
                             /*按监听的ID尝试获取监听者列表，没有的话，加一个新的列表进去*/
                             lock (watcherDictLokcer)
