@@ -124,6 +124,7 @@ namespace NL.U3D.IsolateModule
 			public AudioSource GetFreeAS( GameObject _Root )
 			{
 				AudioSource ouResult = null;
+				if (m_AS == null) m_AS = new List<AudioSource>();
 				for (int i = 0, imax = m_AS.Count; i < imax; i++)
 				{
 					if (m_AS[i] != null && !m_AS[i].isPlaying) 
@@ -244,7 +245,7 @@ namespace NL.U3D.IsolateModule
 
 		public void CheckAudioLIstener()
 		{
-			m_Listener = GetComponentInChildren<AudioListener>();
+			if (m_Listener == null) m_Listener = GetComponentInChildren<AudioListener>();
 
 			if (m_Listener == null)
 			{
@@ -285,7 +286,7 @@ namespace NL.U3D.IsolateModule
 				m_Listener.transform.localRotation = Quaternion.identity;
 			}
 			// With a null _Host and no existing listener, m_Listener is still null here.
-			m_Listener.enabled = true;
+			if (m_Listener != null) m_Listener.enabled = true;
 		}
 		public void ResetListener()
 		{
