@@ -18,6 +18,8 @@ public class NSJob : MonoBehaviour, NL.U3D.IDo
 
     protected EventForJob mOnEnd;
 
+    protected Coroutine mRunner;
+
     public virtual void Begin()
     {
         Begin(null);
@@ -41,8 +43,12 @@ public class NSJob : MonoBehaviour, NL.U3D.IDo
     {
         if (mState == NL.U3D.NLDoingState.jsDoing)
         {
-            // StopCoroutine is handed a new enumerator here, not the one StartCoroutine received.
-            StopCoroutine(Runner());
+            // StopCoroutine is handed the coroutine that StartCoroutine returned.
+            if (mRunner != null)
+            {
+                StopCoroutine(mRunner);
+                mRunner = null;
+            }
 
             OnEnd();
         }
@@ -74,7 +80,7 @@ public class NSJob : MonoBehaviour, NL.U3D.IDo
     // Use this for initialization
     virtual protected void Start()
     {
-        if (AutoStart == true)
+        if (AutoStart == true && mState == NL.U3D.NLDoingState.jsInit)
         {
             Begin();
         }
@@ -85,8 +91,12 @@ public class NSJob : MonoBehaviour, NL.U3D.IDo
     /// </summary>
     virtual public void Begin(EventForJob _event)
     {
+        if (mRunner != null)
+        {
+            StopCoroutine(mRunner);
+        }
         mOnEnd = _event;
-        StartCoroutine(Runner());
+        mRunner = StartCoroutine(Runner());
     }
 
     void OnDestroy()
