@@ -52,7 +52,7 @@ public class NSJob_LookAt : NSJob
             _dir = From + _dist * _y;
             _dir.Normalize();
 
-            OwnerTrans.LookAt(_dir, OwnerTrans.up);
+            OwnerTrans.LookAt(OwnerTrans.position + _dir, OwnerTrans.up);
 
             yield return new WaitForSeconds(0.03f);
         }
