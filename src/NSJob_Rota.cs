@@ -37,11 +37,12 @@ public class NSJob_Rota : NSJob
 
         while (Time.time - _initTime < Duration)
         {
-            _pass = Time.time - _initTime;
+            float _now = Time.time - _initTime;
 
-            // Each step turns by the total time passed so far times the rate, so the turns add up
-            // to more than Rota.
-            OwnerTrans.Rotate( _pass * _d);
+            // Each step turns by the time passed since the last step times the rate, so the turns add up
+            // to about Rota.
+            OwnerTrans.Rotate( (_now - _pass) * _d);
+            _pass = _now;
 
             yield return new WaitForSeconds(0.03f);
         }
