@@ -15,8 +15,8 @@ public class NSpriteFromTo : NSprite {
         // Facing _to makes the Z stretch below lie along the line between the two points.
         transform.LookAt(_to);
         float lenth = Vector3.Distance(_from, _to);
-        // Z scale is the square root of the distance: 4 units gives 2, 9 gives 3.
-        LenthObject.localScale = new Vector3(1, 1, Mathf.Pow(lenth, 0.5f));
+        // Z scale equals the distance: 4 units gives 4, 9 gives 9.
+        LenthObject.localScale = new Vector3(1, 1, lenth);
     }
 
 }
