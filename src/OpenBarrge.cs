@@ -15,7 +15,8 @@ public class OpenBarrge : MonoBehaviour {
 	}
 	
 	public void OnEnable () {
-		// Enemy is set in Start, which runs after the first OnEnable.
+		// Enemy is set in Start, which runs after the first OnEnable, so fetch it here when missing.
+		if (Enemy == null) Enemy = GetComponent<BUEnemy>();
 		Enemy.NowHP = Enemy.MaxHP;	}
 	void Update () {
 		if(Vector3.Distance (transform.position, BBase.MY.NowMyRole.NowFighter.Hero.transform.position)<5){
