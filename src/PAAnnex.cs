@@ -48,7 +48,7 @@ public struct PAAnnex
 
     public override string ToString()
     {
-        return string.Format("{0},{1}]", Point, Factor);
+        return string.Format("{0},{1}", Point, Factor);
     }
 
     public static PAAnnex Enmpty
