@@ -96,10 +96,10 @@ public class PlayerInput : MonoBehaviour
 			}
 		}
 
-		// Nowfinger is only read in OnStart and on a Began phase, so between those the touch path
-		// uses a stale position.
+		// Nowfinger is refreshed from the first touch every frame on the touch path.
 		if (Input.touchCount > 0)
 		{
+			Nowfinger = Input.GetTouch(0).position;
 			currentPoint =Cameras.ScreenToWorldPoint(Nowfinger);
 		}
 		else
@@ -117,7 +117,7 @@ public class PlayerInput : MonoBehaviour
 		if (Input.touchCount > 0)
 		{
             //当触碰了一次屏幕
-            if (Input.GetTouch(0).phase == TouchPhase.Began)
+            if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).phase == TouchPhase.Moved)
             {
                 StartPos = true;
                 if (StartPos)
