@@ -75,8 +75,8 @@ public class SaveFileManager : MonoBehaviour {
 		}
 		
 		string pathPlus =  cashPath + _name + ".data";
-		FileStream file = new FileStream(pathPlus, FileMode.Open);
-		file.Close();
+		if (File.Exists(pathPlus))
+			File.Delete(pathPlus);
 		
 	}
 
