@@ -10,6 +10,8 @@ public class SkillShield : PlaneSkill {
 
     public CircleCollider2D circle;
     private CircleCollider2D body;
+    private Coroutine shieldCloseRoutine;
+    private GameObject shieldEff;
 
     public BGSkillType SkillType = BGSkillType.stShield;
     
@@ -52,6 +54,13 @@ public class SkillShield : PlaneSkill {
         {
             circle.enabled = false;
             skillState = SkillState.Ready;
+            if (shieldCloseRoutine != null)
+            {
+                StopCoroutine(shieldCloseRoutine);
+                shieldCloseRoutine = null;
+                body.enabled = true;
+                Destroy(shieldEff);
+            }
         }
         base.Update();
         if(test)
@@ -89,7 +98,8 @@ public class SkillShield : PlaneSkill {
 
             tmpEff.transform.DOScale(Vector3.one, 0.2f);
             ICSpeaker.SOUND.PlaySound(Mod_Sound_Shield_Open);
-            StartCoroutine(ShieldClose(tmpEff));
+            shieldEff = tmpEff;
+            shieldCloseRoutine = StartCoroutine(ShieldClose(tmpEff));
         }
     }
     /// <summary>
@@ -105,6 +115,7 @@ public class SkillShield : PlaneSkill {
         circle.enabled = false;
         body.enabled = true;
         Destroy(_obj);
+        shieldCloseRoutine = null;
     }
 
     void OnCollisionEnter2D(Collision2D collision)
