@@ -15,6 +15,7 @@ public class TextureFill : MonoBehaviour
     private float fillAmountLast;
     private float fillWidth;
     private float fillHeight;
+    private bool fullSizeRead;
 
     void Awake()
     {
@@ -32,8 +33,12 @@ public class TextureFill : MonoBehaviour
             type = image.type;
             // The starting size is taken as the full size; a Sliced image's width is scaled from
             // it.
-            fillWidth = image.rectTransform.sizeDelta.x;
-            fillHeight = image.rectTransform.sizeDelta.y;
+            if (!fullSizeRead)
+            {
+                fillWidth = image.rectTransform.sizeDelta.x;
+                fillHeight = image.rectTransform.sizeDelta.y;
+                fullSizeRead = true;
+            }
         }
     }
 
