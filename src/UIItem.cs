@@ -52,6 +52,6 @@ public class UIItem : MonoBehaviour {
 	//设置标志
 	public void SetMark(bool _mark)
 	{
-		image.gameObject.SetActive(_mark);
+		mark.gameObject.SetActive(_mark);
 	}
 }
