@@ -59,7 +59,7 @@ public class UIMapNode : MonoBehaviour
             // The offset from the rotating map's centre gives the outward direction; moving 160
             // units along it, for example, takes a point at (0,300) from the centre to (0,460).
             Vector3 centerPos = imgRect.position - _win.manager.rotatedMap.map.transform.position;
-            imgRect.position -= 160 * centerPos.normalized;
+            imgRect.position += 160 * centerPos.normalized;
         }
     }
 }
