@@ -173,10 +173,10 @@ public class UIPlaneAttribute : MonoBehaviour
             if (attrId == 0)
             {
                 BHFighterEnhance enhancedPt = BBase.HANGAR.GetPlaneATTEnhance(_fighter.PlaneID, _fighter.LV_ATT + 1);
-                // Returns before Save and the refresh, leaving the deducted gold unsaved until a
-                // later save.
+                // Returns before Save and the refresh, giving back the deducted gold.
                 if (enhancedPt == null)
                 {
+                    BBase.MY.MyBag[100].Count += int.Parse(costEnhance.text);
                     return;
                 }
                 _fighter.LV_ATT++; ;
@@ -186,6 +186,7 @@ public class UIPlaneAttribute : MonoBehaviour
                 BHFighterEnhance enhancedPt = BBase.HANGAR.GetPlaneHPEnhance(_fighter.PlaneID, _fighter.LV_HP + 1);
                 if (enhancedPt == null)
                 {
+                    BBase.MY.MyBag[100].Count += int.Parse(costEnhance.text);
                     return;
                 }
                 _fighter.LV_HP++;
@@ -195,6 +196,7 @@ public class UIPlaneAttribute : MonoBehaviour
                 BHFighterEnhance enhancedPt = BBase.HANGAR.GetPlaneCRTEnhance(_fighter.PlaneID, _fighter.LV_CRT + 1);
                 if (enhancedPt == null)
                 {
+                    BBase.MY.MyBag[100].Count += int.Parse(costEnhance.text);
                     return;
                 }
                 _fighter.LV_CRT++;
