@@ -239,6 +239,8 @@ public class U_UIPopupList : Selectable
     /// <param name="Index"> Select item Index</param>
     public void OnValueChanged(string Data, int Index)
     {
+        CurrentSelectItem = Data;
+        CurrentOpthionsIndex = Index;
         // Listeners receive only the text, and they are called before the display is updated.
         OnStateChanged.Invoke(Data);
         if (ItemList != null)
@@ -273,6 +275,7 @@ public class U_UIPopupList : Selectable
 
     private void OnEnable()
     {
+        base.OnEnable();
         if (m_EventSystem == null)
         {
             m_EventSystem = EventSystem.FindObjectOfType<EventSystem>();
