@@ -88,6 +88,7 @@ public class UnitMover : BASub<BUUnit>
 		{
 			return;
 		}
+	    StopAllCoroutines();
 	    index = 0;
 		this.target = _target;
 		this.speed = _speed;
