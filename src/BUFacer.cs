@@ -29,6 +29,7 @@ public class BUFacer : MonoBehaviour
 	public float FaceSpeed = 180.0f;
 
 	protected List<Vector3> _paths = new List<Vector3> ();
+	protected bool mStill;
 
 	private void Awake()
 	{
@@ -81,6 +82,11 @@ public class BUFacer : MonoBehaviour
 		{
 			if(_paths.Count > 1)
 			{
+				// Set when the last node added no point because the owner had not moved.
+				if(mStill)
+				{
+					return true;
+				}
 				return Vector3.Distance(_paths[1], _paths[0]) < 0.03f;
 			}
 			return true;
@@ -93,7 +99,8 @@ public class BUFacer : MonoBehaviour
 		{
 			// Points closer than 0.003 to the newest are skipped once two exist, so standing still
 			// does not fill the history.
-			if(Vector3.Distance(_paths[_paths.Count - 1], _new) > 0.003f)
+			mStill = Vector3.Distance(_paths[_paths.Count - 1], _new) <= 0.003f;
+			if(!mStill)
 			{
 				_paths.Add(_new);
 			}
