@@ -36,13 +36,14 @@ public class NSObjLife : MonoBehaviour
                 Debug.Log("空对象");
         }
     }
+    private Coroutine mAction;
     //激活开始计时
     void OnEnable()
     {
         // The countdown starts on every enable, so a re-shown object waits the full lifeTime
         // again.
-        StopCoroutine(Action());
-        StartCoroutine(Action());
+        if (mAction != null) StopCoroutine(mAction);
+        mAction = StartCoroutine(Action());
     }
     //等待计时结束 执行相对应的事件
     IEnumerator Action()
