@@ -28,7 +28,7 @@ public class TT_InputField : MonoBehaviour
 
 	public void Test_InputEnd()
 	{
-		// Logs str as Test_InputFiled last stored it, without reading the field again.
+		str = Field.text;
 		Debug.Log("输入结束换行 = " + str);
 	}
 }
