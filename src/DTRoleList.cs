@@ -403,10 +403,6 @@ public class DTRoleList : DeskTop
             return;
         }
 
-        // The currency is deducted before the owned-role and next-level checks below.
-        BBase.MY.MyBag[100].Count -= int.Parse(costEnhance.text.text);
-
-
         var my = BBase.MY.GetMyRole(curRoleId + 1);
         if (my == null)
         {
@@ -416,6 +412,8 @@ public class DTRoleList : DeskTop
         var uplv = BBase.HANGAR.GetRoleLeve(my.RoleID, my.RoleLevel + 1);
         if (uplv != null)
         {
+            // The currency is deducted only when the role is owned and has a next level.
+            BBase.MY.MyBag[100].Count -= int.Parse(costEnhance.text.text);
             my.RoleLevel++;
 
         }
