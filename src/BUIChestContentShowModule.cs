@@ -202,9 +202,12 @@ public class BUIChestContentShowModule : BUIBaseModule
                 // The index is stored before SetButtonState, which reads it to pick the chest.
                 m_CurIndex = _LParam;
                 SetButtonState();
-                OpenPlaneAnim(()=>{
-                    return;
-                });
+                if (BBase.MY.MyChestGift[m_CurIndex].CurState != BTaskData.GiftState.gsSleep && BBase.MY.MyChestGift[m_CurIndex].CurState != BTaskData.GiftState.gsFinished)
+                {
+                    OpenPlaneAnim(()=>{
+                        return;
+                    });
+                }
                 break;
 
             case 4:
