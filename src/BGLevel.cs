@@ -58,7 +58,7 @@ public class BGLevel : BCInfo<BGLevelRoundInfo>
         }
         // The local resource path is always built and loaded, even when a web URL was set above.
         // If the text asset is missing, the method returns before any drop table is created.
-        string resPath = string.Format( "{0}\\level_{1}", _mainpath, BUData.id.ToString() );
+        string resPath = string.Format( "{0}/level_{1}", _mainpath.Replace('\\', '/'), BUData.id.ToString() );
 
         TextAsset txt = Resources.Load<TextAsset>( resPath );
         if ( txt == null )
@@ -117,7 +117,7 @@ public class BGLevel : BCInfo<BGLevelRoundInfo>
             URL = mathPath;
             this.UseWebText = true;
         }
-        string resPath = string.Format( "{0}\\level_{1}", _mainpath, Data.id.ToString() );
+        string resPath = string.Format( "{0}/level_{1}", _mainpath.Replace('\\', '/'), Data.id.ToString() );
 
         TextAsset txt = Resources.Load<TextAsset>( resPath );
         if ( txt == null )
