@@ -37,7 +37,7 @@ public class BUIBattleStarScore : MonoBehaviour
 
             MoveCom.anchoredPosition = Vector2.zero;
             this.gameObject.SetActive(true);
-            this.transform.localRotation = new Quaternion(0, 0, 0, 0); 
+            this.transform.localRotation = Quaternion.identity; 
             // Only writes the text when it differs, which avoids a needless text rebuild.
             if(UIComboNum!=null&&UIComboNum.text!=Num.ToString() )
             {

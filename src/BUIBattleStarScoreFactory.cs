@@ -80,7 +80,7 @@ public class BUIBattleStarScoreFactory : MonoBehaviour
         star.transform.SetParent(parentRT);
         RectTransform starRt = star.transform as RectTransform;
         starRt.anchoredPosition = UIpoint + StarScoreOffset;
-        starRt.localRotation = new Quaternion(0, 0, 0, 0);
+        starRt.localRotation = Quaternion.identity;
         starRt.localScale = Vector3.one;
 
         star.Show(_StarScore);

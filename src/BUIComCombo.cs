@@ -29,9 +29,8 @@ public class BUIComCombo : MonoBehaviour {
             UIComboNum.transform.localScale = Vector3.zero;
         }
         gameObject.SetActive(true);
-        // The all-zero quaternion is not a valid rotation; ShowRuner sets a real rotation
-        // afterwards.
-        transform.localRotation = new Quaternion(0,0,0,0);
+        // ShowRuner sets a real rotation afterwards.
+        transform.localRotation = Quaternion.identity;
         if (UIComboNum != null && UIComboNum.text!=Num.ToString())
         {
             UIComboNum.text = Num.ToString();
@@ -89,7 +88,7 @@ public class BUIComCombo : MonoBehaviour {
         {
             UIComboNum.transform.localScale = Vector3.zero;
         }
-        transform.localRotation = new Quaternion(0, 0, 0, 0);
+        transform.localRotation = Quaternion.identity;
         yield return 1;
     }
 }

@@ -61,7 +61,7 @@ public class BUIComPlaneICONView : MonoBehaviour {
                 // places it.
                 _node.transform.localPosition = Vector3.zero;
                 _node.transform.localScale = Vector3.one;
-                _node.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                _node.transform.localRotation = Quaternion.identity;
             }
         }
         yield return 1;

@@ -35,7 +35,7 @@ public class BUIComPlaneICONViewNode : MonoBehaviour
                 mICON.transform.SetParent(ICONMount);
                 mICON.transform.localPosition = Vector3.zero;
                 mICON.transform.localScale = Vector3.one;
-                mICON.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                mICON.transform.localRotation = Quaternion.identity;
             }
         }
     }

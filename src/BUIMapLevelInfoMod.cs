@@ -350,9 +350,7 @@ public class BUIMapLevelInfoMod : BUIBaseModule
                                 // Reparenting happens before the local transform is reset, because
                                 // the reset values are relative to the content container.
                                 _itemMod.transform.SetParent(RewardContent);
-                                // An all-zero quaternion, not Quaternion.identity, is written
-                                // here.
-                                _itemMod.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                                _itemMod.transform.localRotation = Quaternion.identity;
                                 _itemMod.transform.localPosition = Vector3.zero;
                                 _itemMod.transform.localScale = Vector3.one;
                                 mRewardItemList.Add(_itemMod);
@@ -386,7 +384,7 @@ public class BUIMapLevelInfoMod : BUIBaseModule
                                 _itemMod.gameObject.SetActive(true);
                                 _itemMod.InitItem(_item.ID, _item.Count);
                                 _itemMod.transform.SetParent(RewardContent);
-                                _itemMod.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                                _itemMod.transform.localRotation = Quaternion.identity;
                                 _itemMod.transform.localPosition = Vector3.zero;
                                 _itemMod.transform.localScale = Vector3.one;
                                 mRewardItemList.Add(_itemMod);
@@ -420,7 +418,7 @@ public class BUIMapLevelInfoMod : BUIBaseModule
                             _itemMod.gameObject.SetActive(true);
                             _itemMod.InitItem(_item.ID, _item.Count);
                             _itemMod.transform.SetParent(AchieveContent);
-                            _itemMod.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                            _itemMod.transform.localRotation = Quaternion.identity;
                             _itemMod.transform.localPosition = Vector3.zero;
                             _itemMod.transform.localScale = Vector3.one;
                             mAchieveItemList.Add(_itemMod);

@@ -142,7 +142,7 @@ public class BUIRankBar : MonoBehaviour {
                 iItem.gameObject.SetActive(true);
                 // SetParent keeps the world position by default, hence the local reset below.
                 iItem.transform.SetParent(ItemGrid.transform);
-                iItem.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                iItem.transform.localRotation = Quaternion.identity;
                 iItem.transform.localPosition = Vector3.zero;
                 iItem.transform.localScale = Vector3.one;
                 BDItemInfo tmpInfo = BBase.DEPOT.GetItemInfoById(item.ID);

@@ -82,7 +82,7 @@ public class BUIRankingPlayerScrollCom : BUIBaseComponent
 				bUIRankingPlayerScrollItem.SetHighLight(sDKScoreMsg);
 				((Component)bUIRankingPlayerScrollItem).gameObject.SetActive(true);
 				((Component)bUIRankingPlayerScrollItem).transform.SetParent((Transform)Content);
-				((Component)bUIRankingPlayerScrollItem).transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+				((Component)bUIRankingPlayerScrollItem).transform.localRotation = Quaternion.identity;
 				((Component)bUIRankingPlayerScrollItem).transform.localPosition = Vector3.zero;
 				((Component)bUIRankingPlayerScrollItem).transform.localScale = Vector3.one;
 				mScrollItemList.Add(bUIRankingPlayerScrollItem);

@@ -138,7 +138,7 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 			BUIRankingRewardScrollItemCom tmpRewardItem = UnityEngine.Object.Instantiate<BUIRankingRewardScrollItemCom>(Mod_RewardItemPrefab);
 			tmpRewardItem.gameObject.SetActive(true);
 			((Component)tmpRewardItem).transform.SetParent((Transform)Content);
-			((Component)tmpRewardItem).transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			((Component)tmpRewardItem).transform.localRotation = Quaternion.identity;
 			((Component)tmpRewardItem).transform.localPosition = Vector3.zero;
 			((Component)tmpRewardItem).transform.localScale = Vector3.one;
 			mScrollItemList.Add(tmpRewardItem);

@@ -74,7 +74,7 @@ public class BUIVIPInformMod : BUIBaseModule
                     BUIVIPInformItemCom tmpVipInformItemCom = GameObject.Instantiate<BUIVIPInformItemCom>(Mod_VIPInformPrefab);
                     tmpVipInformItemCom.gameObject.SetActive(true);
                     tmpVipInformItemCom.transform.SetParent(Content);
-                    tmpVipInformItemCom.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    tmpVipInformItemCom.transform.localRotation = Quaternion.identity;
                     tmpVipInformItemCom.transform.localPosition = Vector3.zero;
                     tmpVipInformItemCom.transform.localScale = Vector3.one;
 
