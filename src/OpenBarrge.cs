@@ -19,6 +19,7 @@ public class OpenBarrge : MonoBehaviour {
 		if (Enemy == null) Enemy = GetComponent<BUEnemy>();
 		Enemy.NowHP = Enemy.MaxHP;	}
 	void Update () {
+		if (BBase.MY.NowMyRole.NowFighter == null || BBase.MY.NowMyRole.NowFighter.Hero == null) return;
 		if(Vector3.Distance (transform.position, BBase.MY.NowMyRole.NowFighter.Hero.transform.position)<5){
 			RotateTo(BBase.MY.NowMyRole.NowFighter.Hero.transform.position-transform.position);
 			if(isTrue){
