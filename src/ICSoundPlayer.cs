@@ -61,6 +61,7 @@ public class ICSoundPlayer : MonoBehaviour
         {
             MAXVOLUMN = 1;
         }
+        MaxVolumn = MAXVOLUMN;
     }
     /// <summary>
     /// Returns the cached player, else the first one found in the loaded scenes.
