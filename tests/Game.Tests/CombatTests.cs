@@ -83,6 +83,7 @@ public class CombatTests : GameTest
 
         BCombater powerGun = hero.Attacker.transform.Find("GunCrt").GetComponentInChildren<BCombater>();
         Assert.False(powerGun.Runing);
+        float att = hero.ATT;
         Run("key C"); // full energy at once
         Assert.True(hero.IsPowerMax && BGCenter.CENTER.GameCRT && powerGun.Runing);
 
@@ -93,6 +94,9 @@ public class CombatTests : GameTest
         Assert.NotNull(Object.FindObjectOfType<BombCtrl>());
         Assert.NotNull(hero.skillLaser.GetComponentInChildren<BGorge>());
         Assert.True(hero.skillShield.circle.enabled && !hero.Body.GetComponent<CircleCollider2D>().enabled);
+        hero.NowEP = 0;                         // the power runs out while the laser is on: its bonus goes
+        Assert.False(hero.IsPowerMax);
+        Assert.Equal(att, hero.ATT, 3);
 
         Run("tap PauseButton");
         Assert.Equal(0f, Time.timeScale);

@@ -153,6 +153,7 @@ public class HangarTests : GameTest
         Assert.Equal(3000, BBase.MY.GetItemCount(100));
         Run("tap RoleTab", "tap RoleEnhanceBtn", "wait 2");
         Assert.Contains("AttackAdd \"10%\"", Screen());
+        Assert.Contains("\"0 / 10\"", Screen());        // chips held / needed for the next level
         BSaving.SFRoleInfo pilot = Saved().Family.First(r => r.ID == 2);
         Assert.Equal(2, pilot.Level);
         Assert.Equal(2500, SavedCount(100));

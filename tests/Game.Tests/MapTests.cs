@@ -21,6 +21,7 @@ public class MapTests : GameTest
         Assert.Contains("Level2 [button: disabled]", screen);
         Assert.Contains("BonusLevelButton [button: disabled]", screen);
         Assert.DoesNotContain("LevelInfoMod", screen);
+        Assert.Contains("LevelStar\n              Star1\n              Star2\n              Star3", screen);   // greyed, not hidden
 
         Run("tap Level1");
         screen = Screen();

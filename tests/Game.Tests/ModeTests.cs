@@ -82,6 +82,16 @@ public class ModeTests : GameTest
     }
 
     [Fact]
+    public void TheTowerRestartedPastItsFifthLevelBuildsTheSavedLevel()
+    {
+        ToMainMenuWith(s => { s.Map.FirstPlayUnlimitLevel = true; s.Map.NewUnlimitLevel = 12; s.Map.NowUnlimitLevel = 7; });
+        Run("tap TowerButton", "wait 1", "tap RestartButton");
+        Go();
+        Assert.Equal(7, BGLevel.NOWLEVEL);      // levels past the fifth are drawn from the tower's nine
+        Assert.NotNull(BGCenter.LEVEL);
+    }
+
+    [Fact]
     public void TheKillingBattleFromTheModesScreenEndsWithItsDropsAndKills()
     {
         ToMainMenu();

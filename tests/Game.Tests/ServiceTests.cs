@@ -35,6 +35,7 @@ public class ServiceTests : GameTest
         Assert.Contains(TalkingDataPlugin.Events, e => e.Label == "产出统计" && e.EventId == "游戏统计");
         Run("quit");
         Assert.NotNull(TalkingDataPlugin.Sessions.Last().Stopped);
+        Assert.True(PlayerPrefs.GetFloat("GameLife") < 60f);    // minutes played, not counted from year 1
     }
 
     [Fact]

@@ -22,7 +22,9 @@ public class StoreTests : GameTest
         Run("tap StoreButton", "wait 1", "tap CoinShopTab", "wait 1");
         Assert.Equal(6, Count(Screen(), "StoreGood(Clone)"));
 
-        Run("tap StoreGood(Clone)#1", "wait 1", "type CountInput 3");
+        Run("tap StoreGood(Clone)#1", "wait 1", "type CountInput 2", "type CountInput 2x");
+        Assert.Contains("Cost \"500 / 1\"", Screen());          // not a count: no total is priced
+        Run("type CountInput 3");
         Assert.Contains("Cost \"1500\"", Screen());
         Run("tap BuyConfirmButton", "wait 2");
         string screen = Screen();

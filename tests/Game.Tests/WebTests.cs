@@ -43,7 +43,7 @@ public class WebTests : GameTest
         BBase.MY.MyMap.HighestUnlimitFloor = 1;
         BBase.MY.Save();
         Run("wait 2");
-        Restart("tap RankingButton", "wait 1", "tap CombatPointTab", "wait 1", "tap CollectButton", "wait 3");
+        Restart("tap RankingButton", "wait 1", "tap CombatPointTab", "wait 1", "tap CollectButton", "tap CollectButton", "wait 3");
         Assert.Equal(120, BBase.MY.GetItemCount(101));
         screen = Screen();
         Assert.Contains("DescriptionTx \"领取成功\"", screen);
