@@ -1,6 +1,6 @@
 using Xunit;
 
-// The main menu's screens, its plane showcase and DTRoot's message box (issue 6).
+// The main menu's screens, its plane showcase and DTRoot's message box.
 public class MainMenuTests : GameTest
 {
     [Theory]
