@@ -58,8 +58,8 @@ public class BUIRankingLeaderBoardTge : BUIBaseToggleComponet
 
 	public void SelectLeaderBoardTge()
 	{
-		((Component)this).transform.localPosition = DeselectValue;
-		TweenSettingsExtensions.OnComplete<Tweener>(TweenSettingsExtensions.OnStart<Tweener>(TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMove(((Component)this).transform, SelectValue, Duration, false), EaseType), (TweenCallback)delegate
+		this.transform.localPosition = DeselectValue;
+		TweenSettingsExtensions.OnComplete<Tweener>(TweenSettingsExtensions.OnStart<Tweener>(TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMove(this.transform, SelectValue, Duration, false), EaseType), (TweenCallback)delegate
 		{
 		}), (TweenCallback)delegate
 		{
@@ -68,8 +68,8 @@ public class BUIRankingLeaderBoardTge : BUIBaseToggleComponet
 
 	public void DeselectLeaderBoardTge()
 	{
-		((Component)this).transform.localPosition = SelectValue;
-		TweenSettingsExtensions.OnComplete<Tweener>(TweenSettingsExtensions.OnStart<Tweener>(TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMove(((Component)this).transform, DeselectValue, Duration, false), EaseType), (TweenCallback)delegate
+		this.transform.localPosition = SelectValue;
+		TweenSettingsExtensions.OnComplete<Tweener>(TweenSettingsExtensions.OnStart<Tweener>(TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMove(this.transform, DeselectValue, Duration, false), EaseType), (TweenCallback)delegate
 		{
 		}), (TweenCallback)delegate
 		{

@@ -47,7 +47,7 @@ public class BUIRankingPlayerScrollCom : BUIBaseComponent
 		{
 			foreach (BUIRankingPlayerScrollItem mScrollItem in mScrollItemList)
 			{
-				UnityEngine.Object.Destroy(((Component)mScrollItem).gameObject);
+				UnityEngine.Object.Destroy(mScrollItem.gameObject);
 			}
 			mScrollItemList.Clear();
 		}
@@ -80,11 +80,11 @@ public class BUIRankingPlayerScrollCom : BUIBaseComponent
 				bUIRankingPlayerScrollItem.OnInit(this, sDKScoreMsg2);
 				// Highlighting compares names, so OnInit must have filled the name text first.
 				bUIRankingPlayerScrollItem.SetHighLight(sDKScoreMsg);
-				((Component)bUIRankingPlayerScrollItem).gameObject.SetActive(true);
-				((Component)bUIRankingPlayerScrollItem).transform.SetParent((Transform)Content);
-				((Component)bUIRankingPlayerScrollItem).transform.localRotation = Quaternion.identity;
-				((Component)bUIRankingPlayerScrollItem).transform.localPosition = Vector3.zero;
-				((Component)bUIRankingPlayerScrollItem).transform.localScale = Vector3.one;
+				bUIRankingPlayerScrollItem.gameObject.SetActive(true);
+				bUIRankingPlayerScrollItem.transform.SetParent(Content);
+				bUIRankingPlayerScrollItem.transform.localRotation = Quaternion.identity;
+				bUIRankingPlayerScrollItem.transform.localPosition = Vector3.zero;
+				bUIRankingPlayerScrollItem.transform.localScale = Vector3.one;
 				mScrollItemList.Add(bUIRankingPlayerScrollItem);
 			}
 		}

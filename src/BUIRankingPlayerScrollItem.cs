@@ -52,11 +52,11 @@ public class BUIRankingPlayerScrollItem : MonoBehaviour
 					// through to the number.
 					if (0 < sDKScoreMsg.UserRank && sDKScoreMsg.UserRank < 4)
 					{
-						((Component)PlayerRankTx).gameObject.SetActive(false);
+						PlayerRankTx.gameObject.SetActive(false);
 					}
 					else
 					{
-						((Component)PlayerRankTx).gameObject.SetActive(true);
+						PlayerRankTx.gameObject.SetActive(true);
 						PlayerRankTx.text = sDKScoreMsg.UserRank.ToString();
 					}
 				}
@@ -68,11 +68,11 @@ public class BUIRankingPlayerScrollItem : MonoBehaviour
 						{
 							PlayerRankImg.sprite = (_ParentCom as BUIRankingPlayerScrollCom).GetRankImgByRank(sDKScoreMsg.UserRank);
 						}
-						((Component)PlayerRankImg).gameObject.SetActive(true);
+						PlayerRankImg.gameObject.SetActive(true);
 					}
 					else
 					{
-						((Component)PlayerRankImg).gameObject.SetActive(false);
+						PlayerRankImg.gameObject.SetActive(false);
 					}
 				}
 				// Only the top three get a special icon; other rows keep the icon set on the
@@ -92,7 +92,7 @@ public class BUIRankingPlayerScrollItem : MonoBehaviour
 			// not show it again.
 			if (null != PlayerNameTx)
 			{
-				((Component)PlayerNameTx).gameObject.SetActive(false);
+				PlayerNameTx.gameObject.SetActive(false);
 			}
 			if (null != PlayerScoreTx)
 			{
@@ -100,11 +100,11 @@ public class BUIRankingPlayerScrollItem : MonoBehaviour
 			}
 			if (null != PlayerRankTx)
 			{
-				((Component)PlayerRankTx).gameObject.SetActive(false);
+				PlayerRankTx.gameObject.SetActive(false);
 			}
 			if (null != PlayerRankImg)
 			{
-				((Component)PlayerRankImg).gameObject.SetActive(false);
+				PlayerRankImg.gameObject.SetActive(false);
 			}
 		}
 	}

@@ -31,10 +31,10 @@ public class BUIRankingPlayerScrollMod : BUIBaseModule
 		{
 			if (null != mCurScrollCom)
 			{
-				((Component)mCurScrollCom).gameObject.SetActive(false);
+				mCurScrollCom.gameObject.SetActive(false);
 			}
 			mCurScrollCom = value;
-			((Component)mCurScrollCom).gameObject.SetActive(true);
+			mCurScrollCom.gameObject.SetActive(true);
 		}
 	}
 
@@ -80,13 +80,13 @@ public class BUIRankingPlayerScrollMod : BUIBaseModule
 		}
 		// Gathered before the lists are hidden, since GetComponentsInChildren skips inactive
 		// objects by default.
-		BUIRankingPlayerScrollCom[] componentsInChildren = ((Component)this).GetComponentsInChildren<BUIRankingPlayerScrollCom>();
+		BUIRankingPlayerScrollCom[] componentsInChildren = this.GetComponentsInChildren<BUIRankingPlayerScrollCom>();
 		if (componentsInChildren != null)
 		{
 			BUIRankingPlayerScrollCom[] array = componentsInChildren;
 			foreach (BUIRankingPlayerScrollCom bUIRankingPlayerScrollCom in array)
 			{
-				if (null == ((Component)bUIRankingPlayerScrollCom).gameObject)
+				if (null == bUIRankingPlayerScrollCom.gameObject)
 				{
 					continue;
 				}
@@ -95,7 +95,7 @@ public class BUIRankingPlayerScrollMod : BUIBaseModule
 				{
 					mRankingPlayerComDic.Add(bUIRankingPlayerScrollCom.LeaderboardID, bUIRankingPlayerScrollCom);
 				}
-				((Component)bUIRankingPlayerScrollCom).gameObject.SetActive(false);
+				bUIRankingPlayerScrollCom.gameObject.SetActive(false);
 			}
 		}
 		// Throws if no child list exists, because First() needs at least one entry.

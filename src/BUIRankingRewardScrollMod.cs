@@ -137,10 +137,10 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 		{
 			BUIRankingRewardScrollItemCom tmpRewardItem = UnityEngine.Object.Instantiate<BUIRankingRewardScrollItemCom>(Mod_RewardItemPrefab);
 			tmpRewardItem.gameObject.SetActive(true);
-			((Component)tmpRewardItem).transform.SetParent((Transform)Content);
-			((Component)tmpRewardItem).transform.localRotation = Quaternion.identity;
-			((Component)tmpRewardItem).transform.localPosition = Vector3.zero;
-			((Component)tmpRewardItem).transform.localScale = Vector3.one;
+			tmpRewardItem.transform.SetParent(Content);
+			tmpRewardItem.transform.localRotation = Quaternion.identity;
+			tmpRewardItem.transform.localPosition = Vector3.zero;
+			tmpRewardItem.transform.localScale = Vector3.one;
 			mScrollItemList.Add(tmpRewardItem);
 			if (null != tmpRewardItem.ItemIconImg)
 			{
@@ -198,7 +198,7 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 		while (mScrollItemList.Count > 0)
 		{
 			BUIRankingRewardScrollItemCom tmpItemCom = mScrollItemList[0];
-			TweenSettingsExtensions.OnComplete<Tweener>(TweenSettingsExtensions.OnStart<Tweener>(TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOScale(((Component)tmpItemCom).transform, 0f, 0.2f), Ease.Linear), (TweenCallback)delegate
+			TweenSettingsExtensions.OnComplete<Tweener>(TweenSettingsExtensions.OnStart<Tweener>(TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOScale(tmpItemCom.transform, 0f, 0.2f), Ease.Linear), (TweenCallback)delegate
 			{
 			}), (TweenCallback)delegate
 			{
@@ -206,7 +206,7 @@ public class BUIRankingRewardScrollMod : BUIBaseModule
 				// twice.
 				if (mScrollItemList.Remove(tmpItemCom))
 				{
-					UnityEngine.Object.Destroy(((Component)tmpItemCom).gameObject);
+					UnityEngine.Object.Destroy(tmpItemCom.gameObject);
 				}
 			});
 			yield return new WaitForSeconds(0.25f);

@@ -86,7 +86,7 @@ public class BUIRankingSelectLeaderBoardMod : BUIBaseModule
 		}
 		// Cleared each time so an init that runs again rebuilds from the current children.
 		mLeaderBoardTgeDic.Clear();
-		BUIRankingLeaderBoardTge[] componentsInChildren = ((Component)this).GetComponentsInChildren<BUIRankingLeaderBoardTge>();
+		BUIRankingLeaderBoardTge[] componentsInChildren = this.GetComponentsInChildren<BUIRankingLeaderBoardTge>();
 		if (componentsInChildren != null)
 		{
 			BUIRankingLeaderBoardTge[] array = componentsInChildren;
