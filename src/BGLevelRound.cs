@@ -150,8 +150,9 @@ public class BGLevelRound : MonoBehaviour
     public void DestroyKeyObject(bool _Immediate = false)
     {
         if (mKeyObjects == null) return;
-        // After a Destroy the entry stays in the list, so i-- repeats the same index. Enemies
-        // leave the list through their death callback.
+        // After DestroyImmediate the entry reads as null, so i-- revisits it and moves on. A
+        // deferred Destroy is not null until the frame ends, so its entry is taken out of the list
+        // and i-- visits the next one. Enemies leave the list through their death callback.
         for (int i = 0; i < mKeyObjects.Count; i++)
         {
             if (mKeyObjects[i] == null) continue;
@@ -175,6 +176,7 @@ public class BGLevelRound : MonoBehaviour
                 else
                 {
                     Destroy(mKeyObjects[i]);
+                    mKeyObjects.RemoveAt(i);
                     i--;
                 }
             }
