@@ -11,17 +11,19 @@ public class NSJob_LookAt : NSJob
     public AnimationCurve Curve;
 
     /// <summary>
-    /// Without an owner the job is ended at once instead of being started.
+    /// Without an owner the job is ended at once instead of being started, and its end callback
+    /// is called.
     /// </summary>
-    public override void Begin()
+    public override void Begin(EventForJob _event)
     {
         if (OwnerTrans != null)
         {
-            base.Begin();
+            base.Begin(_event);
         }
         else
         {
-            End();
+            mOnEnd = _event;
+            OnEnd();
         }
     }
 

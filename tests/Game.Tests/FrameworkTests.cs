@@ -81,7 +81,7 @@ public class FrameworkTests : WorldTest
             go.GetComponent<NSJob>().AutoStart = false;
             return go.AddComponent<NSFlowNode>();
         }
-        NSFlowNode wait = Node("Wait", typeof(NSJob)), message = Node("Message", typeof(NSJobForMessage)), move = Node("Move", typeof(NSJob_Trans));
+        NSFlowNode wait = Node("Wait", typeof(NSJob)), message = Node("Message", typeof(NSJobForMessage)), move = Node("Move", typeof(NSJob_Trans)), look = Node("Look", typeof(NSJob_LookAt));
         wait.GetComponent<NSJob>().Duration = 1f;
         message.GetComponent<NSJobForMessage>().MessageID = 7001;
         message.GetComponent<NSJobForMessage>().Param = -1;
@@ -93,6 +93,7 @@ public class FrameworkTests : WorldTest
         flow.First = wait;
         wait.NextJob = message;
         message.NextJob = move;
+        move.NextJob = look;                                              // no owner: ends at once
 
         EngineLoop.RunSeconds(0.5f);
         Assert.Same(wait, flow.Now);
