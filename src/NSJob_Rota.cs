@@ -9,15 +9,16 @@ public class NSJob_Rota : NSJob
 {
     public Vector3 Rota = Vector3.zero;
 
-    public override void Begin()
+    public override void Begin(EventForJob _event)
     {
         if (OwnerTrans != null)
         {
-            base.Begin();
+            base.Begin(_event);
         }
         else
         {
-            End();
+            mOnEnd = _event;
+            OnEnd();
         }
     }
 

@@ -11,15 +11,16 @@ public class NSJob_Trans : NSJob
     public Vector3 To;
     public AnimationCurve Curve;
 
-    public override void Begin()
+    public override void Begin(EventForJob _event)
     {
         if (OwnerTrans != null )
         {
-            base.Begin();
+            base.Begin(_event);
         }
         else
         {
-            End();
+            mOnEnd = _event;
+            OnEnd();
         }
     }
 

@@ -11,11 +11,12 @@ public class NSJob_Zoom : NSJob
     public Vector3 To;
     public AnimationCurve Curve;
 
-    public override void Begin()
+    public override void Begin(EventForJob _event)
     {
         if (OwnerTrans == null)
         {
-            End();
+            mOnEnd = _event;
+            OnEnd();
             return;
         }
 
@@ -26,7 +27,7 @@ public class NSJob_Zoom : NSJob
 
         if (OwnerTrans != null)
         {
-            base.Begin();
+            base.Begin(_event);
         }
         else
         {
