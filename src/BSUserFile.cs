@@ -575,7 +575,8 @@ public class BSUserFile : MonoBehaviour
   {
     public int Index;
     public float Score;
-    public UserInfoLevelNode[] LevelNodes = new UserInfoLevelNode[16];
+    // Nodes are numbered 1 to 16 (0 stands for the level itself), so slot 0 is not used.
+    public UserInfoLevelNode[] LevelNodes = new UserInfoLevelNode[17];
 
 
     public UserInfoLevel()
@@ -583,7 +584,7 @@ public class BSUserFile : MonoBehaviour
       Index = -1;
       Score = -1;
 
-      for (int i = 0; i < 16; i++)
+      for (int i = 0; i < 17; i++)
       {
         LevelNodes[i] = new UserInfoLevelNode();
       }
@@ -598,7 +599,7 @@ public class BSUserFile : MonoBehaviour
       else
         Score = -1;
 
-      for (int i = 0; i < 16; i++)
+      for (int i = 0; i < 17; i++)
       {
         LevelNodes[i].ClearNodeInfo(i);
       }
