@@ -345,6 +345,8 @@ public class BTaskCenter : MonoBehaviour
                     continue;
 
                 IFAchievement Achievement                                        = GetAchevenment(_CurTaskList[i].NextKey);
+                if (Achievement == null)
+                    continue;
                 _CurTaskList[i].CurCollectType                                   = (BTaskData.CollectionType)Achievement.CollectionType;
                 _CurTaskList[i].CurConditionVaule                                = 0;
                 _CurTaskList[i].CurGiftState                                     = BTaskData.GiftState.gsSleep;
@@ -453,7 +455,7 @@ public class BTaskCenter : MonoBehaviour
 
                         IFAchievement Achievement                                        = GetAchevenment(Task.Key);
 
-                        if (Task.CurConditionVaule >= Achievement.ConditionValue)
+                        if (Achievement != null && Task.CurConditionVaule >= Achievement.ConditionValue)
                         {
                             Task.CurConditionVaule                                   = Achievement.ConditionValue;
                             Task.CurGiftState                                        = BTaskData.GiftState.gsActive;

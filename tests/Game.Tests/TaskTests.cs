@@ -89,6 +89,14 @@ public class TaskTests : GameTest
     }
 
     [Fact]
+    public void AnAchievementSavedUnderAStageTheTableNoLongerHasLeavesTheStartAndTheListWorking()
+    {
+        ToMainMenuWith(s => s.AchevenmentDic.Add(new BTaskData.AchievementTask { Type = BTaskData.TaskType.tpUpPlane, ID = 103, NextID = -1 }));
+        Run("tap AchievementButton", "wait 1", "tap AchievementTab", "wait 1");
+        Assert.Contains("Name \"突破极限\"", Screen());
+    }
+
+    [Fact]
     public void TabsSwitchTheListsAndGoOpensTheScreenForTheTask()
     {
         ToTasks();
