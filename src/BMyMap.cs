@@ -625,10 +625,12 @@ public class BMyMap : MonoBehaviour
 
     void AddNewMyLevel(int _ID, int _Star, int _HiScore, int _Date, bool _AllKillEnemy, bool _TreasureEnemy, bool _Perfect, int _ScoreRewardReceive)
     {
-        // Only normal-level IDs up to the outline-fight start continue. Star levels stop here, so
-        // they get no state change from this path.
+        // Only normal-level IDs up to the outline-fight start continue. Star levels stop here,
+        // once they are marked finished and their result is stored.
         if (_ID > BBase.MAP.OutlineFightStartNumber)
         {
+            GetMyLevelInfo(_ID).LevelState = EMyLevelState.lsFinish;
+            UpdateMyLevelInfo(_ID, _Star, _HiScore, _Date, _AllKillEnemy, _TreasureEnemy, _Perfect, _ScoreRewardReceive);
             return;
         }
         BMyLevelInfo myLevelInfo = GetMyLevelInfo(_ID);

@@ -132,6 +132,7 @@ public class ModeTests : GameTest
         Assert.Contains("LevelName \"秘密关卡\"", screen);
         Assert.Contains("Count \"10\"", screen);
         Assert.Equal(110, Count(Saved(), 101)); // its first-clear diamonds
+        Assert.Equal((int)EMyLevelState.lsFinish, Saved().Map.StarLevels[0].LevelState); // a replay gets the repeat drop
     }
 
     [Fact]
