@@ -205,7 +205,7 @@ public class CNotificationBehaviour : MonoBehaviour
 
     void CheckDateNotifictionMsg()
     {
-        foreach (CNotificationData nodeNotif in NotifList)
+        foreach (CNotificationData nodeNotif in NotifList.ToArray())
         {
             //如果没有到达通知时间就释放移除列表
             if (nodeNotif.BeginTime.AddSeconds(nodeNotif.LeftSecond) > DateTime.Now)
