@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Sends a parameterless call to the nearest BUIStoreGoodPopupModule. The popup module shown only
-/// reacts to its close and receive buttons.
+/// Sends a parameterless call to the nearest BUIStorePopupTipModule, the tip it sits on.
 /// </summary>
 public class BUIStorePopupTipConfirmBtn : BUIBaseButtonComponent
 {
@@ -18,7 +17,7 @@ public class BUIStorePopupTipConfirmBtn : BUIBaseButtonComponent
 
         if (m_ParentModule == null)
         {
-            m_ParentModule = GetComponentInParent<BUIStoreGoodPopupModule>();
+            m_ParentModule = GetComponentInParent<BUIStorePopupTipModule>();
         }
 
         m_ParentModule.OnComponentCall(this, string.Empty, 0, 0, null);
