@@ -477,10 +477,10 @@ public class BMChangeNowFighter : MonoBehaviour
 
 	public void upUIShow()
     {
+        now_role = BBase.MY.NowMyRole;
         HeroFighting.instance.HpShow = now_role.NowFighter.Hero.mNowHP;
         HeroFighting.instance.ATTShow = now_role.NowFighter.Hero.NowATT;
-        // CRTInfo.point is shown divided by 100, so a point of 1500 shows as 15. now_role must be
-        // set before this is called.
+        // CRTInfo.point is shown divided by 100, so a point of 1500 shows as 15.
         HeroFighting.instance.PowerShow = now_role.NowFighter.Hero.Owner.CRTInfo.point * 0.01f;
         HeroFighting.instance.HeroNameShow = now_role.NowFighter.Hero.Info.name;
         HeroFighting.instance.UpDateinfoShow();
