@@ -162,7 +162,7 @@ public class BUIHangarRoleAttributeCom : BUIBaseComponent
                 BHRoleLevel mMaxLvelInfo = mMaxLevel.Value;
 
                 //碎片数量
-                if (ItemCountTx != null) { ItemCountTx.gameObject.SetActive(true); }
+                if (ItemCountTx != null) { ItemCountTx.gameObject.SetActive(true); ItemCountTx.text = string.Format("{0} / {1}", BBase.MY.MyBag.GetItemCount(106 + mRole.id), BDItemGroup.CreateFromStr(mRole.spend).GetItemCount(106 + mRole.id)); }
                 //加成属性
                 if (AttackAddTx != null)
                 {

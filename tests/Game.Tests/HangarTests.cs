@@ -149,6 +149,9 @@ public class HangarTests : GameTest
     public void APilotUnlocksWithChipsAndLevelsUp()
     {
         ToHangarWith((108, 25));
+        Run("tap ArrowRight", "wait 1", "tap RoleTab", "wait 1");
+        Assert.Contains("Chips \"25 / 20\"", Screen());   // not owned yet: chips held / needed to unlock
+        Run("tap PlaneTab", "wait 1", "tap ArrowLeft", "wait 1");
         UnlockPilot2();
         Assert.Equal(3000, BBase.MY.GetItemCount(100));
         Run("tap RoleTab", "tap RoleEnhanceBtn", "wait 2");
