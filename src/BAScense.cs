@@ -6,19 +6,19 @@ public class BAScense : MonoBehaviour
 {
     #region ENUM
     /// <summary>
-    /// Scene types are matched against effect filters with a bitwise AND; stAll sets every bit used
-    /// here.
+    /// Scene types are matched against effect filters with a bitwise AND, so each has a bit of its
+    /// own; stAll sets every bit used here.
     /// </summary>
     public enum ScenseType
     {
         stIntro = 1,
         stMain = 2,
         stCombat = 4,
-        stUnlimitedLevel = 11,
-        stEatLevel = 12,
-        stHangUpLevel = 13,
-        stBonusLevel = 14,
-        stKillingBattle = 15,
+        stUnlimitedLevel = 8,
+        stEatLevel = 16,
+        stHangUpLevel = 32,
+        stBonusLevel = 64,
+        stKillingBattle = 128,
         stAll = 0x0FFFFFF,
     }
     #endregion

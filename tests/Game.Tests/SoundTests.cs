@@ -56,5 +56,6 @@ public class SoundTests : GameTest
         Assert.NotNull(ICSoundPlayer.Instance.PlaySound(Sounds.Effect("All")));
         Assert.Null(ICSoundPlayer.Instance.PlaySound(Sounds.Effect("Combat", BAScense.ScenseType.stCombat)));
         Assert.Null(ICSoundPlayer.Instance.PlaySound(Sounds.Effect("Intro", BAScense.ScenseType.stIntro)));
+        Assert.Null(ICSoundPlayer.Instance.PlaySound(Sounds.Effect("Tower", BAScense.ScenseType.stUnlimitedLevel)));
     }
 }
