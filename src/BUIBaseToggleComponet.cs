@@ -15,9 +15,8 @@ public class BUIBaseToggleComponet : BUIBaseComponent
         if (CurToggle == null)
         {
             CurToggle = GetComponent<Toggle>();
-            // The listener is added only when CurToggle was not set in the inspector.
-            CurToggle.onValueChanged.AddListener(ToggleCheck);
         }
+        CurToggle.onValueChanged.AddListener(ToggleCheck);
 	}
 
     /// <summary>
