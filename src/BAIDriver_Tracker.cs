@@ -97,8 +97,8 @@ public class BAIDriver_Tracker : BAIDriver {
 		    }
         }		
 
-		// Uses the AI's speed, not this driver's Speed, and keeps moving after IsFinnal along the
-		// last heading.
-		Owner.AI.OwnerTrans.position += (_MoveDir * Owner.AI.Speed * Time.deltaTime);		
+		// Uses this driver's Speed (the AI's speed unless SpeedThis is set), and keeps moving after
+		// IsFinnal along the last heading.
+		Owner.AI.OwnerTrans.position += (_MoveDir * Speed * Time.deltaTime);		
 	}	
 }
