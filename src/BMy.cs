@@ -1305,7 +1305,7 @@ public class BMy : MonoBehaviour {
 		IFAchievement _AchievementInfo =BBase.TaskCenter.GetAchevenment(_Task.Key);
 		// Reaching the configured condition makes the reward claimable (active). Finished is set
 		// only when the reward is collected.
-		if(_Task.CurConditionVaule >= _AchievementInfo.ConditionValue){
+		if(_AchievementInfo != null && _Task.CurConditionVaule >= _AchievementInfo.ConditionValue){
 			_Task.CurGiftState = BTaskData.GiftState.gsActive;
 		}
 

@@ -92,6 +92,12 @@ public class TaskTests : GameTest
     public void AnAchievementSavedUnderAStageTheTableNoLongerHasLeavesTheStartAndTheListWorking()
     {
         ToMainMenuWith(s => s.AchevenmentDic.Add(new BTaskData.AchievementTask { Type = BTaskData.TaskType.tpUpPlane, ID = 103, NextID = -1 }));
+        string thrown = null;
+        Application.LogCallback caught = (c, st, t) => { if (t == LogType.Exception) thrown = thrown ?? c; };
+        Application.logMessageReceived += caught;
+        Run("tap HangarButton", "wait 2", "tap AttRow/EnhanceBtn", "wait 1", "tap ReturnBtn", "wait 2");   // counts for that chain
+        Application.logMessageReceived -= caught;
+        Assert.Null(thrown);
         Run("tap AchievementButton", "wait 1", "tap AchievementTab", "wait 1");
         Assert.Contains("Name \"突破极限\"", Screen());
     }
